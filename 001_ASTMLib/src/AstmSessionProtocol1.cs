@@ -1,0 +1,57 @@
+using System.Text;
+using AstmLib;
+using DriverUtils.SessionLayer;
+
+namespace ASTMLib
+{
+    /// <summary>
+    /// Session variant where only ETX ends a message and an EOT is written after each message is
+    /// sent.
+    /// </summary>
+    public class AstmSessionProtocol1 : AstmSessionProtocol
+    {
+        protected bool MessageStarted;
+
+        public AstmSessionProtocol1(Encoding encoding) : base(encoding)
+        {
+            
+        }
+
+        public AstmSessionProtocol1() : this(Encoding.ASCII)
+        {
+            
+        }
+
+        protected override bool IsMessageEnd(byte[] bytes, int i)
+        {
+            return bytes[i] == 0x3;
+        }
+
+        protected override bool IsStartOfMessage(byte[] bytes, ref int i)
+        {
+            // Advances i past the byte whether or not it is STX.
+            return bytes[i++] == 0x2;
+        }
+
+        protected bool IsMessageStart(byte[] bytes, int i)
+        {
+            return bytes[i] == 0x2;
+        }
+
+        protected override void sendOnMessageEnd()
+        {
+            hardware.Write(GetEOT());
+        }
+
+        /// <summary>
+        /// A two-byte input is an ENQ only if the second byte is 0x05; otherwise the first byte
+        /// decides.
+        /// </summary>
+        protected override bool IsLineBind(byte[] bytes)
+        {
+            if (bytes.Length == 2)
+                return bytes[1] == 0x05;
+            return bytes[0] == 0x05;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace LISDataAccess.Entities.Base
+{
+    /// <summary>
+    /// Named entity base with a long id.
+    /// </summary>
+    public class NameEntity : DataAccessBase.NameEntity<long>
+    {
+    }
+}

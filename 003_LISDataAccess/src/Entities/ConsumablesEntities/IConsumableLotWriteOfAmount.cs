@@ -1,0 +1,10 @@
+namespace LISDataAccess.Entities.ConsumablesEntities
+{
+	public interface IConsumableLotWriteOfAmount : IConsumableLot
+	{
+		/// <summary>
+		/// Total amount written off for this lot.
+		/// </summary>
+		decimal WriteOffTotalAmount { get; set; }
+	}
+}

@@ -1,0 +1,12 @@
+using LISDataAccess.Entities.ResourceEntities;
+
+namespace LISDataAccess.Entities.ReportFileEntities
+{
+	/// <summary>
+	/// Report file; IsSystem has no setter.
+	/// </summary>
+	public interface IReportFile : IResourceFile
+	{
+		bool IsSystem { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace LISDataAccess.Entities.ResultTypeEntities
+{
+	public interface IResultTypeEditControl
+	{
+		void Initialize(IResultTypeEntity resultTypeEntity);
+	}
+}

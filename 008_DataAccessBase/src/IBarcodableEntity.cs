@@ -1,0 +1,10 @@
+namespace DataAccessBase
+{
+    public interface IBarcodableEntity
+    {
+        /// <summary>
+        /// Barcode text of the entity.
+        /// </summary>
+        string Barcode { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DataAccessBase
+{
+    public interface ICreatedByEntity
+    {
+        /// <summary>
+        /// Identifier of the user who created the record.
+        /// </summary>
+        string CreatedBy { get; set; }
+    }
+}

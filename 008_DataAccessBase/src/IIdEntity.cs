@@ -1,0 +1,10 @@
+namespace DataAccessBase
+{
+    public interface IIdEntity<T>
+    {
+        /// <summary>
+        /// Primary key of the entity.
+        /// </summary>
+        T Id { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+namespace DriversBase
+{
+   /// <summary>
+    /// Represents information about test sample, using
+    /// </summary>
+    public class DeviceDriverPatientInfo
+    {
+        /// <summary>
+        /// Age in years without month or days. [yrs]
+        /// </summary>
+        public double? Age { get; set; }
+
+        /// <summary>
+        /// Last name of patient, min length - 1 char
+        /// </summary>
+        public string Name1 { get; set; }
+
+        /// <summary>
+        /// First name (and mid name) of person, min length - 1 char
+        /// </summary>
+        public string Name2 { get; set; }
+
+        /// <summary>
+        /// Gender
+        /// </summary>
+        public char Sex { get; set; }
+    }
+}
