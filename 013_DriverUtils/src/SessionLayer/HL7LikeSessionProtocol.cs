@@ -66,10 +66,10 @@ namespace DriverUtils.SessionLayer
 
 				// A chunk that starts with byte 2 and is either one byte long or has 0 as its
 				// second byte counts as a ping. It is answered with a single byte 2 and is not
-				// parsed.
-				if (bytes != null && bytes.Length > 0 && bytes[0] == 2)
+				// parsed. The chunk is the first len bytes: a level may hand a longer, reused buffer.
+				if (bytes != null && len > 0 && bytes[0] == 2)
 				{
-					if (bytes.Length > 1 && bytes[1] == 0 || 1 == bytes.Length)
+					if (len > 1 && bytes[1] == 0 || 1 == len)
 					{
 						this.hardware.Write(new byte[] {2});
 						CommonLib.ApplicationLogger.Information("Ping");

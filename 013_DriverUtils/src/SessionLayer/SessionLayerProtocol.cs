@@ -54,7 +54,11 @@ namespace DriverUtils.SessionLayer
 			Receive,
 			ReceiveComplete,
 			SendStart,
-			Sending
+			Sending,
+			/// <summary>
+			/// All frames have been written at once; the one ACK that follows ends the exchange.
+			/// </summary>
+			WaitForAck
 		}
 
 		/// <summary>

@@ -95,9 +95,9 @@ namespace DriverUtils.PhysicalLayer.FileSystem
             try
             {
                 // The default name has a resolution of one second. Writes within the same second
-                // append to one file. The "hh" format is a 12-hour clock, so AM and PM times share
-                // names.
-                var tmpFileName = Path.Combine(settings.Folder2Write, string.Format(string.IsNullOrEmpty(settings.File2WriteNameMask) ? "{0:yyMMdd_hhmmss}_0.xml" : settings.File2WriteNameMask, DateTime.Now));
+                // append to one file. "HH" is the 24-hour clock, so AM and PM times get names of
+                // their own.
+                var tmpFileName = Path.Combine(settings.Folder2Write, string.Format(string.IsNullOrEmpty(settings.File2WriteNameMask) ? "{0:yyMMdd_HHmmss}_0.xml" : settings.File2WriteNameMask, DateTime.Now));
                 if (File.Exists(tmpFileName))
                 {
                     using (var fileStream = File.OpenWrite(tmpFileName))
@@ -110,7 +110,7 @@ namespace DriverUtils.PhysicalLayer.FileSystem
                 }
                 else
                 {
-                    File.WriteAllBytes(Path.Combine(settings.Folder2Write, string.Format(string.IsNullOrEmpty(settings.File2WriteNameMask) ? "{0:yyMMdd_hhmmss}_0.xml" : settings.File2WriteNameMask, DateTime.Now)), message);
+                    File.WriteAllBytes(Path.Combine(settings.Folder2Write, string.Format(string.IsNullOrEmpty(settings.File2WriteNameMask) ? "{0:yyMMdd_HHmmss}_0.xml" : settings.File2WriteNameMask, DateTime.Now)), message);
                 }
                 GoActive();
             }
