@@ -48,6 +48,15 @@ namespace DataAccessBase {
         }
         
         /// <summary>
+        ///   Ищет локализованную строку, похожую на Запись будет удалена безвозвратно. Продолжить?.
+        /// </summary>
+        internal static string DefaultConfirmRemoveQuestion {
+            get {
+                return ResourceManager.GetString("DefaultConfirmRemoveQuestion", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Ищет локализованную строку, похожую на Для выделенных критериев поиска данных не найдено!.
         /// </summary>
         internal static string ExceptionMessage_NoDataForCondition {
@@ -98,6 +107,15 @@ namespace DataAccessBase {
         internal static string ExceptionMessage_ValueIsNotSpecified {
             get {
                 return ResourceManager.GetString("ExceptionMessage_ValueIsNotSpecified", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Ищет локализованную строку, похожую на Необходимо заполнить наименование!.
+        /// </summary>
+        internal static string NameCannotBeNull {
+            get {
+                return ResourceManager.GetString("NameCannotBeNull", resourceCulture);
             }
         }
         
