@@ -1,6 +1,5 @@
 using System;
 using DataAccessBase.Providers;
-using LISDataAccess.Entities.UsersEntities;
 
 namespace LISDataAccess.DataProviders
 {

@@ -67,7 +67,7 @@ namespace DataAccessBase.DataFilters
 
         public override bool Equals(object obj)
         {
-            var filter = obj as ContainsFilterValue<T>;
+            var filter = obj as ContainsFilterValue<TCollection, T>;
 
             if (filter == null) return false;
 

@@ -43,5 +43,10 @@ namespace DataAccessBase.DataFilters
 
             return Items.GetHashCode();
         }
+
+        public override Expression GetFilterExpressionBody(ParameterExpression parameter)
+        {
+            return null;
+        }
     }
 }

@@ -100,10 +100,10 @@ namespace DataAccessBase.DataFilters
             }
             else if (!startsWith)
             {
-                return TextFilterMode.EndsWith;
+                return TextFilterMode.StartsWith;
             }
 
-            return TextFilterMode.StartsWith;
+            return TextFilterMode.EndsWith;
         }
 
         public string Text { get; set; }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DataAccessBase.DataFilters;
 using Utilities.DataVirtualization;
-using Utilities.Diagnostics;
 using Utilities.Helpers;
 
 namespace DataAccessBase.DataVirtualization

@@ -2,7 +2,6 @@ using DataAccessBase.Providers;
 using LISDataAccess.Entities.AnaliticEntities;
 using LISDataAccess.Enums;
 using System.Collections.Generic;
-using DataAccessBase;
 
 namespace LISDataAccess.DataProviders.AnaliticProviders
 {

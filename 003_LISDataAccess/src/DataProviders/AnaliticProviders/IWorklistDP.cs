@@ -3,7 +3,6 @@ using DataAccessBase.Providers;
 using System.Collections.Generic;
 using System.ComponentModel;
 using LISDataAccess.Entities.AnaliticEntities;
-using LISDataAccess.Entities.AnaliticEntities.TestResultEntities.TestResultResults;
 using LISDataAccess.Entities.DriverManagerEntities;
 using LISDataAccess.Entities.PreanaliticEntities;
 using LISDataAccess.Entities.ResultInputEntities;

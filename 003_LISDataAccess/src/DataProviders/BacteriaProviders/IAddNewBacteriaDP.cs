@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using DataAccessBase;
 using DataAccessBase.Providers;
 using LISDataAccess.Entities.BacteriaEntities;
-using LISDataAccess.Entities.BacteriaEntities.BacteriaGroupAssayGridDP;
 using LISDataAccess.Enums;
 
 namespace LISDataAccess.DataProviders.BacteriaProviders

@@ -2,7 +2,6 @@ using DataAccessBase.Providers;
 using LISDataAccess.Entities.Base;
 using LISDataAccess.Entities.ConsumablesEntities;
 using LISDataAccess.Enums;
-using DataAccessBase;
 
 namespace LISDataAccess.DataProviders.ConsumableProviders
 {

@@ -2,7 +2,6 @@ using DataAccessBase.Providers;
 using LISDataAccess.Entities.Base;
 using LISDataAccess.Entities.DriverManagerEntities;
 using LISDataAccess.Enums;
-using DataAccessBase;
 
 namespace LISDataAccess.DataProviders.DriverManagerProviders
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DataAccessBase.Providers;
-using LISDataAccess.Entities.CashdeskEntities;
 using LISDataAccess.Entities.ExternalLabEntities;
 
 namespace LISDataAccess.DataProviders.ExternalLabProviders

@@ -16,7 +16,7 @@ namespace LISDataAccess.DataProviders.ReportFileProviders
         /// One filter instance shared by all calls; GetReportByName changes its Text before each
         /// query.
         /// </summary>
-        private static readonly TextFilterValue FSystemName = new TextFilterValue("", TextFilterMode.Exact, "SystemName");
+        private static readonly TextFilterValue FSystemName = new TextFilterValue("", TextFilterMode.Equal, "SystemName");
 
         private static readonly IReportFileDP ReportsDP = DataAccess.GetDataProvider<IReportFileDP>();
         private static readonly IReportFileManager Reportsmanager = DataAccess.GetDataProvider<IReportFileManager>();

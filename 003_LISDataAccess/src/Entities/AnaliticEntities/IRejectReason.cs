@@ -6,7 +6,7 @@ namespace LISDataAccess.Entities.AnaliticEntities
 	/// <summary>
 	/// Базовий інтерфейс
 	/// </summary>
-	public interface IRejectReason : IBasicEntity, INameEntity
+	public interface IRejectReason : IBasicEntity<long>, INameEntity
 	{
 		/// <summary>
 		/// Position used to order reject reasons.

@@ -17,7 +17,7 @@ namespace LISDataAccess.Entities.AnaliticEntities
     /// Worklist row for one sample: its test lines split into manual, device-bound and finished
     /// groups, plus patient text fields filled through the write-only Patient property.
     /// </summary>
-    public class WorklistItem : BarcodableEntity, ISampleComments, ICommentable
+    public class WorklistItem : BarcodableEntity, ISampleComments, ICommentable, ICommentableEx
     {
         private readonly CommentableWrapper _wrapper;
         private bool? _manualDirectiveLinesExists;
@@ -85,7 +85,7 @@ namespace LISDataAccess.Entities.AnaliticEntities
         public IEnumerable<WorklistItemDirectiveLine> DeviceableDirectiveLines =>
             DirectiveLines.Where(
                 o =>
-                o.Devicability != DirlineDevicability.IsInHost && o.Status != DirectiveLineStatus.Ready &&
+                o.Devicability != DirlineDevicability.IsOnDevice && o.Status != DirectiveLineStatus.Ready &&
                 o.Status != DirectiveLineStatus.Internal && o.Status != DirectiveLineStatus.Approved);
 
 
@@ -113,7 +113,7 @@ namespace LISDataAccess.Entities.AnaliticEntities
         public IEnumerable<WorklistItemDirectiveLine> ManualDirectiveLines =>
             DirectiveLines.Where(
                 o =>
-                o.Devicability == DirlineDevicability.IsInHost && o.Status != DirectiveLineStatus.Ready &&
+                o.Devicability == DirlineDevicability.IsOnDevice && o.Status != DirectiveLineStatus.Ready &&
                 o.Status != DirectiveLineStatus.Internal && o.Status != DirectiveLineStatus.Approved);
 
         /// <summary>

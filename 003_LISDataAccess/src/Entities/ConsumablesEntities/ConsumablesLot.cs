@@ -152,7 +152,7 @@ namespace LISDataAccess.Entities.ConsumablesEntities
         public void SaveNewAmount(decimal newAmount)
         {
             // Example: Amount 7 set to 5 gives a difference of -2, WriteOffTotalAmount rises from
-            // 3 to 5, and a Write_off of 2 is logged.
+            // 3 to 5, and a WriteOff of 2 is logged.
             var difference = newAmount - Amount;
             WriteOffTotalAmount -= difference;
             DataAccess.GetDataProvider<IConsumableLotManager>().Save(this);
@@ -161,7 +161,7 @@ namespace LISDataAccess.Entities.ConsumablesEntities
                 IdLot = Id,
                 IdMeasureUnit = IdMeasureUnit,
                 Amount = difference > 0 ? difference : -difference,
-                Operation = difference > 0 ? ConsumablesHistoryOperation.Filling : ConsumablesHistoryOperation.Write_off,
+                Operation = difference > 0 ? ConsumablesHistoryOperation.Entry : ConsumablesHistoryOperation.WriteOff,
                 Correction = true,
                 Date = DateTime.Now.Date
             };

@@ -8,7 +8,6 @@
  */
 namespace LISDataAccess.Entities.DriverManagerEntities
 {
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
 
     /// <summary>

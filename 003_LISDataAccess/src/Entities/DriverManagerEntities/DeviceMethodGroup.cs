@@ -1,7 +1,6 @@
 namespace LISDataAccess.Entities.DriverManagerEntities
 {
     using System.Collections.ObjectModel;
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
     using LISDataAccess.Entities.MethodEntities;
 

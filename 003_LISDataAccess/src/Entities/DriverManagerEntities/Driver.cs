@@ -10,7 +10,6 @@ namespace LISDataAccess.Entities.DriverManagerEntities
 {
     using System.Collections.ObjectModel;
 
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
 
     /// <summary>

@@ -11,7 +11,6 @@ namespace LISDataAccess.Entities.DriverManagerEntities
     using System;
     using System.Collections.Generic;
 
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
 
     /// <summary>

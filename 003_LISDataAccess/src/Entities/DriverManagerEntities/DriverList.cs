@@ -7,7 +7,6 @@
  */
 namespace LISDataAccess.Entities.DriverManagerEntities
 {
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
 
     /// <summary>

@@ -12,7 +12,6 @@ namespace LISDataAccess.Entities.DriverManagerEntities
 {
     using System.ComponentModel;
 
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.MethodEntities;
     using LISDataAccess.Entities.TestEntities;
 

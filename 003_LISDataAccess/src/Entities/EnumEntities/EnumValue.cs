@@ -8,7 +8,6 @@
 */
 namespace LISDataAccess.Entities.EnumEntities
 {
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
 
     /// <summary>

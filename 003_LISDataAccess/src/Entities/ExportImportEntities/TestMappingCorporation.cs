@@ -12,7 +12,6 @@ namespace LISDataAccess.Entities.ExportImportEntities
     using System.Collections.Specialized;
     using System.ComponentModel;
     using System.Linq;
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
     using LISDataAccess.Entities.CorporationEntities;
     using LISDataAccess.Localization;

@@ -9,7 +9,6 @@
  */
 namespace LISDataAccess.Entities.ExportImportEntities
 {
-    using LISDataAccess.Base;
     using LISDataAccess.Entities.Base;
 
     /// <summary>

@@ -10,7 +10,6 @@ using LISDataAccess.Entities.ResultTypeEntities;
 using LISDataAccess.Entities.BiomaterialTypeEntities;
 using LISDataAccess.Entities.MethodCompatibilityEntities;
 using LISDataAccess.Enums;
-using LISDataAccess.DictionaryValuesEntities;
 using Utilities.Helpers;
 using LISDataAccess.Localization;
 using LISDataAccess.Entities.RefCharacteristicEntities;

@@ -2,10 +2,6 @@ using System;
 using LISDataAccess.Enums;
 using Utilities.Helpers;
 using LISDataAccess.SupportTypes;
-using LISDataAccess.DataProviders.SettingsProvider;
-using LISDataAccess.DataProviders.GlobalSettingsProvider;
-using LISDataAccess.DataProviders.ServiceDesktopSettingsProvider;
-using LISDataAccess.Settings;
 using LISDataAccess.Converters;
 using System.Security;
 
@@ -54,7 +50,7 @@ namespace LISDataAccess.Entities.PersonEntities
             var personInId = person as IExternalId;
             // Extra details are joined with commas and no space, in this order: sex, birthday,
             // external id, document. When any detail is present they are appended after ", ".
-            if (personSex != null && personSex.Sex != Sex.NotDefined)
+            if (personSex != null && personSex.Sex != Sex.Undefined)
             {
                 additionalInfo += SexEnumConverter.Instance.ConvertTo(personSex.Sex, typeof(string))?.ToString();
             }

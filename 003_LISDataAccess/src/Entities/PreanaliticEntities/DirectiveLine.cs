@@ -6,7 +6,6 @@ using LISDataAccess.Entities.CommentEntities;
 using LISDataAccess.Entities.MethodEntities;
 using LISDataAccess.Entities.PersonEntities;
 using LISDataAccess.Entities.ResearchEntities;
-using LISDataAccess.FiltersAndSorters;
 using Utilities.Helpers;
 using System.Collections.ObjectModel;
 

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using LISDataAccess.Entities.CommentEntities;
 using LISDataAccess.Entities.PersonEntities;
 using LISDataAccess.Entities.Base;
-using LISDataAccess.Entities.Service;
 using DataAccessBase;
 using LISDataAccess.Entities.SampleEntities;
 using Utilities.Helpers;

@@ -38,9 +38,9 @@ namespace LISDataAccess.Entities.QualityControlEntities
 
                     if (_research != null)
                     {
-                        // Loaded eagerly so a default method can be chosen at once; this call
-                        // omits the second argument that the lazy Methods getter passes as false.
-                        _methods = DataAccess.GetDataProvider<IMethodQueryDP>().GetMethodsByResearch(_research.Id).ToArray();
+                        // Loaded eagerly so a default method can be chosen at once, with the same
+                        // arguments as the lazy Methods getter.
+                        _methods = DataAccess.GetDataProvider<IMethodQueryDP>().GetMethodsByResearch(_research.Id, false).ToArray();
 
                         if (_methods != null)
                         {

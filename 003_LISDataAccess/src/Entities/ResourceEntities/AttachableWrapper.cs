@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using LISDataAccess.DataProviders.ResourceProviders;
-using LISDataAccess.DataProviders.ResourceProviders.LocalResourceProviders;
-using Utilities.ComponentModel.Localization;
 using Utilities.Helpers;
 
 namespace LISDataAccess.Entities.ResourceEntities

@@ -7,7 +7,7 @@ namespace LISDataAccess.Entities.ResultInputEntities
     /// <summary>
     /// Набор результатов по одной директиве
     /// </summary>
-    public interface IDirectiveLineResults : IIdEntity
+    public interface IDirectiveLineResults : IIdEntity<long>
     {
         /// <summary>
         /// Универсальный идентификатор тех, кто создал данные

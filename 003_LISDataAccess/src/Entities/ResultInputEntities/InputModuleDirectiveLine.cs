@@ -3,7 +3,6 @@ using System.Linq;
 using LISDataAccess.Entities.Base;
 using LISDataAccess.Entities.PreanaliticEntities;
 using LISDataAccess.Entities.ResultTypeEntities;
-using Utilities.ComponentModel.Localization;
 
 namespace LISDataAccess.Entities.ResultInputEntities
 {

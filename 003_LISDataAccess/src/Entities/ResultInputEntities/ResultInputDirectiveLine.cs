@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using LISDataAccess.Entities.Base;
 using LISDataAccess.Entities.PreanaliticEntities;
-using Utilities.ComponentModel.Localization;
 
 namespace LISDataAccess.Entities.ResultInputEntities
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using DataAccessBase;
-using DataAccessBase.ChangesTracking;
 using LISDataAccess.Enums;
 
 namespace LISDataAccess.Entities.ResultTypeEntities

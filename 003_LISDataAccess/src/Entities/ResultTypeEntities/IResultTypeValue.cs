@@ -1,6 +1,5 @@
 using System;
 using DataAccessBase;
-using DataAccessBase.ChangesTracking;
 using LISDataAccess.Entities.Base;
 using LISDataAccess.Enums;
 using LISDataAccess.Entities.ResultInputEntities;

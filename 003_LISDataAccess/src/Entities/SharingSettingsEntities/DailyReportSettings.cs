@@ -1,8 +1,6 @@
-using DataAccessBase.ComponentModel;
 using System.Collections.Generic;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using Utilities.Types;
 
 namespace LISDataAccess.Entities.SharingSettingsEntities
 {

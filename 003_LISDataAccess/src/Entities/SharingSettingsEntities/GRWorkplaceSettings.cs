@@ -3,7 +3,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using LISDataAccess.SupportTypes.Workplace;
-using Utilities.Types;
 
 namespace LISDataAccess.Entities.SharingSettingsEntities
 {

@@ -1,4 +1,3 @@
-using Utilities.Types;
 using System.Xml.Serialization;
 using System.ComponentModel;
 

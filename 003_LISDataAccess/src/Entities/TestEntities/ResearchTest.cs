@@ -1,6 +1,5 @@
 using System;
 using DataAccessBase;
-using DataAccessBase.ComponentModel;
 using LISDataAccess.Entities.ResultTypeEntities;
 using LISDataAccess.Enums;
 using Utilities.Helpers;

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using LISDataAccess.Entities.ResultTypeEntities;
-using LISDataAccess.Entities.TestEntities.Templates;
 using Utilities.Helpers;
 
 namespace LISDataAccess.Entities.TestRefValueEntities

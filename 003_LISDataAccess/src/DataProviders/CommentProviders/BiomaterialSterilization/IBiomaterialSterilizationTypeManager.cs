@@ -2,7 +2,6 @@ using DataAccessBase.Providers;
 using LISDataAccess.Entities.CommentEntities.BiomaterialSterilization;
 using LISDataAccess.Enums;
 using System.Collections.Generic;
-using DataAccessBase;
 
 namespace LISDataAccess.DataProviders.CommentProviders.BiomaterialSterilization
 {

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using LISDataAccess.Entities.LocusEntities;
 using LISDataAccess.Entities.ResultTypeEntities;
-using Utilities.ProgressProviders;
 
 namespace LISDataAccess.Entities.AutoCalcEntities.Configuration
 {

@@ -73,7 +73,7 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Bacteria
 
                 // Only antibiotics with a reaction or a MIC are taken; an empty entry would add
                 // nothing.
-                foreach (var sourceAntibiotic in otherValue.Antibiotics.Where(o => o.Reaction != Entities.BacteriaEntities.AntibioticEntities.AntibioticReactionPower.None || !string.IsNullOrEmpty(o.MIC)))
+                foreach (var sourceAntibiotic in otherValue.Antibiotics.Where(o => o.Reaction != Entities.BacteriaEntities.AntibioticEntities.AntibioticReactionPower.Unknown || !string.IsNullOrEmpty(o.MIC)))
                 {
                     // Matching is by Name; an antibiotic already present here is never
                     // overwritten. The same instance from the other result is added, not a copy.

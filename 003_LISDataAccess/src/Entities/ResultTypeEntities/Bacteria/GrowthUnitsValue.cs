@@ -12,7 +12,7 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Bacteria
     public class GrowthUnitsValue
     {
         [XmlAttribute]
-        public DateTime ValueTime { get; set; }
+        public System.DateTime ValueTime { get; set; }
         [XmlAttribute]
         public long GrowthValue { get; set; }
 

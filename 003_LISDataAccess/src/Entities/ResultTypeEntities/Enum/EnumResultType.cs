@@ -1,4 +1,3 @@
-using LISDataAccess.Collections;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;

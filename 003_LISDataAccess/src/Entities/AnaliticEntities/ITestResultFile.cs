@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.AnaliticEntities
+{
+	/// <summary>
+	/// File of a test result.
+	/// </summary>
+	public interface ITestResultFile
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.BacteriaEntities.AntibioticEntities
+{
+	/// <summary>
+	/// Antibiotic.
+	/// </summary>
+	public interface IAntibiotic
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.BacteriaEntities
+{
+	/// <summary>
+	/// Bacteria result value.
+	/// </summary>
+	public interface IBacteriaResultValue
+	{
+	}
+}

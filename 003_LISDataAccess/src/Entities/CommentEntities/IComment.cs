@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.CommentEntities
+{
+	/// <summary>
+	/// Comment.
+	/// </summary>
+	public interface IComment
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.CommentEntities
+{
+	/// <summary>
+	/// Sample comments.
+	/// </summary>
+	public interface ISampleComments : ICommentable
+	{
+	}
+}

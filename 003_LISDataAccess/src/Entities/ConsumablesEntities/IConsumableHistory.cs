@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ConsumablesEntities
+{
+	/// <summary>
+	/// History entry of a consumables lot.
+	/// </summary>
+	public interface IConsumableHistory
+	{
+	}
+}

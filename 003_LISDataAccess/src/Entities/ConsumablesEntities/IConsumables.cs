@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ConsumablesEntities
+{
+	/// <summary>
+	/// Consumables.
+	/// </summary>
+	public interface IConsumables
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ConsumablesEntities
+{
+	/// <summary>
+	/// Consumables with a name.
+	/// </summary>
+	public interface IConsumablesName
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.CorporationEntities
+{
+	/// <summary>
+	/// Corporation.
+	/// </summary>
+	public interface ICorporation
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.Departments
+{
+	/// <summary>
+	/// Department with a description.
+	/// </summary>
+	public interface IDepartmentDescription
+	{
+	}
+}

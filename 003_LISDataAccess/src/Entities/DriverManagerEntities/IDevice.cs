@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.DriverManagerEntities
+{
+	/// <summary>
+	/// Device (instrument).
+	/// </summary>
+	public interface IDevice
+	{
+	}
+}

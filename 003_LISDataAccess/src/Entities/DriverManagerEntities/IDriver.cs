@@ -1,0 +1,11 @@
+using DataAccessBase;
+
+namespace LISDataAccess.Entities.DriverManagerEntities
+{
+	/// <summary>
+	/// Instrument driver.
+	/// </summary>
+	public interface IDriver : IBasicEntity<long>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.LocusEntities
+{
+	/// <summary>
+	/// Locus.
+	/// </summary>
+	public interface ILocus
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.MethodCompatibilityEntities
+{
+	/// <summary>
+	/// Method compatibility.
+	/// </summary>
+	public interface IMethodCompatibility
+	{
+	}
+}

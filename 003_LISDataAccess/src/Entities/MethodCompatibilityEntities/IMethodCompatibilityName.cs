@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.MethodCompatibilityEntities
+{
+	/// <summary>
+	/// Method compatibility with a name.
+	/// </summary>
+	public interface IMethodCompatibilityName
+	{
+	}
+}

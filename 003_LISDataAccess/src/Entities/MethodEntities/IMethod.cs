@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.MethodEntities
+{
+	/// <summary>
+	/// Method.
+	/// </summary>
+	public interface IMethod
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.QualityControlEntities
+{
+	/// <summary>
+	/// Parameters of an analyte.
+	/// </summary>
+	public interface IAnalytParams
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.QualityControlEntities
+{
+	/// <summary>
+	/// Control material.
+	/// </summary>
+	public interface IControlMaterial
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.QualityControlEntities
+{
+	/// <summary>
+	/// Type of control material.
+	/// </summary>
+	public interface IControlMaterialType
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.QualityControlEntities
+{
+	/// <summary>
+	/// Control sample.
+	/// </summary>
+	public interface IControlSample
+	{
+	}
+}

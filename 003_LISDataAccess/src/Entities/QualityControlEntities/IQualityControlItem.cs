@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.QualityControlEntities
+{
+	/// <summary>
+	/// Quality-control item.
+	/// </summary>
+	public interface IQualityControlItem
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.QualityControlEntities
+{
+	/// <summary>
+	/// Pack of quality-control items.
+	/// </summary>
+	public interface IQualityControlItemsPack
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using DataAccessBase;
+
+namespace LISDataAccess.Entities.RefCharacteristicEntities
+{
+	/// <summary>
+	/// Reference characteristic.
+	/// </summary>
+	public interface IRefCharacteristic : IBasicEntity<long>
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.RequirementEntities
+{
+	/// <summary>
+	/// Requirement.
+	/// </summary>
+	public interface IRequirement
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ResearchEntities
+{
+	/// <summary>
+	/// Research.
+	/// </summary>
+	public interface IResearch
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ResearchGroupEntities
+{
+	/// <summary>
+	/// Research group.
+	/// </summary>
+	public interface IResearchGroup
+	{
+	}
+}

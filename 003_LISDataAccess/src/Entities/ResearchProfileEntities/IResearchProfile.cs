@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ResearchProfileEntities
+{
+	/// <summary>
+	/// Research profile.
+	/// </summary>
+	public interface IResearchProfile
+	{
+	}
+}

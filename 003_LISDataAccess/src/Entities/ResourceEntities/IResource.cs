@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ResourceEntities
+{
+	/// <summary>
+	/// Resource (stored file).
+	/// </summary>
+	public interface IResource
+	{
+	}
+}

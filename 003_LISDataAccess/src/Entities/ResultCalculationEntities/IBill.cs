@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.ResultCalculationEntities
+{
+	/// <summary>
+	/// Bill.
+	/// </summary>
+	public interface IBill
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using DataAccessBase;
+
+namespace LISDataAccess.Entities.SampleEntities
+{
+	/// <summary>
+	/// Sample record.
+	/// </summary>
+	public interface ISample : IBasicEntity<long>
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using DataAccessBase;
+
+namespace LISDataAccess.Entities.TestEntities
+{
+	/// <summary>
+	/// Test record.
+	/// </summary>
+	public interface ITest : IBasicEntity<long>
+	{
+	}
+}

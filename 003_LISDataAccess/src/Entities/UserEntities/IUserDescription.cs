@@ -1,0 +1,9 @@
+namespace LISDataAccess.Entities.UserEntities
+{
+	/// <summary>
+	/// User with a description.
+	/// </summary>
+	public interface IUserDescription
+	{
+	}
+}
