@@ -1,3 +1,5 @@
+using System;
+
 namespace DriversBase
 {
    /// <summary>
@@ -21,8 +23,20 @@ namespace DriversBase
         public string Name2 { get; set; }
 
         /// <summary>
+        /// Third name (patronymic) of person
+        /// </summary>
+        public string ThirdName { get; set; }
+
+        /// <summary>
+        /// Patient code (external id) in the device
+        /// </summary>
+        public string Code { get; set; }
+
+        public DateTime? BirthDate { get; set; }
+
+        /// <summary>
         /// Gender
         /// </summary>
-        public char Sex { get; set; }
+        public Sex Sex { get; set; }
     }
 }

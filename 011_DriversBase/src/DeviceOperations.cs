@@ -22,7 +22,13 @@ namespace DriversBase
         AutoCreateDirective = 0x1 << 2,
         UseDevNameWithAutoDirective = 0x1 << 3,
         UseDevNameWithAutoDirectiveSample = 0x1 << 4,
-        SingleMode = 0x1 << 5
+        SingleMode = 0x1 << 5,
+        ForceRepeatRequest = 0x1 << 6,
+        ComplexCode = 0x1 << 7,
+        SearchByRequestedBarcodeInstedOfSampleIfNotFound = 0x1 << 8,
+        SuppressCalibratos = 0x1 << 9,
+        AutoCreateProbesDirectives = 0x1 << 10,
+        NotMatchedToFirstPrasedFileLine = 0x1 << 11
 
     }
 
@@ -52,6 +58,21 @@ namespace DriversBase
         /// Flag ius using RackBarcode (BarcodeRack + location of tube in rack) as addressation system
         /// </summary>
         ByRackBarcode = 0x1 << 2,
+
+        /// <summary>
+        /// Flag if orders go to the device in rack mode (the manager's rackMode for Order)
+        /// </summary>
+        Shared = 0x1 << 3,
+
+        /// <summary>
+        /// Flag if the device's requests are answered as a bidirectional device
+        /// </summary>
+        Bidirect = 0x1 << 4,
+
+        /// <summary>
+        /// Flag if results are matched by plate (rack name, column and row) instead of sample barcode
+        /// </summary>
+        Plate = 0x1 << 5,
     }
 
     /// <summary>
@@ -71,6 +92,10 @@ namespace DriversBase
         /// <summary>
         /// Not returned by getAviailableWorkingModes; AvailableWorkingModes adds it to every list.
         /// </summary>
-        Disabled
+        Disabled,
+        /// <summary>
+        /// Orders are sent to the device one at a time.
+        /// </summary>
+        Single
     }
 }
