@@ -233,7 +233,7 @@ namespace HL7Lib.Messages
                     evnSegment[EVN.field1] = DateTime.Now.ToString("yyyyMMddHHmmss");
                     message.AddRecord( evnSegment);                
                     var pidSegment = new PIDSegment();
-                    pidSegment[PID.field2] = dirLine.PatientId.Value.ToString();
+                    pidSegment[PID.PatientInternalID] = dirLine.PatientId.Value.ToString();
                     pidSegment[PID.PatientName] = "Testov^Test^Testovich";
                     if (dirLine.PatientBirthDate != null)
                     {

@@ -136,5 +136,14 @@ namespace HL7Lib.Segments
       // The initial field count equals the number of members in the field enum T.
       fields = new string[Enum.GetValues(typeof(T)).Length];
     }
+
+    /// <summary>
+    /// Запись/Чтение поля сегмента по его имени в перечислении T
+    /// </summary>
+    public string this[T key]
+    {
+      get { return GetValue(Convert.ToInt32(key)); }
+      set { SetValue(Convert.ToInt32(key), value); }
+    }
   }
 }
