@@ -3,18 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccessWeb.Rest;
 using LISDataAccess.DataProviders.DriverManagerProviders;
-using LISDataAccess.DataProviders.TestDataProviders;
-using LISDataAccess.EntityFormulaDBContext;
 using System.ComponentModel;
-using DataAccessBase.DataProvider.Base;
 using DataAccessBase.Providers;
 using CommonLib;
-using LISDataAccess.EntityFormulaDBContext.EntityClasses;
 using LISDataAccess.Entities.DriverManagerEntities;
 using LISDataAccess.Entities.TestEntities;
 using DataAccessBase;
 using DataAccessBase.DataFilters;
-using DataAccessBase.Data;
 
 namespace DataAccessWeb
 {

@@ -1,4 +1,3 @@
-using DataAccessWeb.Conversion.DeviceDataConverter;
 using LISDataAccess.Entities.DriverManagerEntities;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
@@ -102,7 +101,7 @@ namespace DataAccessWeb
                 case CellType.Numeric:
                     if (DateUtil.IsCellDateFormatted(cell))
                     {
-                        DateTime date = cell.DateCellValue;
+                        DateTime date = cell.DateCellValue.Value;
                         // Dates come out as day.month.year, for example 05.03.2021.
                         value = date.ToString("dd.MM.yyyy");
                     }

@@ -1,9 +1,6 @@
-using DataAccess;
 using DataAccessBase;
-using DataAccessBase.Converters;
 using DataAccessWeb.Rest.Classes;
 using DataAccessWeb.ResultsService;
-using LISDataAccess.DMEntities;
 using LISDataAccess.Entities;
 using LISDataAccess.Entities.ResultInputEntities;
 using LISDataAccess.Enums;

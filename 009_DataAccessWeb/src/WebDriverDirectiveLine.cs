@@ -1,4 +1,3 @@
-using LISDataAccess.DMEntities;
 using LISDataAccess.Entities.ReactionBlockEntities;
 using LISDataAccess.Entities.ResultInputEntities;
 using LISDataAccess.Enums;

@@ -34,7 +34,7 @@ namespace DataAccessWeb.Rest
 
             if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyAddress))
             {
-                // This proxy is never assigned to the client, so requests go out directly.
+                // This proxy is not used: HttpClientBuilder.Build attaches one made from the same settings.
                 var pair = new WebProxy(WebConfig.AppConfig.ProxyAddress + ":" + WebConfig.AppConfig.ProxyPort);
                 if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyUser) && !string.IsNullOrEmpty(WebConfig.AppConfig.ProxyPassword))
                 {
@@ -47,8 +47,8 @@ namespace DataAccessWeb.Rest
             // produces an invalid body.
             var content = new StringBuilder()
             .AppendLine("{")
-            .AppendLine("\"userName\": \"" + RestUser.username + "\",")
-            .AppendLine("\"password\": \"" + RestUser.password + "\"")
+            .AppendLine("\"userName\": \"" + UserOptions.Instance.UserName + "\",")
+            .AppendLine("\"password\": \"" + UserOptions.Instance.Password + "\"")
             .AppendLine("}")
             .AppendLine().ToString();
             

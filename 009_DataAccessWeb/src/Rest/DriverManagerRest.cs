@@ -5,7 +5,6 @@ using System.Text;
 using DataAccessWeb.Rest.Classes;
 using LISDataAccess.Entities;
 using LISDataAccess.Entities.DriverManagerEntities;
-using SettingsManagertLib;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json;
@@ -142,9 +141,8 @@ namespace DataAccessWeb.Rest
             //Proxy
             if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyAddress))
             {
-                // The proxy object is built with its credentials, but it is never attached to the
-                // client from HttpClientBuilder. As written, these settings have no effect on the
-                // request.
+                // The proxy object built here is not used: HttpClientBuilder.Build attaches one
+                // made from the same settings.
                 var _proxy = new WebProxy(WebConfig.AppConfig.ProxyAddress + ":" + WebConfig.AppConfig.ProxyPort);
                 if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyUser) &&
                     !string.IsNullOrEmpty(WebConfig.AppConfig.ProxyPassword))
@@ -590,10 +588,9 @@ namespace DataAccessWeb.Rest
         /// <returns></returns>
         private List<MUObj> GetMeasureUnits(string managerId, int offset, int limit)
         {
-            // The check reads tokenMU, but the token fetched is stored in tokenManager, and
-            // tokenManager is what goes in the header below. tokenMU is never assigned in this
-            // class, so this branch runs on every call and a new token is requested each time.
-            if (string.IsNullOrEmpty(tokenMU))
+            // Measure units share tokenManager with devices and tests: it is what goes in the
+            // header below.
+            if (string.IsNullOrEmpty(tokenManager))
             {
                 tokenManager = Authentication.GetAuth();
             }

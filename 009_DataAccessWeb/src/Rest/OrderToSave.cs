@@ -1,4 +1,3 @@
-using DataAccess;
 using DataAccessWeb.Rest.Classes;
 using System.Collections.Generic;
 

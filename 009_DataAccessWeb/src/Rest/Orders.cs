@@ -12,6 +12,7 @@ using System.Net.Security;
 using System.Text;
 using System.Threading;
 using System.Timers;
+using DirectiveLine = DataAccessWeb.Rest.Classes.DirectiveLine;
 
 namespace DataAccessWeb.Rest
 {
@@ -148,7 +149,7 @@ namespace DataAccessWeb.Rest
 								PatientName1 = dirLine.PatientSurname,
 								PatientName2 = dirLine.PatientName,
 								PatientName3 = dirLine.PatientSecondName,
-								PatientSex = (dirLine.Sex == "M") ? Sex.M : (dirLine.Sex == "F" ? Sex.F : Sex.U),
+								PatientSex = (dirLine.Sex == "M") ? Sex.Male : (dirLine.Sex == "F" ? Sex.Female : Sex.Undefined),
 								Position = -1,
 								RequestedBarcode = dirLine.SampleBarcode,
 								SampleBarcode = dirLine.SampleBarcode,
@@ -352,7 +353,7 @@ namespace DataAccessWeb.Rest
 								PatientName1 = dirLine.PatientSurname,
 								PatientName2 = dirLine.PatientName,
 								PatientName3 = dirLine.PatientSecondName,
-								PatientSex = (dirLine.Sex == "M") ? Sex.M : (dirLine.Sex == "F" ? Sex.F : Sex.U),
+								PatientSex = (dirLine.Sex == "M") ? Sex.Male : (dirLine.Sex == "F" ? Sex.Female : Sex.Undefined),
 								Position = -1,
 								RequestedBarcode = dirLine.SampleBarcode,
 								SampleBarcode = dirLine.SampleBarcode,
@@ -494,7 +495,7 @@ namespace DataAccessWeb.Rest
 					PatientSurname = line.PatientName1,
 					PatientName = line.PatientName2,
 					PatientSecondName = line.PatientName3,
-					Sex = (line.PatientSex == Sex.M) ? "M" : (line.PatientSex == Sex.F ? "F" : "U"),
+					Sex = (line.PatientSex == Sex.Male) ? "M" : (line.PatientSex == Sex.Female ? "F" : "U"),
 					RequestedBarcode = line.SampleBarcode,
 					SenderInfo = "",
 					SenderOrganization = ""
@@ -614,7 +615,7 @@ namespace DataAccessWeb.Rest
 
 				}
 				
-				// Every submitted line gets an Analytically_Controlled status, whatever the
+				// Every submitted line gets a Ready status, whatever the
 				// outcome of the post, since exceptions are caught above. An empty input returns
 				// an empty list after still posting an empty array.
 				foreach (DirectiveLine line in lines)
@@ -624,7 +625,7 @@ namespace DataAccessWeb.Rest
 						Id = line.Id,
 						IsHighlighted = false,
 						IsWorklistTestDataValid = true,
-						Status = DirectiveLineStatus.Analytically_Controlled,
+						Status = DirectiveLineStatus.Ready,
 						WorklistTest = "",
 						WorklistTestDisplayResult = ""
 					};

@@ -1,5 +1,3 @@
-using DataAccess;
-using DataAccess.Models;
 using System.Net.Http;
 using System.Threading;
 using static System.Net.SecurityProtocolTypeExtensions;
