@@ -131,10 +131,10 @@ namespace AstmDriver
         {
             return new DeviceDriverPatientInfo
             {
-                FirstName = patient.Name,
-                SecondName = patient.Surname,
+                Name1 = patient.Name,
+                Name2 = patient.Surname,
                 ThirdName = patient.SecondSurname,
-                Code = patient[AstmPatientRecordFields.UnknownField],
+                Code = patient[AstmPatientRecordFields.LaboratoryAssignedPatientID],
             };
         }
 
@@ -146,9 +146,9 @@ namespace AstmDriver
         {
             return new DeviceDriverTestResult
             {
-                TestCode = result[AstmResultRecordFields.Code].Replace("^^^", ""),
-                Value = result[AstmResultRecordFields.Value],
-                MUCode = result[AstmResultRecordFields.Unit]
+                TestCode = result[AstmResultRecordFields.UniversalTestID].Replace("^^^", ""),
+                Value = result[AstmResultRecordFields.Data],
+                MUCode = result[AstmResultRecordFields.Units]
             };
         }
 
@@ -166,8 +166,8 @@ namespace AstmDriver
         /// </summary>
         protected virtual IEnumerable<DeviceDriverRequest> ParceQuery(AstmQueryRecord requested)
         {
-            string startSample = requested[AstmQueryRecordFields.StartSampleId];
-            string endSample = requested[AstmQueryRecordFields.EndSampleId];
+            string startSample = requested[AstmQueryRecordFields.StartingRangeId];
+            string endSample = requested[AstmQueryRecordFields.EndingRangeId];
             if (startSample == "ALL" || string.IsNullOrEmpty(endSample) || startSample == endSample)
                 return new[] {new DeviceDriverRequest
                 {
@@ -208,16 +208,16 @@ namespace AstmDriver
                     {
                         // Name is written as three caret-separated components even when some are
                         // null, for example "A^^C".
-                        currentPatientRec[AstmPatientRecordFields.Name] = string.Format("{0}^{1}^{2}", line.PatientName1, line.PatientName2, line.PatientName3);
+                        currentPatientRec[AstmPatientRecordFields.PatientName] = string.Format("{0}^{1}^{2}", line.PatientName1, line.PatientName2, line.PatientName3);
                         currentPatientRec[PatientIDField] = line.PatientId.ToString();
                         if (line.PatientBirthDate.HasValue)
-                            currentPatientRec[AstmPatientRecordFields.Birthday] =
+                            currentPatientRec[AstmPatientRecordFields.BirthDate] =
                                 AstmHelper.ConvertDateToAstmFormat(line.PatientBirthDate);
 
                         switch (line.PatientSex)
                         {
-                            case Sex.Male: currentPatientRec[AstmPatientRecordFields.Sex] = "M"; break;
-                            case Sex.Female: currentPatientRec[AstmPatientRecordFields.Sex] = "F"; break;
+                            case Sex.Male: currentPatientRec[AstmPatientRecordFields.PatientSex] = "M"; break;
+                            case Sex.Female: currentPatientRec[AstmPatientRecordFields.PatientSex] = "F"; break;
                         }
                     }
                 }
@@ -231,15 +231,15 @@ namespace AstmDriver
                     if (FillOrderTestCode(order,testCode))
                     {
 
-                        order[AstmOrderRecordFields.SampleId] = line.SampleBarcode;
+                        order[AstmOrderRecordFields.SpecimenId] = line.SampleBarcode;
 
-                        order[AstmOrderRecordFields.StartTime] = AstmHelper.ConvertDateToAstmFormat(line.SamplingDateTime);
-                        order[AstmOrderRecordFields.DateTime] = AstmHelper.ConvertDateToAstmFormat(line.OrderedDate);
+                        order[AstmOrderRecordFields.CollectionDate] = AstmHelper.ConvertDateToAstmFormat(line.SamplingDateTime);
+                        order[AstmOrderRecordFields.OrderedDate] = AstmHelper.ConvertDateToAstmFormat(line.OrderedDate);
 
-                        order[AstmOrderRecordFields.BiomaterialID] = line.BiomaterialCode;
+                        order[AstmOrderRecordFields.SpecimenDescriptor] = line.BiomaterialCode;
 
-                        order[AstmOrderRecordFields.SenderInfo] = line.SenderInfo;
-                        order[AstmOrderRecordFields.SenderPhone] = line.SenderOrganization;
+                        order[AstmOrderRecordFields.OrderingPhysician] = line.SenderInfo;
+                        order[AstmOrderRecordFields.PhysicianPhoneNum] = line.SenderOrganization;
                         order[AstmOrderRecordFields.ReportTypes] = line.LisUserField;
 
                         currentPatientRec.Orders.Add(order);
@@ -264,7 +264,7 @@ namespace AstmDriver
             var array = testCode.Split('^');
             if(!_ordersMethodics.Contains(array[0]))
             {
-                order[AstmOrderRecordFields.TestCode] = String.Format("^^^{0}", array[0]);
+                order[AstmOrderRecordFields.UniversalTestId] = String.Format("^^^{0}", array[0]);
                 return true;
             }
             return false;
@@ -296,7 +296,7 @@ namespace AstmDriver
     {
         protected override DeviceDriverTestResult ParceResult(AstmResultRecord result)
         {
-            var key = result[AstmResultRecordFields.Code].Replace("^^^", "");
+            var key = result[AstmResultRecordFields.UniversalTestID].Replace("^^^", "");
             if (key.Contains("^"))
             {
                 key = key.Substring(0, key.IndexOf("^"));
@@ -305,8 +305,8 @@ namespace AstmDriver
             return new DeviceDriverTestResult
             {
                 TestCode = key,
-                Value = result[AstmResultRecordFields.Value],
-                MUCode = result[AstmResultRecordFields.Unit]
+                Value = result[AstmResultRecordFields.Data],
+                MUCode = result[AstmResultRecordFields.Units]
             };
         }
     }

@@ -35,10 +35,10 @@ namespace AstmDriver
         /// Defaults used when the XML omits an attribute; SpecimenIDField has no explicit default
         /// and takes the enum's zero value.
         /// </summary>
-        AstmPatientRecordFields _patientID = AstmPatientRecordFields.FacilityPatientID;
-        AstmOrderRecordFields _biomaterialID = AstmOrderRecordFields.BiomaterialID;
+        AstmPatientRecordFields _patientID = AstmPatientRecordFields.PracticeAssignedPatientID;
+        AstmOrderRecordFields _biomaterialID = AstmOrderRecordFields.SpecimenDescriptor;
         
-        AstmPatientRecordFields _additionalPatientDataField = AstmPatientRecordFields.UnknownField;
+        AstmPatientRecordFields _additionalPatientDataField = AstmPatientRecordFields.LaboratoryAssignedPatientID;
         AstmOrderRecordFields _additionalOrderDataField = AstmOrderRecordFields.ReportTypes;
 
         [XmlAttribute]
@@ -98,11 +98,11 @@ namespace AstmDriver
         public List<DeviceWorkMode> AvailableWorkingModes { get; set; }
 
         /// <summary>
-        /// Reports Simple until a value is set, so an omitted element still yields a usable mode.
+        /// Reports OnlySendResults until a value is set, so an omitted element still yields a usable mode.
         /// </summary>
         public DeviceWorkMode DefaultWorkMode
         {
-            get { return defaultWorkMode ?? DeviceWorkMode.Simple; }
+            get { return defaultWorkMode ?? DeviceWorkMode.OnlySendResults; }
             set { defaultWorkMode = value; }
         }
 

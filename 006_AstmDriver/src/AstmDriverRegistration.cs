@@ -46,18 +46,16 @@ namespace AstmDriver
         }
 
         /// <summary>
-        /// Overwrites any stored physical layer list with the fixed four, and resets an unsupported
-        /// hardware type to the first entry, Rs232.
+        /// Overwrites any stored physical layer list with the fixed ones, and resets an unsupported
+        /// hardware type to the first entry, ComPort (RS-232 or a USB COM port).
         /// </summary>
         public override void ApplyOptions(object settings)
         {
             var s = (TAstmDriverSettings) settings;
             var availablePhysicalLayers = new List<ProtocolPhysicalLayer>
                 {
-                    ProtocolPhysicalLayer.Rs232,
-                    ProtocolPhysicalLayer.Tcp,
-                    ProtocolPhysicalLayer.UsbComPort,
-                    ProtocolPhysicalLayer.WebRequest
+                    ProtocolPhysicalLayer.ComPort,
+                    ProtocolPhysicalLayer.TcpIp
                 };
             s.HostDriverSettings.PhysicalLayers = availablePhysicalLayers;
             if (availablePhysicalLayers.Count > 0)

@@ -3,6 +3,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using ASTMLib;
 using DriverUtils;
+using DriverUtils.PhysicalLayer;
 using Utilities.XmlParsing;
 
 namespace AstmDriver

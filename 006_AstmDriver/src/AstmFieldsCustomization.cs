@@ -31,13 +31,13 @@ namespace AstmDriver
 					AstmPatientRecordFields.PatientID);
 
 				BiomaterialIDField = reader.ReadEnumAttribute<AstmOrderRecordFields>("BiomaterialIDField",
-					AstmOrderRecordFields.SpecimenID);
+					AstmOrderRecordFields.SpecimenId);
 
 				SpecimenIDField = reader.ReadEnumAttribute<AstmOrderRecordFields>("SpecimenIDField",
-					AstmOrderRecordFields.Sid);
+					AstmOrderRecordFields.SpecimenId);
 
 				AdditionalPatientDataField = reader.ReadEnumAttribute<AstmPatientRecordFields>("AdditionalPatientDataField",
-					AstmPatientRecordFields.LaboratoryAssignedPatientId);
+					AstmPatientRecordFields.LaboratoryAssignedPatientID);
 
 				AdditionalOrderDataField = reader.ReadEnumAttribute<AstmOrderRecordFields>("AdditionalOrderDataField",
 					AstmOrderRecordFields.UniversalTestId);

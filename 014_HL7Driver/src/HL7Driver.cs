@@ -67,15 +67,15 @@ namespace HL7Driver
     {
       return new DeviceDriverPatientInfo
       {
-        FirstName = patient[PID.PatientName],
-        Code = patient[PID.ID]
+        Name1 = patient[PID.PatientName],
+        Code = patient[PID.PatientInternalID]
       };
     }
 
 
     protected string ParceBiomaterialCode(OBRSegment obr)
     {
-      return obr[OBR.UniversalServiceIdentifier];
+      return obr[OBR.UniversalServiceID];
     }
 
     protected string ParceOptionalData(PIDSegment patient)
@@ -93,7 +93,7 @@ namespace HL7Driver
       DeviceDriverTestResult deviceDriverTestResult= new DeviceDriverTestResult
       {
         TestCode = result[OBX.ObservationIdentifier].Replace("^^^", ""),
-        Value = result[OBX.ObservationResult],
+        Value = result[OBX.ObservationResults],
         MUCode = result[OBX.Units]
       };
 

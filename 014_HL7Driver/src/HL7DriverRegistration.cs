@@ -42,7 +42,7 @@ namespace HL7Driver
       return new HL7DriverSettings();
     }
 
-    public override DeviceWorkMode DefaultWorkMode => DeviceWorkMode.Bidirectional;
+    public override DeviceWorkMode DefaultWorkMode => DeviceWorkMode.RequestByBarcode;
 
     public override bool ExcludeComputationalTestMembersFromOrder => false;
 
@@ -61,9 +61,9 @@ namespace HL7Driver
       // several connection types.
       var layers = new List<ProtocolPhysicalLayer>
       {
-        ProtocolPhysicalLayer.Serial,
-        ProtocolPhysicalLayer.Socket,
-        ProtocolPhysicalLayer.File
+        ProtocolPhysicalLayer.ComPort,
+        ProtocolPhysicalLayer.TcpIp,
+        ProtocolPhysicalLayer.FileSystem
       };
       driverSettings.HostDriverSettings.PhysicalLayers = layers;
 
