@@ -15,7 +15,7 @@ namespace A25
 
         public override DeviceWorkMode DefaultWorkMode
         {
-            get { return DeviceWorkMode.OrderUponRequest; }
+            get { return DeviceWorkMode.RequestByBarcode; }
         }
 
         public override bool ExcludeComputationalTestMembersFromOrder

@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using DriverUtils.PresentationLayer;
+using DriverUtils.PhysicalLayer.FileSystem;
 
 namespace A25
 {
@@ -15,11 +16,12 @@ namespace A25
         /// </summary>
         public override void ReadXml(XmlReader reader)
         {
-            HardwareSettings.DeleteAfterRead = false;
-            HardwareSettings.Folder2Read = "c://jj//Temp//In";
-            HardwareSettings.Folder2Write = "c://jj/Temp//Out";
-            HardwareSettings.ReadPeriodInSeconds = 10;
-            HardwareSettings.File2WriteNameMask = "file.txt";
+            var hardwareSettings = (FileSystemHardwareSettings)HardwareSettings;
+            hardwareSettings.DeleteAfterRead = false;
+            hardwareSettings.Folder2Read = "c://jj//Temp//In";
+            hardwareSettings.Folder2Write = "c://jj/Temp//Out";
+            hardwareSettings.ReadPeriodInSeconds = 10;
+            hardwareSettings.File2WriteNameMask = "file.txt";
 
             base.ReadXml(reader);
         }

@@ -14,6 +14,16 @@ namespace A25
         public int DeviceID { private get; set; }
 
         /// <summary>
+        /// Registers both record types with the factory, so received lines parse as result records;
+        /// unregistered lines come back as null and are dropped.
+        /// </summary>
+        public A25HostDriver()
+        {
+            A25InRecord.Register();
+            A25OutRecord.Register();
+        }
+
+        /// <summary>
         /// Keeps only result records from a received message and raises one event per message that
         /// has at least one.
         /// </summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using DriverUtils.SessionLayer;
 using DriverUtils.PresentationLayer;
 using DriverUtils.PhysicalLayer;
+using DriverUtils.PhysicalLayer.FileSystem;
 using A25.Records;
 using CommonLib;
 namespace A25
@@ -130,7 +131,43 @@ namespace A25
         protected override void Ping()
         {
             // Pinging sends the same EOT plus 0x01 sequence that a line bid is recognised by.
-            hardware.Write(LineBid);
+            // A file level takes no handshake, so nothing is written into the worklist file.
+            if (!(hardware is FileSystemHardwareLevel))
+                hardware.Write(LineBid);
+        }
+
+        /// <summary>
+        /// A file from the file-system level arrives whole and holds no handshake bytes: each of its
+        /// lines is one frame, and the file gives one message. Other levels use the handshake.
+        /// </summary>
+        protected override void readMessage(byte[] bytes, int len)
+        {
+            if (!(hardware is FileSystemHardwareLevel))
+            {
+                base.readMessage(bytes, len);
+                return;
+            }
+
+            lock (cs)
+            {
+                A25FrameMessage fileMessage = new A25FrameMessage();
+                int lineStart = 0;
+                for (int i = 0; i <= len; i++)
+                {
+                    // A line ends at CR, LF or the end of the file; empty lines are skipped.
+                    if (i == len || bytes[i] == 0x0D || bytes[i] == 0x0A)
+                    {
+                        if (i > lineStart)
+                            fileMessage.AddFrame(bytes.Skip(lineStart).Take(i - lineStart).ToArray());
+                        lineStart = i + 1;
+                    }
+                }
+                if (fileMessage.Message != null)
+                {
+                    messagesReceiveBuffer.Enqueue(fileMessage.Message);
+                    notifyMessageReceived();
+                }
+            }
         }
         bool needNull = false;
         protected override void StartSending()
