@@ -1,7 +1,6 @@
 using CommonLib;
 using DataAccessWeb;
 using DriversBase;
-using DriversBase.Integration;
 using DriversManager.Localization;
 using System;
 using System.Collections.Generic;
@@ -100,13 +99,13 @@ namespace DriversManager
                         if (deviceData.Lpu != null)
                             deptId = deviceData.Lpu.Value;
 
-                        foreach (var ord in _resultProvider.GetDriverDirectiveLinesByBarcodes(deviceData.SystemName, barcodes, deviceData.Options.Has(DeviceOptions.UseAutoCreateDirective), deptId))
+                        foreach (var ord in _resultProvider.GetDriverDirectiveLinesByBarcodes(deviceData.SystemName, barcodes, deviceData.Options.Has(DeviceOptions.AutoCreateDirective), deptId))
                         {
                             // An order with no lines is logged with every requested barcode,
                             // including empty ones, and is not sent to the device.
                             if (!ord.Lines.Any())
                             {
-                                var builder = new StringBuilder(string.Format(DriverManagerRes.BadRequest, deviceData.Name));
+                                var builder = new StringBuilder(string.Format(DriverManagerRes.BadRequest, deviceData.Name, deviceData.SystemName));
                                 builder.AppendLine().Append(DriverManagerRes.BadRequestInfo);
                                 foreach (var req in reqSamples)
                                 {

@@ -110,7 +110,7 @@ namespace DriversManager
                             PatientName1 = translit ? _translator.Translit(line.PatientName1) : line.PatientName1,
                             PatientName2 = translit ? _translator.Translit(line.PatientName2) : line.PatientName2,
                             PatientName3 = translit ? _translator.Translit(line.PatientName3) : line.PatientName3,
-                            PatientSex = line.PatientSex == Sex.Male ? DriversBase.Sex.Male : (line.PatientSex == Sex.Empty ? DriversBase.Sex.Empty : DriversBase.Sex.Female),
+                            PatientSex = line.PatientSex == Sex.Male ? DriversBase.Sex.Male : (line.PatientSex == Sex.Undefined ? DriversBase.Sex.Unknown : DriversBase.Sex.Female),
                             PatientAge = line.PatientAge,
                             PatientBirthDate = line.PatientBirthDate,
                             PatientId = line.PatientId,
@@ -217,7 +217,7 @@ namespace DriversManager
                 {
                     // Without a test mapping table for this registration, nothing is sent to the
                     // device and the attempt is only logged.
-                    ApplicationLogger.Error(Localization.DriverManagerRes.UnknownCollationBeetweenTests, dev.ParentDriverRegistration.SystemName);
+                    ApplicationLogger.Error(Localization.DriverManagerRes.UnknownCollationBeetweenTests, dev.ParentDriverRegistration.SystemName, dev.SystemName);
                 }
             }
             else
@@ -292,7 +292,7 @@ namespace DriversManager
                             PatientName1 = translit ? _translator.Translit(line.PatientName1) : line.PatientName1,
                             PatientName2 = translit ? _translator.Translit(line.PatientName2) : line.PatientName2,
                             PatientName3 = translit ? _translator.Translit(line.PatientName3) : line.PatientName3,
-                            PatientSex = line.PatientSex == Sex.Male ? DriversBase.Sex.Male : (line.PatientSex == Sex.Empty ? DriversBase.Sex.Empty : DriversBase.Sex.Female),
+                            PatientSex = line.PatientSex == Sex.Male ? DriversBase.Sex.Male : (line.PatientSex == Sex.Undefined ? DriversBase.Sex.Unknown : DriversBase.Sex.Female),
                             PatientAge = line.PatientAge,
                             PatientBirthDate = line.PatientBirthDate,
                             PatientId = line.PatientId,
@@ -426,7 +426,7 @@ namespace DriversManager
                 {
                     // As in the one-way branch, a missing mapping table means nothing is sent. The
                     // rack has already been recorded above at this point.
-                    ApplicationLogger.Error(Localization.DriverManagerRes.UnknownCollationBeetweenTests, dev.ParentDriverRegistration.SystemName);
+                    ApplicationLogger.Error(Localization.DriverManagerRes.UnknownCollationBeetweenTests, dev.ParentDriverRegistration.SystemName, dev.SystemName);
                 }
             }
         }

@@ -9,7 +9,6 @@ using CommonLib;
 using DataAccessWeb;
 using DataAccessWeb.Rest;
 using DataAccessWeb.Rest.Classes;
-using Utilities;
 using Wintellect.PowerCollections;
 using System.Diagnostics;
 using Condition = System.Linq.Expressions.ExpressionType;
@@ -22,6 +21,7 @@ using System.Xml.XPath;
 using System.Xml.Serialization;
 using System.IO.Compression;
 using System.Collections.ObjectModel;
+using DirectiveLine = DataAccessWeb.Rest.Classes.DirectiveLine;
 
 namespace DriversManager
 {
@@ -175,7 +175,7 @@ namespace DriversManager
         {
             try
             {
-                SendOrders(DeviceWorkMode.Order, _resultProvider.GetOrderedDriverDirectiveLines, forRackOriented);
+                SendOrders(DeviceWorkMode.SystemOrder, _resultProvider.GetOrderedDriverDirectiveLines, forRackOriented);
             }
             catch (Exception exception)
             {
@@ -183,7 +183,7 @@ namespace DriversManager
             }
             try
             {
-                SendOrders(DeviceWorkMode.AutoOrder, _resultProvider.GetAutoOrderedDriverDirectiveLines, forRackOriented);
+                SendOrders(DeviceWorkMode.AutoRequest, _resultProvider.GetAutoOrderedDriverDirectiveLines, forRackOriented);
             }
             catch (Exception exception)
             {
@@ -193,15 +193,15 @@ namespace DriversManager
 
         /// <summary>
         /// Picks the started drivers whose work mode matches and whose address type matches the
-        /// rack flag: with forRackOriented true only RackSampleOriented devices, otherwise every
+        /// rack flag: with forRackOriented true only ByRackBarcode devices, otherwise every
         /// other address type.
         /// </summary>
         private void SendOrders(DeviceWorkMode workmode, GetDriverDirectiveLinesDelegate getter, bool forRackOriented)
         {
             var devices = _startedDeviceDrivers.Select(devicedata => new { devicedata, deviceData = (DeviceData)devicedata.Marker })
                 .Where(c => (c.deviceData.WorkMode == workmode
-                    && ((!forRackOriented && c.deviceData.AddressType != DeviceAddressType.RackSampleOriented) 
-                    || (forRackOriented && c.deviceData.AddressType == DeviceAddressType.RackSampleOriented))))
+                    && ((!forRackOriented && c.deviceData.AddressType != DeviceAddressType.ByRackBarcode) 
+                    || (forRackOriented && c.deviceData.AddressType == DeviceAddressType.ByRackBarcode))))
                 .Select(c => c.devicedata)
                 .ToArray();
             // No matching devices means the getter is not invoked.
@@ -432,15 +432,15 @@ namespace DriversManager
             var calib = new DirectivePersonAD();
             PersonCreationData creationData = null;
             // Person data is only prepared when the patient has a non-empty code. The device's
-            // FirstName, SecondName and ThirdName go to LastName, FirstName and Patronymic, in
-            // that order, and any sex other than male or female becomes NotDefined.
+            // Name1, Name2 and ThirdName go to LastName, FirstName and Patronymic, in
+            // that order, and any sex other than male or female becomes Undefined.
             if (deviceDriverResult.DeviceDriverResult.Patient != null &&
                 !string.IsNullOrEmpty(deviceDriverResult.DeviceDriverResult.Patient.Code))
             {
                 var person = new PersonCreateInfo
                 {
-                    LastName = deviceDriverResult.DeviceDriverResult.Patient.FirstName,
-                    FirstName = deviceDriverResult.DeviceDriverResult.Patient.SecondName,
+                    LastName = deviceDriverResult.DeviceDriverResult.Patient.Name1,
+                    FirstName = deviceDriverResult.DeviceDriverResult.Patient.Name2,
                     Patronymic = deviceDriverResult.DeviceDriverResult.Patient.ThirdName,
                     ExternalId = deviceDriverResult.DeviceDriverResult.Patient.Code,
                     Birthday = deviceDriverResult.DeviceDriverResult.Patient.BirthDate,
@@ -448,7 +448,7 @@ namespace DriversManager
                               ? LISDataAccess.Enums.Sex.Male
                               : (deviceDriverResult.DeviceDriverResult.Patient.Sex == DriversBase.Sex.Female
                                      ? LISDataAccess.Enums.Sex.Female
-                                     : LISDataAccess.Enums.Sex.NotDefined)
+                                     : LISDataAccess.Enums.Sex.Undefined)
                 };
                 if (creationData != null)
                 {

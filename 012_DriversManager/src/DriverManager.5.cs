@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using CommonLib;
-using DataAccess;
 using DataAccessWeb;
 using DriversBase;
 using LISDataAccess.Entities;
 using LISDataAccess.Entities.DriverManagerEntities;
-using Utilities;
 using Utilities.Helpers;
 
 namespace DriversManager
 {
-    public partial class DriverManager : InquiryHelper.IInquiryHolder
+    public partial class DriverManager : Utilities.Helpers.InquiryHelper.IInquiryHolder
     {
         /// <summary>
         /// Decides which pending requests match one analyzer sample and sets DoRequest when new

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Xml.Linq;
 using CommonLib;
 using CompositionLib;
-using DataAccess;
 using DataAccessBase;
 using DataAccessWeb;
 using DriversBase;
@@ -20,7 +19,7 @@ using Utilities.Helpers;
 
 namespace DriversManager
 {
-    public partial class DriverManager : InquiryHelper.IInquiryHolder
+    public partial class DriverManager : Utilities.Helpers.InquiryHelper.IInquiryHolder
 {
     /// <summary>
     /// Per-device pass that gathers normal, quality-control and microbiology lines into three
@@ -552,13 +551,13 @@ namespace DriversManager
                 }
 
                 // One save covers the normal lines of all devices. Any line that comes back in a
-                // status other than WaitingResults is finished and taken out of every driver's
+                // status other than InWork is finished and taken out of every driver's
                 // cache.
                 var saveResults = _resultManager.SaveDeviceResults(gResults);
                 
                 lock (_requests)
                 {
-                    var sGood = saveResults.Where(o => o.Status != DirectiveLineStatus.WaitingResults)
+                    var sGood = saveResults.Where(o => o.Status != DirectiveLineStatus.InWork)
                         .Select(o => o.Id).ToList();
                     foreach (var p in _requests.GetAllDriversRequests())
                     {
@@ -589,7 +588,7 @@ namespace DriversManager
 
                 lock (_requests)
                 {
-                    var sGood = saveResults.Where(o => o.Status != DirectiveLineStatus.WaitingResults).Select(o => o.Id)
+                    var sGood = saveResults.Where(o => o.Status != DirectiveLineStatus.InWork).Select(o => o.Id)
                         .ToList();
                     foreach (var p in _requests.GetAllDriversRequests())
                     {
@@ -609,7 +608,7 @@ namespace DriversManager
                 ApplicationLogger.Debug(" Sending BAC RESULTS");
                 // Unlike the two blocks above, this cleanup runs without locking _requests.
                 var saveResults = _resultManager.SaveBacResults(gBacResults);
-                var sGood = saveResults.Where(o => o.Status != DirectiveLineStatus.WaitingResults).Select(o => o.Id)
+                var sGood = saveResults.Where(o => o.Status != DirectiveLineStatus.InWork).Select(o => o.Id)
                     .ToList();
 
                 foreach (var p in _requests.GetAllDriversRequests())

@@ -1,20 +1,15 @@
-using DataAccess;
 using DataAccessWeb;
 using DriversBase;
-using DriversManager.Parameters;
 using LISDataAccess.Entities.DriverManagerEntities;
-using LISDataAccess.Entities.LISEntities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Utilities;
 using Utilities.Helpers;
-using Utilities.Utilities;
 
 namespace DriversManager
 {
-    public partial class DriverManager : InquiryHelper.IInquiryHolder
+    public partial class DriverManager : Utilities.Helpers.InquiryHelper.IInquiryHolder
     {
 		#region Series Files/TestResult/Test Calculations
 

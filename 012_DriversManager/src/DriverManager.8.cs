@@ -14,16 +14,16 @@ using LISDataAccess.Entities.BacteriaEntities.AntibioticEntities;
 using LISDataAccess.Entities.DriverManagerEntities;
 using LISDataAccess.Entities.ResultInputEntities;
 using LISDataAccess.Entities.ResultTypeEntities.Bacteria;
-using Utilities;
 using Utilities.Helpers;
 using Utilities.XmlParsing;
 using Antibiotic = DataAccessWeb.ResultsService.Antibiotic;
 using BacteriaValueData = LISDataAccess.Entities.ResultTypeEntities.Bacteria.BacteriaValueData;
 using AntibioticValue = LISDataAccess.Entities.ResultTypeEntities.Bacteria.AntibioticValue;
+using AntibioticReactionPower = DriversBase.AntibioticReactionPower;
 
 namespace DriversManager
 {
-    public partial class DriverManager : InquiryHelper.IInquiryHolder
+    public partial class DriverManager : Utilities.Helpers.InquiryHelper.IInquiryHolder
     {
         /// <summary>
         /// Barcode paired with the instrument results reported for that sample.
@@ -163,7 +163,7 @@ namespace DriversManager
                         int resultData = 0;
                         // Results whose comments contain the _fileInResult marker are added with
                         // result type 6 instead of 0.
-                        if (testResult.Comments.Contains(_fileInResult))
+                        if (testResult.Comments != null && testResult.Comments.Contains(_fileInResult))
                         {
                             resultData = 6;
                         }
@@ -272,7 +272,7 @@ namespace DriversManager
                                     if (!findresult)
                                     {
                                         resValue.Value = testResult.Value;
-                                        errorText = string.Format(DriverManagerRes.UnsetCollationBeetweenEnums, testResult.Value);
+                                        errorText = string.Format(DriverManagerRes.UnsetCollationBeetweenEnums, testResult.Value, testResult.TestCode);
                                     }
                                 }
                                 break;
@@ -328,7 +328,7 @@ namespace DriversManager
                                                 value.Antibiotics.Add(new AntibioticValue()
                                                 {
                                                     Name = coll.AntibioticName,
-                                                    Reaction = antibiotic.Reaction,
+                                                    Reaction = (LISDataAccess.Entities.BacteriaEntities.AntibioticEntities.AntibioticReactionPower)antibiotic.Reaction,
                                                     MIC = antibiotic.MIC
                                                 });
                                             }
@@ -337,7 +337,7 @@ namespace DriversManager
                                                 value.Antibiotics.Add(new AntibioticValue()
                                                 {
                                                     Name = antibiotic.Name,
-                                                    Reaction = antibiotic.Reaction
+                                                    Reaction = (LISDataAccess.Entities.BacteriaEntities.AntibioticEntities.AntibioticReactionPower)antibiotic.Reaction
                                                 });
                                             }
                                         }
@@ -364,7 +364,7 @@ namespace DriversManager
                         if (!String.IsNullOrEmpty(errorText))
                         {
                             _liststringset.Add(errorText);
-                            ApplicationLogger.Error(DriverManagerRes.TestSetValueError, test.TestId.ToString(), errorText);
+                            ApplicationLogger.Error(DriverManagerRes.TestSetValueError, testResult.TestCode, test.TestId.ToString(), errorText);
                         }
                     }
                 }

@@ -3,9 +3,7 @@ using System.Xml.Serialization;
 using DriversBase;
 using System.Resources;
 using LISDataAccess.Entities.ResultTypeEntities;
-using Utilities.Configuration;
 using Utilities.Helpers;
-using Utilities.States;
 using System.Runtime.CompilerServices;
 
 namespace DriversManager
@@ -13,7 +11,7 @@ namespace DriversManager
 	/// <summary>
 	/// Clase para manejar la inicialización de los drivers y la actualización de los resultados.
 	/// </summary>
-	public partial class DriverManager : InquiryHelper.IInquiryHolder
+	public partial class DriverManager : Utilities.Helpers.InquiryHelper.IInquiryHolder
 	{
         /// <summary>
         /// Delegate for fetching pending order lines for a set of devices, identified by their

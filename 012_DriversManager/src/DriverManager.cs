@@ -15,7 +15,6 @@ using Utilities.Utils;
 
 using Wintellect.PowerCollections;
 using System.Reflection;
-using Utilities;
 using LISDataAccess.DataProviders.DriverManagerProviders;
 using CompositionLib;
 
@@ -25,10 +24,7 @@ using LISDataAccess.DataProviders.PreanalyticData;
 using LISDataAccess.DataProviders.RefCharProviders;
 using LISDataAccess.DataProviders.PersonProviders;
 using LISDataAccess.Entities.TestEntities;
-using LISDataAccess.Entities.PreanalyticEntities;
-using LISDataAccess.DataProviders.DictionariesProviders;
 using LISDataAccess.DataProviders;
-using DriversManager.Tools;
 using Utilities.XmlParsing;
 using System.Threading;
 using Utilities.Helpers;
@@ -654,7 +650,7 @@ namespace DriversManager
                         var requests = new List<WebDeviceOrder>();
 
                         var newOrders = new List<WebDeviceOrder>();
-                        var lockOrdersNames = _startedDeviceDrivers.Where(o => ((DeviceData)o.Marker).AddressType == DeviceAddressType.IndirectAddress).Select(o => ((DeviceData)o.Marker).SystemName);
+                        var lockOrdersNames = _startedDeviceDrivers.Where(o => ((DeviceData)o.Marker).AddressType == DeviceAddressType.BySamplePosition).Select(o => ((DeviceData)o.Marker).SystemName);
                         if (lockOrdersNames != null && lockOrdersNames.Count() > 0)
                         {
                             // Indirect-address devices request their pending lines with the flag
@@ -665,7 +661,7 @@ namespace DriversManager
                             newOrders = lockedOrders.ToList();
                             requests.AddRange(newOrders);
                         }
-                        var notLockOrdersNames = _startedDeviceDrivers.Where(o => ((DeviceData)o.Marker).AddressType == DeviceAddressType.DirectAddress).Select(o => ((DeviceData)o.Marker).SystemName);
+                        var notLockOrdersNames = _startedDeviceDrivers.Where(o => ((DeviceData)o.Marker).AddressType == DeviceAddressType.BySampleBarcode).Select(o => ((DeviceData)o.Marker).SystemName);
                         if (notLockOrdersNames != null && notLockOrdersNames.Count() > 0)
                         {
                             requests.AddRange(_resultProvider.GetRequestedDriverDirectiveLines(notLockOrdersNames, false));
@@ -679,14 +675,14 @@ namespace DriversManager
                             // Indirect devices receive only the orders from their own flagged
                             // query. Direct devices filter the combined list, which can hold both
                             // kinds, by their own system name.
-                            var devOrders = dev.AddressType == DeviceAddressType.IndirectAddress
+                            var devOrders = dev.AddressType == DeviceAddressType.BySamplePosition
                                                 ? newOrders.Where(o => o.DeviceSystemName == dev.SystemName)
                                                 : requests.Where(o => o.DeviceSystemName == dev.SystemName);
                             if (devOrders != null)
                             {
                                 foreach (var o in devOrders)
                                 {
-                                    if (dev.AddressType == DeviceAddressType.IndirectAddress)
+                                    if (dev.AddressType == DeviceAddressType.BySamplePosition)
                                     {
                                         // специально добавляем ордер из результирующего блока, чтобы прикрутить пробирку                                
                                         _requests.AddPutOrder(device, o);
@@ -719,6 +715,10 @@ namespace DriversManager
 
                 }//lock
 
+                // Results kept in errors.xml by an earlier run are queued again for the started
+                // devices, so the next ticks send them.
+                lock (_resultsQueueCS)
+                    PushNotSavedResults();
 
 
 

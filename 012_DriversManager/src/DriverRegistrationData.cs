@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System;
 using DriversBase;
-using DriversBase.Enums;
 
 namespace DriversManager
 {

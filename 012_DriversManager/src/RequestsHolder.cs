@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccessWeb;
 using DriversBase;
-using Utilities;
-using LISDataAccess.Entities.DictionaryEntities;
 using LISDataAccess.Entities.ResultInputEntities;
+using DriverCalibrator = DataAccessWeb.DriverCalibrator;
 
 namespace DriversManager
 {
