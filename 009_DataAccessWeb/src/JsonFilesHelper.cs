@@ -74,14 +74,14 @@ namespace DataAccessWeb
                 
         /// <summary>
         /// Serializes the whole list and replaces the file. A null list is written as the JSON
-        /// literal null.
+        /// literal null. Entities hand themselves out as UnifiedData; that loop is left out.
         /// </summary>
         public static void AddData<T>(string fileName, List<T> data)
         {
             string jsonText = "";
             try
             {
-                jsonText = JsonConvert.SerializeObject(data);
+                jsonText = JsonConvert.SerializeObject(data, new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
                 AddFile(fileName, jsonText);
             }
             catch (Exception e)
