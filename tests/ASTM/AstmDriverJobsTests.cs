@@ -1,0 +1,231 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using ASTMLib;
+using AstmLib;
+using AstmLib.Records;
+using DriverUtils.PhysicalLayer.TcpIP;
+using Tests.DriverUtils;
+using Xunit;
+
+namespace Tests.ASTM
+{
+    /// <summary>
+    /// The ASTM host and device drivers over the E1381 exchange (AstmSessionProtocol), as a driver
+    /// starts them: Initialize, then Start on a hardware level.
+    /// </summary>
+    public class AstmDriverJobsTests
+    {
+        private const string ENQ = "\x05", ACK = "\x06", NAK = "\x15", EOT = "\x04";
+
+        private static AstmSettings Settings(string senderId, string receiverId) =>
+            new AstmSettings { SenderId = senderId, ReceiverId = receiverId, AccessPassword = "PWD" };
+
+        private static AstmHostDriver<AstmSessionProtocol> Host()
+        {
+            Wait.EnsureLogger();
+            var host = new AstmHostDriver<AstmSessionProtocol>();
+            host.Initialize(Settings("LIS", "ANALYZER"));
+            return host;
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static TcpIpHardwareLevel Tcp(TcpIpMode mode, int port)
+        {
+            var level = new TcpIpHardwareLevel();
+            level.Initialize(new TcpIpHardwareSettings { Mode = mode, Host = "127.0.0.1", Port = port });
+            return level;
+        }
+
+        [Fact]
+        public void Host_ReceivesResultsOverTcp_AcknowledgesEach_RaisesPatientResults()
+        {
+            var port = FreePort();
+            var host = Host();
+            AstmPatientRecord patient = null;
+            host.PatientResultsReceived += p => patient = p;
+            host.Start(Tcp(TcpIpMode.Server, port), true);
+            try
+            {
+                using var instrument = new TcpClient("127.0.0.1", port);
+                var stream = instrument.GetStream();
+                stream.ReadTimeout = 20000;
+                foreach (var chunk in new[]
+                         {
+                             ENQ,
+                             "\x02" + "1H|\\^&||PWD|ANALYZER|||||LIS||P|1|20240101120000\r\x03" + "1C\r\n",
+                             "\x02" + "2P|1||PAT001||TEST^PATIENT||19800101|M\r\x03" + "AD\r\n",
+                             "\x02" + "3O|1|S123||^^^GLU|R||||||||||||||||||||F\r\x03" + "62\r\n",
+                             "\x02" + "4R|1|^^^GLU|5.4|mmol/L|3.9-6.1|N||F||||20240101115900\r\x03" + "0A\r\n",
+                             "\x02" + "5L|1|N\r\x03" + "08\r\n",
+                         })
+                {
+                    stream.Write(Encoding.ASCII.GetBytes(chunk));
+                    Assert.Equal(0x06, stream.ReadByte());
+                }
+                stream.Write(Encoding.ASCII.GetBytes(EOT));
+                Assert.True(Wait.Until(() => patient != null));
+            }
+            finally
+            {
+                host.Stop();
+            }
+
+            Assert.Equal("PAT001", patient[AstmPatientRecordFields.LaboratoryAssignedPatientID]);
+            Assert.Equal("TEST", patient.Surname);
+            Assert.Equal("PATIENT", patient.Name);
+            var order = Assert.Single(patient.Orders);
+            Assert.Equal("S123", order[AstmOrderRecordFields.SpecimenId]);
+            Assert.Equal("GLU", order.TestCode);
+            var result = Assert.Single(order.Results);
+            Assert.Equal("5.4", result[AstmResultRecordFields.Data]);
+            Assert.Equal("mmol/L", result[AstmResultRecordFields.Units]);
+        }
+
+        [Fact]
+        public void Host_RefusesFrameWithWrongChecksum_AcceptsItResent_RaisesQueryReceived()
+        {
+            var host = Host();
+            var hw = new FakeHardware();
+            var queries = new List<AstmQueryRecord>();
+            host.QueryReceived += queries.Add;
+            host.Start(hw, false);
+
+            hw.Feed(ENQ);
+            Assert.Equal(ACK, hw.Take());
+            hw.Feed(AstmFrame.Make(1, "H|\\^&||PWD|ANALYZER|||||LIS||P|1\r"));
+            Assert.Equal(ACK, hw.Take());
+            hw.Feed(AstmFrame.Make(2, "Q|1|^S123||ALL\r", checksumOffset: 1));
+            Assert.Equal(NAK, hw.Take());
+            hw.Feed(AstmFrame.Make(2, "Q|1|^S123||ALL\r"));
+            Assert.Equal(ACK, hw.Take());
+            hw.Feed(AstmFrame.Make(3, "L|1|N\r"));
+            Assert.Equal(ACK, hw.Take());
+            hw.Feed(EOT);
+
+            Assert.True(Wait.Until(() => queries.Count > 0));
+            Assert.Equal("^S123", Assert.Single(queries)[AstmQueryRecordFields.StartingRangeId]);
+        }
+
+        [Fact]
+        public void Host_SendsOrderFrameByFrame_EachAfterAnAck_ThenEot()
+        {
+            var host = Host();
+            var hw = new FakeHardware();
+            host.Start(hw, false);
+            var tests = new[] { "GLU", "CHOL", "TRIG", "UREA" };
+            var patient = new AstmPatientRecord
+            {
+                [AstmPatientRecordFields.PatientName] = "TEST^PATIENT",
+                Orders = tests.Select(t => new AstmOrderRecord
+                {
+                    [AstmOrderRecordFields.SpecimenId] = "S123",
+                    [AstmOrderRecordFields.UniversalTestId] = "^^^" + t,
+                }).ToList(),
+            };
+
+            host.Order(new[] { patient });
+
+            Assert.Equal(ENQ, hw.Take());
+            var frames = new List<string>();
+            string written;
+            while ((written = Feed(hw, ACK)) != EOT)
+            {
+                Assert.StartsWith("\x02", written);
+                Assert.EndsWith("\r\n", written);
+                frames.Add(written);
+            }
+            Assert.True(frames.Count > 1);
+            Assert.All(frames.Take(frames.Count - 1), f => Assert.Equal('\x17', f[f.Length - 5]));
+            Assert.Equal('\x03', frames.Last()[frames.Last().Length - 5]);
+
+            var records = string.Concat(frames.Select(f => f.Substring(2, f.Length - 7))).Split('\r', System.StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "H", "P", "O", "O", "O", "O", "L" }, records.Select(r => r.Substring(0, 1)));
+            Assert.StartsWith("H|\\^&||PWD|LIS|||||ANALYZER||P|", records[0]);
+            Assert.StartsWith("O|4|S123||^^^UREA|", records[5]);
+        }
+
+        private static string Feed(FakeHardware hw, string chunk)
+        {
+            hw.Feed(chunk);
+            return hw.Take();
+        }
+
+        [Fact]
+        public void DeviceDriver_ReceivesHostOrderOverTcp_AndSendsResultsBack()
+        {
+            var port = FreePort();
+            var device = new AstmDeviceDriver<AstmSessionProtocol, AstmSettings>();
+            device.Initialize(Settings("ANALYZER", "LIS"));
+            AstmPatientRecord ordered = null;
+            device.OrderReceived += p =>
+            {
+                ordered = p;
+                var order = p.Orders.Single();
+                order.Results = new List<AstmResultRecord>
+                {
+                    new AstmResultRecord
+                    {
+                        [AstmResultRecordFields.UniversalTestID] = order[AstmOrderRecordFields.UniversalTestId],
+                        [AstmResultRecordFields.Data] = "5.4",
+                        [AstmResultRecordFields.Units] = "mmol/L",
+                    },
+                };
+                device.SendResults(new[] { p });
+            };
+            var host = Host();
+            AstmPatientRecord results = null;
+            host.PatientResultsReceived += p => results = p;
+            var hostLevel = Tcp(TcpIpMode.Client, port);
+            var connected = false;
+            hostLevel.OnStarted += () => connected = true;
+
+            device.Start(Tcp(TcpIpMode.Server, port), false);
+            host.Start(hostLevel, false);
+            try
+            {
+                Assert.True(Wait.Until(() => connected));
+                host.Order(new[]
+                {
+                    new AstmPatientRecord
+                    {
+                        [AstmPatientRecordFields.PatientName] = "TEST^PATIENT",
+                        Orders = new List<AstmOrderRecord>
+                        {
+                            new AstmOrderRecord
+                            {
+                                [AstmOrderRecordFields.SpecimenId] = "S123",
+                                [AstmOrderRecordFields.UniversalTestId] = "^^^GLU",
+                            },
+                        },
+                    },
+                });
+                Assert.True(Wait.Until(() => results != null));
+            }
+            finally
+            {
+                host.Stop();
+                device.Stop();
+            }
+
+            Assert.Equal("TEST", ordered.Surname);
+            Assert.Equal("S123", ordered.Orders.Single()[AstmOrderRecordFields.SpecimenId]);
+            Assert.Equal("TEST", results.Surname);
+            var resultOrder = Assert.Single(results.Orders);
+            Assert.Equal("GLU", resultOrder.TestCode);
+            var result = Assert.Single(resultOrder.Results);
+            Assert.Equal("5.4", result[AstmResultRecordFields.Data]);
+            Assert.Equal("mmol/L", result[AstmResultRecordFields.Units]);
+        }
+    }
+}

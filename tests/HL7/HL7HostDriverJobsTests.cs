@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using System.Linq;
+using DriversBase;
+using HL7Lib;
+using HL7Lib.Segments;
+using Tests.DriverUtils;
+using Xunit;
+
+namespace Tests.HL7
+{
+    /// <summary>
+    /// The HL7 host driver over MLLP framing (HL7SessionProtocol), started as a driver starts it.
+    /// </summary>
+    public class HL7HostDriverJobsTests
+    {
+        private const string Qry =
+            "\x0BMSH|^~\\&|ANALYZER|LAB|LIS|HOSP|20240101120000||QRY^Q02|MSG0002|P|2.3.1\r" +
+            "QRD|20240101120000|R|D|Q0001|||RD|S123|OTH|||T\r" +
+            "QRF|ANALYZER|20240101000000|20240101235959|||RCT|COR|ALL||\r\x1C\r";
+
+        private static (HL7HostDriver<HL7SessionProtocol> host, FakeHardware hw) Start()
+        {
+            Wait.EnsureLogger();
+            var host = new HL7HostDriver<HL7SessionProtocol>();
+            host.Initialize(new HL7Settings { ApplicationId = "LIS", FacilityId = "HOSP" });
+            var hw = new FakeHardware();
+            host.Start(hw, true);
+            return (host, hw);
+        }
+
+        [Fact]
+        public void Oru_RaisesPatientResults_AndIsAnsweredWithAckAA()
+        {
+            var (host, hw) = Start();
+            Dictionary<PIDSegment, Dictionary<OBRSegment, List<OBXSegment>>> results = null;
+            host.PatientResultsReceived += r => results = r;
+
+            hw.Feed("\x0BMSH|^~\\&|ANALYZER|LAB|LIS|HOSP|20240101120000||ORU^R01|MSG0001|P|2.3.1\r" +
+                    "PID|1||PAT001||TEST^PATIENT||19800101|M\r" +
+                    "OBR|1|S123|S123|GLU^Glucose|||20240101115500\r" +
+                    "OBX|1|NM|GLU^Glucose||5.4|mmol/L|3.9-6.1|N|||F\r\x1C\r");
+
+            var patient = Assert.Single(results);
+            Assert.Equal("PAT001", patient.Key[PID.PatientInternalID]);
+            var order = Assert.Single(patient.Value);
+            Assert.Equal("S123", order.Key[OBR.FillerOrderNumber]);
+            var observation = Assert.Single(order.Value);
+            Assert.Equal("GLU^Glucose", observation[OBX.ObservationIdentifier]);
+            Assert.Equal("5.4", observation[OBX.ObservationResults]);
+
+            var answer = hw.Take();
+            Assert.StartsWith("\x0BMSH|^~\\&|LIS|HOSP|ANALYZER|LAB|", answer);
+            Assert.Contains("|ACK^R01|MSG0001|", answer);
+            Assert.Contains("\rMSA|AA|MSG0001|", answer);
+            Assert.EndsWith("\r\x1C\r", answer);
+        }
+
+        [Fact]
+        public void Qry_RaisesSamplesRequested_AndIsAnsweredWithQck()
+        {
+            var (host, hw) = Start();
+            Dictionary<QRDSegment, QRFSegment> request = null;
+            host.SamplesRequested += r => request = r;
+
+            hw.Feed(Qry);
+
+            var query = request.Single(p => p.Key[QRD.QueryID] == "Q0001");
+            Assert.Equal("S123", query.Key[QRD.WhoSubjectFilter]);
+            Assert.Equal("20240101000000", query.Value[QRF.WhenDataStart]);
+            var answer = hw.Take();
+            Assert.Contains("|QCK^Q02|MSG0002|", answer);
+            Assert.Contains("\rMSA|AA|MSG0002|", answer);
+            Assert.Contains("\rQAK|SR|OK|", answer);
+        }
+
+        [Fact]
+        public void Order_SendsDsrAnsweringTheLastQuery()
+        {
+            var (host, hw) = Start();
+            hw.Feed(Qry);
+            hw.Take();
+
+            host.Order(new[]
+            {
+                new DeviceDriverOrderLine { SampleBarcode = "S123", TestCodes = new[] { "GLU", "UREA" }, PatientSex = Sex.Female },
+            });
+
+            var dsr = hw.Take();
+            Assert.StartsWith("\x0BMSH|^~\\&|LIS|HOSP|ANALYZER|LAB|", dsr);
+            Assert.Contains("|DSR^Q03|MSG0002|", dsr);
+            Assert.Contains("\rMSA|AA|MSG0002|Message accepted|", dsr);
+            Assert.Contains("\rQRD|20240101120000|R|D|Q0001|||RD|S123|OTH|", dsr);
+            Assert.Contains("\rDSP|1||S123|", dsr);
+            Assert.Contains("\rDSP|5||F|", dsr);
+            Assert.Contains("\rDSP|29||GLU^^^|", dsr);
+            Assert.Contains("\rDSP|30||UREA^^^|", dsr);
+            Assert.EndsWith("\r\x1C\r", dsr);
+        }
+    }
+}
