@@ -131,8 +131,8 @@ namespace AstmDriver
         {
             return new DeviceDriverPatientInfo
             {
-                Name1 = patient.Name,
-                Name2 = patient.Surname,
+                Name1 = patient.Surname,
+                Name2 = patient.Name,
                 ThirdName = patient.SecondSurname,
                 Code = patient[AstmPatientRecordFields.LaboratoryAssignedPatientID],
             };
