@@ -20,11 +20,13 @@ namespace CompositionLib.Core
         {
             // Libraries the host was compiled against are loaded from the host first. Drivers then
             // share the host's types, so interface checks match. The name test is a substring
-            // match.
+            // match. Host loads go to the default context by name: Assembly.Load would resolve in
+            // the contextual reflection context, which is this one while XmlSerializer loads for a
+            // driver type, and call back here without end.
             var c = DependencyContext.Default.CompileLibraries.FirstOrDefault(d => d.Name.Contains(assemblyName.Name));
             if (c != null)
             {
-                return Assembly.Load(new AssemblyName(c.Name));
+                return Default.LoadFromAssemblyName(new AssemblyName(c.Name));
             }
             System.Diagnostics.Debug.WriteLine("Loading dependence {0}", assemblyName);
             // The driver itself is always loaded from its own path.
@@ -34,7 +36,7 @@ namespace CompositionLib.Core
             }
             try
             {
-                return Assembly.Load(assemblyName);
+                return Default.LoadFromAssemblyName(assemblyName);
             }
             catch (Exception)
             {
