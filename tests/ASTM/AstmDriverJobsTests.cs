@@ -31,15 +31,6 @@ namespace Tests.ASTM
             return host;
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private static TcpIpHardwareLevel Tcp(TcpIpMode mode, int port)
         {
             var level = new TcpIpHardwareLevel();
@@ -50,7 +41,7 @@ namespace Tests.ASTM
         [Fact]
         public void Host_ReceivesResultsOverTcp_AcknowledgesEach_RaisesPatientResults()
         {
-            var port = FreePort();
+            var port = Wait.FreePort();
             var host = Host();
             AstmPatientRecord patient = null;
             host.PatientResultsReceived += p => patient = p;
@@ -164,7 +155,7 @@ namespace Tests.ASTM
         [Fact]
         public void DeviceDriver_ReceivesHostOrderOverTcp_AndSendsResultsBack()
         {
-            var port = FreePort();
+            var port = Wait.FreePort();
             var device = new AstmDeviceDriver<AstmSessionProtocol, AstmSettings>();
             device.Initialize(Settings("ANALYZER", "LIS"));
             AstmPatientRecord ordered = null;

@@ -43,7 +43,7 @@ namespace Tests.AstmDriver
         public AstmDriverTests()
         {
             var registration = new TestAstmRegistration();
-            int port = DriverTestPorts.FreePort();
+            int port = Tests.DriverUtils.Wait.FreePort();
             string xml = "<AstmDriverSettings IsCustomAstmFields=\"false\" SenderId=\"LIS\" ReceiverId=\"ANALYZER\" AccessPassword=\"PWD\" Encoding=\"us-ascii\">" +
                          "<HardwareSettings HardwareType=\"TcpIp\" Mode=\"Server\" Host=\"\" Port=\"" + port + "\" /></AstmDriverSettings>";
             var settings = new XmlSerializer(registration.CreateDefaultSettings().GetType()).Deserialize(new StringReader(xml));
@@ -159,18 +159,6 @@ namespace Tests.AstmDriver
         public void Dispose()
         {
             _client.Dispose();
-        }
-    }
-
-    internal static class DriverTestPorts
-    {
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

@@ -179,5 +179,17 @@ namespace Tests.DriverUtils
             }
             return true;
         }
+
+        /// <summary>
+        /// A TCP port nobody listens on at the moment.
+        /// </summary>
+        public static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
     }
 }

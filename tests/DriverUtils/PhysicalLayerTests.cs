@@ -22,15 +22,6 @@ namespace Tests.DriverUtils
     /// </summary>
     public class PhysicalLayerTests
     {
-        private static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            var port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         /// <summary>
         /// Collects what a level reads.
         /// </summary>
@@ -62,7 +53,7 @@ namespace Tests.DriverUtils
         [Fact]
         public void TcpServer_ExchangesBytesWithAClient()
         {
-            var port = FreePort();
+            var port = Wait.FreePort();
             var level = PhysicalLayerHelper.Factory.GetHardwareLevel(new TcpIpHardwareSettings { Mode = TcpIpMode.Server, Port = port });
             var read = Collect(level);
             level.Start();

@@ -45,7 +45,7 @@ namespace Tests.HL7Driver
             // The HL7 protocol logs through the logger a program installs at start-up.
             Tests.DriverUtils.Wait.EnsureLogger();
             var registration = new TestHL7Registration();
-            int port = Tests.AstmDriver.DriverTestPorts.FreePort();
+            int port = Tests.DriverUtils.Wait.FreePort();
             string xml = "<HL7DriverSettings ApplicationId=\"LIS\" FacilityId=\"HOSP\" Encoding=\"\">" +
                          "<HardwareSettings HardwareType=\"TcpIp\" Mode=\"Server\" Host=\"\" Port=\"" + port + "\" /></HL7DriverSettings>";
             var settings = new XmlSerializer(registration.CreateDefaultSettings().GetType()).Deserialize(new StringReader(xml));
