@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
@@ -66,10 +64,7 @@ namespace Tests.DriversManager
             Directory.CreateDirectory(_lisFolder);
             File.WriteAllText(Path.Combine(_lisFolder, "data.json"), data.ToJsonString());
 
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = DriverUtils.Wait.FreePort();
             _lis = new LisService(Path.Combine(_lisFolder, "data.json"));
             _lis.Start(port);
             foreach (var address in typeof(WebConfig.ConnectSettings).GetProperties().Where(p => p.Name.EndsWith("Address") && p.Name != "ProxyAddress"))
@@ -91,9 +86,7 @@ namespace Tests.DriversManager
 
         private static bool WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 600 && !condition(); i++)
-                Thread.Sleep(100);
-            return condition();
+            return DriverUtils.Wait.Until(condition, 60000);
         }
 
         private static string ReadShared(string file)
