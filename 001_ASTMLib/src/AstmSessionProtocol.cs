@@ -43,6 +43,7 @@ namespace AstmLib
 
         protected override string[] MakeFrames(AstmMessage[] messages, bool isMakeFramesByMessages)
         {
+            AstmFrameMessage.ClearFrameNumber();
             return AstmFrameMessage.MakeFrames(
                 (from messageItem  in messages select (messageItem.ToString())).ToArray(), 
                 isMakeFramesByMessages, encoding

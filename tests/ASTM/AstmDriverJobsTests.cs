@@ -31,6 +31,16 @@ namespace Tests.ASTM
             return host;
         }
 
+        private static AstmPatientRecord Patient(params string[] tests) => new AstmPatientRecord
+        {
+            [AstmPatientRecordFields.PatientName] = "TEST^PATIENT",
+            Orders = tests.Select(t => new AstmOrderRecord
+            {
+                [AstmOrderRecordFields.SpecimenId] = "S123",
+                [AstmOrderRecordFields.UniversalTestId] = "^^^" + t,
+            }).ToList(),
+        };
+
         private static TcpIpHardwareLevel Tcp(TcpIpMode mode, int port)
         {
             var level = new TcpIpHardwareLevel();
@@ -114,18 +124,7 @@ namespace Tests.ASTM
             var host = Host();
             var hw = new FakeHardware();
             host.Start(hw, false);
-            var tests = new[] { "GLU", "CHOL", "TRIG", "UREA" };
-            var patient = new AstmPatientRecord
-            {
-                [AstmPatientRecordFields.PatientName] = "TEST^PATIENT",
-                Orders = tests.Select(t => new AstmOrderRecord
-                {
-                    [AstmOrderRecordFields.SpecimenId] = "S123",
-                    [AstmOrderRecordFields.UniversalTestId] = "^^^" + t,
-                }).ToList(),
-            };
-
-            host.Order(new[] { patient });
+            host.Order(new[] { Patient("GLU", "CHOL", "TRIG", "UREA") });
 
             Assert.Equal(ENQ, hw.Take());
             var frames = new List<string>();
@@ -144,6 +143,66 @@ namespace Tests.ASTM
             Assert.Equal(new[] { "H", "P", "O", "O", "O", "O", "L" }, records.Select(r => r.Substring(0, 1)));
             Assert.StartsWith("H|\\^&||PWD|LIS|||||ANALYZER||P|", records[0]);
             Assert.StartsWith("O|4|S123||^^^UREA|", records[5]);
+        }
+
+        [Fact]
+        public void Host_TwoOrdersInARow_SentAsTwoTransfers_EachFromFrameOne()
+        {
+            var host = Host();
+            var hw = new FakeHardware();
+            host.Start(hw, false);
+            host.Order(new[] { Patient("GLU") });
+            host.Order(new[] { Patient("CHOL") });
+
+            Assert.Equal(ENQ, hw.Take());
+            var transfers = new List<List<string>>();
+            var ends = new List<string>();
+            for (var t = 0; t < 2; t++)
+            {
+                var frames = new List<string>();
+                string written;
+                while ((written = Feed(hw, ACK))[0] != EOT[0])
+                    frames.Add(written);
+                transfers.Add(frames);
+                ends.Add(written);
+            }
+
+            Assert.Equal(new[] { EOT + ENQ, EOT }, ends);
+            Assert.All(transfers, frames => Assert.Equal("12345".Substring(0, frames.Count), string.Concat(frames.Select(f => f[1]))));
+            Assert.Contains("^^^GLU", string.Concat(transfers[0]));
+            Assert.Contains("^^^CHOL", string.Concat(transfers[1]));
+        }
+
+        [Fact]
+        public void Host_SentFrameRefusedWithNak_IsResent()
+        {
+            var host = Host();
+            var hw = new FakeHardware();
+            host.Start(hw, false);
+            host.Order(new[] { Patient("GLU") });
+            hw.Take();
+            var frame = Feed(hw, ACK);
+
+            Assert.Equal(frame, Feed(hw, NAK));
+        }
+
+        [Fact]
+        public void Host_OnContentionTheDeviceGoesFirst_ThenTheOrder()
+        {
+            var host = Host();
+            var hw = new FakeHardware();
+            var queries = new List<AstmQueryRecord>();
+            host.QueryReceived += queries.Add;
+            host.Start(hw, false);
+            host.Order(new[] { Patient("GLU") });
+            Assert.Equal(ENQ, hw.Take());
+
+            Assert.Equal(ACK, Feed(hw, ENQ));
+            Assert.Equal(ACK, Feed(hw, AstmFrame.Make(1, "H|\\^&||PWD|ANALYZER|||||LIS||P|1\rQ|1|^S123||ALL\rL|1|N\r")));
+            Assert.Equal(ENQ, Feed(hw, EOT));
+            Assert.Single(queries);
+
+            Assert.Contains("^^^GLU", Feed(hw, ACK));
         }
 
         private static string Feed(FakeHardware hw, string chunk)
@@ -186,21 +245,7 @@ namespace Tests.ASTM
             try
             {
                 Assert.True(Wait.Until(() => connected));
-                host.Order(new[]
-                {
-                    new AstmPatientRecord
-                    {
-                        [AstmPatientRecordFields.PatientName] = "TEST^PATIENT",
-                        Orders = new List<AstmOrderRecord>
-                        {
-                            new AstmOrderRecord
-                            {
-                                [AstmOrderRecordFields.SpecimenId] = "S123",
-                                [AstmOrderRecordFields.UniversalTestId] = "^^^GLU",
-                            },
-                        },
-                    },
-                });
+                host.Order(new[] { Patient("GLU") });
                 Assert.True(Wait.Until(() => results != null));
             }
             finally

@@ -37,6 +37,12 @@ namespace DriverUtils.SessionLayer
 		private int frameTries;
 
 		/// <summary>
+		/// Transfers asked for while an earlier one waits for the line or is being sent; each goes
+		/// after the EOT of the one before.
+		/// </summary>
+		private readonly Queue<string[]> laterTransfers = new Queue<string[]>();
+
+		/// <summary>
 		/// The state as a number, so subclasses can name states of their own (State values first,
 		/// then State.WaitForAck = 7).
 		/// </summary>
@@ -78,8 +84,17 @@ namespace DriverUtils.SessionLayer
 			mes = null;
 			frameToReceive = null;
 			framesToSend.Clear();
+			laterTransfers.Clear();
 			isSending = false;
 			sendCounter = 0;
+		}
+
+		protected override void queueFrames(string[] frames)
+		{
+			if (framesToSend.Count > 0)
+				laterTransfers.Enqueue(frames);
+			else
+				base.queueFrames(frames);
 		}
 
 		/// <summary>
@@ -267,8 +282,10 @@ namespace DriverUtils.SessionLayer
 		{
 			hardware.Write(GetEOT());
 			framesToSend.Clear();
-			isSending = false;
+			isSending = laterTransfers.Count > 0;
 			CurrentState = (int)State.Idle;
+			if (isSending)
+				base.queueFrames(laterTransfers.Dequeue());
 		}
 	}
 }

@@ -71,7 +71,7 @@ namespace DriverUtils.SessionLayer
 			}
 		}
 
-		private void queueFrames(string[] frames)
+		protected virtual void queueFrames(string[] frames)
 		{
 			framesToSend.Clear();
 			foreach (var frame in frames)
