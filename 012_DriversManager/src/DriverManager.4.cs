@@ -9,6 +9,7 @@ using CommonLib;
 using DataAccessWeb;
 using DataAccessWeb.Rest;
 using DataAccessWeb.Rest.Classes;
+using Utilities;
 using Wintellect.PowerCollections;
 using System.Diagnostics;
 using Condition = System.Linq.Expressions.ExpressionType;
@@ -168,7 +169,7 @@ namespace DriversManager
 
 
         /// <summary>
-        /// Order and AutoOrder modes are tried separately, so a failure fetching one kind of line
+        /// SystemOrder and AutoRequest modes are tried separately, so a failure fetching one kind of line
         /// does not stop the other.
         /// </summary>
         private void SendOrders(bool forRackOriented)

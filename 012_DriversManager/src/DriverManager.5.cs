@@ -7,6 +7,7 @@ using DataAccessWeb;
 using DriversBase;
 using LISDataAccess.Entities;
 using LISDataAccess.Entities.DriverManagerEntities;
+using Utilities;
 using Utilities.Helpers;
 
 namespace DriversManager

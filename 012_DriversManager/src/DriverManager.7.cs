@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
+using Utilities;
 using Utilities.Helpers;
 
 namespace DriversManager

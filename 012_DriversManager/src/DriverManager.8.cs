@@ -14,6 +14,7 @@ using LISDataAccess.Entities.BacteriaEntities.AntibioticEntities;
 using LISDataAccess.Entities.DriverManagerEntities;
 using LISDataAccess.Entities.ResultInputEntities;
 using LISDataAccess.Entities.ResultTypeEntities.Bacteria;
+using Utilities;
 using Utilities.Helpers;
 using Utilities.XmlParsing;
 using Antibiotic = DataAccessWeb.ResultsService.Antibiotic;

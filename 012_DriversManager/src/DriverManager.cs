@@ -15,6 +15,7 @@ using Utilities.Utils;
 
 using Wintellect.PowerCollections;
 using System.Reflection;
+using Utilities;
 using LISDataAccess.DataProviders.DriverManagerProviders;
 using CompositionLib;
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccessWeb;
 using DriversBase;
+using Utilities;
 using LISDataAccess.Entities.ResultInputEntities;
 using DriverCalibrator = DataAccessWeb.DriverCalibrator;
 

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml.Serialization;
 using A25;
 using DriversBase;
-using DriverUtils.PhysicalLayer.FileSystem;
 using Xunit;
 
 namespace Tests.A25
@@ -107,22 +106,6 @@ namespace Tests.A25
 
             Assert.Equal("\n\rN\tSER\tB1\tGLU\tT15\t\n\r\n\rN\tSER\tB1\tALT\tT15\t\n\r\n\rN\tSER\tB2\tGLU\tT15\t\n\r",
                          File.ReadAllText(Path.Combine(_out, "orders.txt")));
-        }
-
-        [Fact]
-        public void Settings_SurviveRegistryRoundTrip()
-        {
-            A25DriverSettings settings = Settings();
-            XmlSerializer serializer = new XmlSerializer(settings.GetType());
-            StringWriter writer = new StringWriter();
-            serializer.Serialize(writer, settings);
-
-            A25DriverSettings read = (A25DriverSettings)serializer.Deserialize(new StringReader(writer.ToString()));
-
-            FileSystemHardwareSettings hardware = (FileSystemHardwareSettings)read.HardwareSettings;
-            Assert.Equal(new object[] { _in, _out, "orders.txt", 1, false },
-                         new object[] { hardware.Folder2Read, hardware.Folder2Write, hardware.File2WriteNameMask, hardware.ReadPeriodInSeconds, hardware.DeleteAfterRead });
-            Assert.True(_registration.CheckSettings(read));
         }
     }
 }

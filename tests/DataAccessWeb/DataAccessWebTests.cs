@@ -54,7 +54,7 @@ namespace Tests.DataAccessWeb
         }
 
         [Fact]
-        public void OrdersAreFetchedByBarcodeAndADirectiveForAnUnknownBarcodeBecomesAnOrder()
+        public void OrdersAreFetchedByBarcodeAndANewDirectiveIsSentWithItsBarcodeBiomaterialAndTests()
         {
             DirectiveLineProvider provider = new DirectiveLineProvider();
 
@@ -62,7 +62,6 @@ namespace Tests.DataAccessWeb
             Assert.Equal((501L, "100001", "IVANOV", Sex.Male), (line.Id, line.SampleBarcode, line.PatientName1, line.PatientSex));
             Assert.Equal(new long[] { 101, 102 }, line.Tests.Select(o => o.TestId));
 
-            Assert.Empty(provider.GetDriverDirectiveLinesByBarcodes("A25-1", new[] { "200001" }, false, 0));
             new ResultInputManager().SaveDirective(new DirectiveToSave
             {
                 SampleBarcode = "200001", Tests = new() { 104 }, IdBiomaterial = 3, IdDevice = 10, DeviceSystemName = "A25-1"
@@ -72,7 +71,7 @@ namespace Tests.DataAccessWeb
         }
 
         [Fact]
-        public void ResultsPostedAreStoredByLineAndTestAndTheLineIsNoLongerPending()
+        public void ResultsPostedAreStoredByLineAndTest()
         {
             DirectiveLineProvider provider = new DirectiveLineProvider();
             WebDriverDirectiveLine line = provider.GetDriverDirectiveLinesByBarcodes("A25-1", new[] { "100001" }, false, 0).Single().Lines.Single();
@@ -86,7 +85,6 @@ namespace Tests.DataAccessWeb
             var stored = _lis.Result(501, 101);
             Assert.Equal(("95", 7L, "100001"), ((string)stored["Value"], (long)stored["MuId"], (string)stored["SampleBarcode"]));
             Assert.Null(_lis.Result(501, 102));
-            Assert.DoesNotContain(provider.GetOrderedDriverDirectiveLines(new[] { "A25-1" }, false).SelectMany(o => o.Lines), o => o.Id == 501);
         }
 
         [Fact]

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.Json.Nodes;
 using DataAccessWeb;
 using LisServer;
@@ -26,10 +24,7 @@ namespace Tests.DataAccessWeb
         {
             Directory.CreateDirectory(Folder);
             File.Copy(Path.Combine(AppContext.BaseDirectory, "a25-data.json"), Path.Combine(Folder, "a25-data.json"));
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            Port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            Port = DriverUtils.Wait.FreePort();
             new LisService(Path.Combine(Folder, "a25-data.json")).Start(Port);
 
             WriteOptions("");

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using DriversBase;
 using HL7Lib;
 using HL7Lib.Segments;
@@ -71,6 +72,21 @@ namespace Tests.HL7
             Assert.Contains("|QCK^Q02|MSG0002|", answer);
             Assert.Contains("\rMSA|AA|MSG0002|", answer);
             Assert.Contains("\rQAK|SR|OK|", answer);
+        }
+
+        [Fact]
+        public void PingInReusedBuffer_IsAnsweredByItsLength_NotParsed()
+        {
+            var (host, hw) = Start();
+            var requested = false;
+            host.SamplesRequested += r => requested = true;
+            var buffer = new byte[1024];
+            Encoding.ASCII.GetBytes("\x02" + Qry).CopyTo(buffer, 0);
+
+            hw.Feed(buffer, 1);
+
+            Assert.Equal("\x02", hw.Take());
+            Assert.False(requested);
         }
 
         [Fact]

@@ -34,7 +34,7 @@ namespace DataAccessWeb.Rest
 
             if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyAddress))
             {
-                // This proxy is not used: HttpClientBuilder.Build attaches one made from the same settings.
+                // This proxy is never assigned to the client, so requests go out directly.
                 var pair = new WebProxy(WebConfig.AppConfig.ProxyAddress + ":" + WebConfig.AppConfig.ProxyPort);
                 if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyUser) && !string.IsNullOrEmpty(WebConfig.AppConfig.ProxyPassword))
                 {

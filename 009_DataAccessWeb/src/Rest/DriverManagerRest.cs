@@ -141,8 +141,9 @@ namespace DataAccessWeb.Rest
             //Proxy
             if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyAddress))
             {
-                // The proxy object built here is not used: HttpClientBuilder.Build attaches one
-                // made from the same settings.
+                // The proxy object is built with its credentials, but it is never attached to the
+                // client from HttpClientBuilder. As written, these settings have no effect on the
+                // request.
                 var _proxy = new WebProxy(WebConfig.AppConfig.ProxyAddress + ":" + WebConfig.AppConfig.ProxyPort);
                 if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyUser) &&
                     !string.IsNullOrEmpty(WebConfig.AppConfig.ProxyPassword))

@@ -1,30 +1,16 @@
-using System.ComponentModel;
-using System.Threading;
 using System.Threading.Tasks;
 
 namespace Utilities.DataVirtualization
 {
     /// <summary>
     /// VirtualizingCollection that fetches the count and the pages in the background: until they
-    /// arrive it shows 0 items or nulls, then it raises CollectionChanged (Reset) on the thread it was
-    /// created on. IsLoading is true while something is fetched.
+    /// arrive it shows 0 items or nulls, then it raises CollectionChanged (Reset).
     /// </summary>
-    public class AsyncVirtualizingCollection<T> : VirtualizingCollection<T>, INotifyPropertyChanged where T : class
+    public class AsyncVirtualizingCollection<T> : VirtualizingCollection<T> where T : class
     {
-        private readonly SynchronizationContext _synchronizationContext;
-        private int _loading;
-
-        public AsyncVirtualizingCollection(IItemsProvider<T> itemsProvider, int pageSize = 100, int pageTimeout = 10000)
-            : base(itemsProvider, pageSize, pageTimeout)
+        public AsyncVirtualizingCollection(IItemsProvider<T> itemsProvider, int pageSize = 100)
+            : base(itemsProvider, pageSize)
         {
-            _synchronizationContext = SynchronizationContext.Current;
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public bool IsLoading
-        {
-            get { return _loading > 0; }
         }
 
         protected override void LoadCount()
@@ -39,8 +25,6 @@ namespace Utilities.DataVirtualization
 
         private void Load(System.Action fetch)
         {
-            Interlocked.Increment(ref _loading);
-            FirePropertyChanged("IsLoading");
             Task.Run(() =>
             {
                 try
@@ -49,29 +33,9 @@ namespace Utilities.DataVirtualization
                 }
                 finally
                 {
-                    Interlocked.Decrement(ref _loading);
-                    Post(() =>
-                    {
-                        FireCollectionReset();
-                        FirePropertyChanged("IsLoading");
-                    });
+                    FireCollectionReset();
                 }
             });
-        }
-
-        private void Post(System.Action action)
-        {
-            if (_synchronizationContext != null)
-                _synchronizationContext.Post(o => action(), null);
-            else
-                action();
-        }
-
-        private void FirePropertyChanged(string propertyName)
-        {
-            var handler = PropertyChanged;
-            if (handler != null)
-                handler(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

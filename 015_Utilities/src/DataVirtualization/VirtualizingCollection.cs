@@ -2,34 +2,27 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using System.Linq;
 
 namespace Utilities.DataVirtualization
 {
     /// <summary>
     /// Read-only list whose items are fetched from the provider a page at a time, when first read.
-    /// Pages not read for pageTimeout milliseconds are dropped and fetched again when needed.
     /// </summary>
     public class VirtualizingCollection<T> : IList<T>, INotifyCollectionChanged where T : class
     {
         private readonly Dictionary<int, IList<T>> _pages = new Dictionary<int, IList<T>>();
-        private readonly Dictionary<int, DateTime> _pageTouchTimes = new Dictionary<int, DateTime>();
+        private readonly int _pageSize;
         private int _count = -1;
 
-        public VirtualizingCollection(IItemsProvider<T> itemsProvider, int pageSize = 100, int pageTimeout = 10000)
+        public VirtualizingCollection(IItemsProvider<T> itemsProvider, int pageSize = 100)
         {
             ItemsProvider = itemsProvider;
-            PageSize = pageSize;
-            PageTimeout = pageTimeout;
+            _pageSize = pageSize;
         }
 
         public event NotifyCollectionChangedEventHandler CollectionChanged;
 
         public IItemsProvider<T> ItemsProvider { get; private set; }
-
-        public int PageSize { get; private set; }
-
-        public int PageTimeout { get; private set; }
 
         protected object SyncRoot
         {
@@ -60,17 +53,15 @@ namespace Utilities.DataVirtualization
                     throw new ArgumentOutOfRangeException("index");
                 lock (SyncRoot)
                 {
-                    var pageIndex = index / PageSize;
-                    CleanUpPages();
+                    var pageIndex = index / _pageSize;
                     if (!_pages.ContainsKey(pageIndex))
                     {
                         // A placeholder, so the page is requested once even while it loads.
                         _pages[pageIndex] = null;
                         LoadPage(pageIndex);
                     }
-                    _pageTouchTimes[pageIndex] = DateTime.Now;
                     var page = _pages[pageIndex];
-                    var offset = index % PageSize;
+                    var offset = index % _pageSize;
                     return page != null && offset < page.Count ? page[offset] : null;
                 }
             }
@@ -84,7 +75,7 @@ namespace Utilities.DataVirtualization
 
         protected virtual void LoadPage(int pageIndex)
         {
-            _pages[pageIndex] = ItemsProvider.FetchRange(pageIndex * PageSize, PageSize);
+            _pages[pageIndex] = FetchPage(pageIndex);
         }
 
         protected void SetCount(int count)
@@ -96,35 +87,19 @@ namespace Utilities.DataVirtualization
         protected void SetPage(int pageIndex, IList<T> page)
         {
             lock (SyncRoot)
-            {
-                if (_pages.ContainsKey(pageIndex))
-                    _pages[pageIndex] = page;
-            }
+                _pages[pageIndex] = page;
         }
 
         protected IList<T> FetchPage(int pageIndex)
         {
-            return ItemsProvider.FetchRange(pageIndex * PageSize, PageSize);
+            return ItemsProvider.FetchRange(pageIndex * _pageSize, _pageSize);
         }
 
-        protected virtual void FireCollectionReset()
+        protected void FireCollectionReset()
         {
             var handler = CollectionChanged;
             if (handler != null)
                 handler(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-        }
-
-        private void CleanUpPages()
-        {
-            var now = DateTime.Now;
-            foreach (var pageIndex in _pageTouchTimes.Keys.ToList())
-            {
-                if ((now - _pageTouchTimes[pageIndex]).TotalMilliseconds > PageTimeout)
-                {
-                    _pages.Remove(pageIndex);
-                    _pageTouchTimes.Remove(pageIndex);
-                }
-            }
         }
 
         public IEnumerator<T> GetEnumerator()

@@ -4,17 +4,11 @@ using System.IO;
 namespace Utilities.FTPHelpers
 {
     /// <summary>
-    /// The shared file store: files are kept under a name in the folder StorePath (a local folder or
-    /// a network share).
+    /// The shared file store: files are kept under a name in the FileStore folder of the application.
     /// </summary>
     public static class FileExchanger
     {
-        /// <summary>
-        /// Taken from the FILE_EXCHANGER_PATH environment variable, else the FileStore folder of the
-        /// application.
-        /// </summary>
-        public static string StorePath { get; set; } =
-            Environment.GetEnvironmentVariable("FILE_EXCHANGER_PATH") ?? Path.Combine(AppContext.BaseDirectory, "FileStore");
+        private static readonly string StorePath = Path.Combine(AppContext.BaseDirectory, "FileStore");
 
         public static void SendFile(string localPath, string remoteName)
         {

@@ -79,7 +79,7 @@ namespace LISDataAccess.Entities.AnaliticEntities
         public string CustomerDepartment { get; set; }
 
         /// <summary>
-        /// Lines still waiting for a device: any devicability except IsInHost, and not Ready,
+        /// Lines still waiting for a device: any devicability except IsOnDevice, and not Ready,
         /// Internal or Approved.
         /// </summary>
         public IEnumerable<WorklistItemDirectiveLine> DeviceableDirectiveLines =>
@@ -108,7 +108,7 @@ namespace LISDataAccess.Entities.AnaliticEntities
 
 
         /// <summary>
-        /// Mirror of DeviceableDirectiveLines: the same status exclusions, but only IsInHost lines.
+        /// Mirror of DeviceableDirectiveLines: the same status exclusions, but only IsOnDevice lines.
         /// </summary>
         public IEnumerable<WorklistItemDirectiveLine> ManualDirectiveLines =>
             DirectiveLines.Where(
