@@ -282,10 +282,10 @@ namespace DriverUtils.SessionLayer
 		{
 			hardware.Write(GetEOT());
 			framesToSend.Clear();
-			isSending = laterTransfers.Count > 0;
+			isSending = false;
 			CurrentState = (int)State.Idle;
-			if (isSending)
-				base.queueFrames(laterTransfers.Dequeue());
+			if (laterTransfers.Count > 0)
+				SendMessageStrings(laterTransfers.Dequeue());
 		}
 	}
 }
