@@ -31,6 +31,13 @@ namespace Tests.ASTM
             return host;
         }
 
+        private static AstmHostDriver<AstmSessionProtocol> Host(FakeHardware hw)
+        {
+            var host = Host();
+            host.Start(hw, false);
+            return host;
+        }
+
         private static AstmPatientRecord Patient(params string[] tests) => new AstmPatientRecord
         {
             [AstmPatientRecordFields.PatientName] = "TEST^PATIENT",
@@ -96,11 +103,10 @@ namespace Tests.ASTM
         [Fact]
         public void Host_RefusesFrameWithWrongChecksum_AcceptsItResent_RaisesQueryReceived()
         {
-            var host = Host();
             var hw = new FakeHardware();
+            var host = Host(hw);
             var queries = new List<AstmQueryRecord>();
             host.QueryReceived += queries.Add;
-            host.Start(hw, false);
 
             hw.Feed(ENQ);
             Assert.Equal(ACK, hw.Take());
@@ -121,9 +127,8 @@ namespace Tests.ASTM
         [Fact]
         public void Host_SendsOrderFrameByFrame_EachAfterAnAck_ThenEot()
         {
-            var host = Host();
             var hw = new FakeHardware();
-            host.Start(hw, false);
+            var host = Host(hw);
             host.Order(new[] { Patient("GLU", "CHOL", "TRIG", "UREA") });
 
             Assert.Equal(ENQ, hw.Take());
@@ -148,9 +153,8 @@ namespace Tests.ASTM
         [Fact]
         public void Host_TwoOrdersInARow_SentAsTwoTransfers_EachFromFrameOne()
         {
-            var host = Host();
             var hw = new FakeHardware();
-            host.Start(hw, false);
+            var host = Host(hw);
             host.Order(new[] { Patient("GLU") });
             host.Order(new[] { Patient("CHOL") });
 
@@ -176,9 +180,8 @@ namespace Tests.ASTM
         [Fact]
         public void Host_SentFrameRefusedWithNak_IsResent()
         {
-            var host = Host();
             var hw = new FakeHardware();
-            host.Start(hw, false);
+            var host = Host(hw);
             host.Order(new[] { Patient("GLU") });
             hw.Take();
             var frame = Feed(hw, ACK);
@@ -189,11 +192,10 @@ namespace Tests.ASTM
         [Fact]
         public void Host_OnContentionTheDeviceGoesFirst_ThenTheOrder()
         {
-            var host = Host();
             var hw = new FakeHardware();
+            var host = Host(hw);
             var queries = new List<AstmQueryRecord>();
             host.QueryReceived += queries.Add;
-            host.Start(hw, false);
             host.Order(new[] { Patient("GLU") });
             Assert.Equal(ENQ, hw.Take());
 
