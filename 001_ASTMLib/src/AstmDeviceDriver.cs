@@ -108,8 +108,8 @@ namespace AstmLib
 
                     am.AddRecord(CreateTerminationRecord());
 
-                    // Send failures are logged and swallowed; only failures while building the
-                    // message are rethrown.
+                    // Send failures are logged and rethrown, like failures while building the
+                    // message.
                     try
                     {
                         SessionProtocol.SendMessages(new[] { am });
@@ -117,6 +117,7 @@ namespace AstmLib
                     catch (Exception ex)
                     {
                         ApplicationLogger.Log(ex);
+                        throw;
                     }
                 }
             }

@@ -147,8 +147,8 @@ namespace AstmLib
                     }
                     
                     message.AddRecord(CreateTerminationRecord());
-                    // A send failure is only logged, so callers never see it; the outer rethrow
-                    // covers failures while building the message.
+                    // Send failures are logged and rethrown, like failures while building the
+                    // message.
                     try
                     {
                         SessionProtocol.SendMessages(new[] { message });
@@ -156,6 +156,7 @@ namespace AstmLib
                     catch (Exception ex)
                     {
                         ApplicationLogger.Log(ex);
+                        throw;
                     }
                     
                     
