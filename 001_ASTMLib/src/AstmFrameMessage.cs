@@ -22,6 +22,8 @@ namespace ASTMLib
         private bool isComplete;
         // frame number
         private int FnCurrent = 1;
+        // number byte of the last accepted ETB frame of the message being built, or -1
+        private int lastFn = -1;
         private StringBuilder messageString = new StringBuilder();
 
         /// <summary>
@@ -178,6 +180,11 @@ namespace ASTMLib
             if (checkSumValue != checkSum)
                 return FrameCheckResult.CorruptedFrame;
 
+            // A repeat of the last accepted intermediate frame is acknowledged without
+            // buffering its body again.
+            if (lastFn >= 0 && frameBytes[0] == lastFn)
+                return FrameCheckResult.IncompleteMessage;
+
             string m = Encoding.GetString(message.ToArray());
             messageString.Append(m);
             // ETB means more frames follow; the body stays buffered and no records are produced
@@ -185,12 +192,14 @@ namespace ASTMLib
             if (terminator == 0x17)
             {
                 isComplete = false;
+                lastFn = frameBytes[0];
                 nextFrame();
                 return FrameCheckResult.IncompleteMessage;
             }
             if (terminator == 0x03)
             {
                 isComplete = true;
+                lastFn = -1;
 
                 // A message with several records is split on CR or LF and blank pieces dropped;
                 // records the factory does not recognise (null) are skipped.
