@@ -37,21 +37,24 @@ namespace LISDataAccess.DataProviders.ReportFileProviders
         /// </summary>
         private static string GetReportByName(string reportName, ReportType type, string systemPath, string reportTitle)
         {
-            FSystemName.Text = reportName;
+            ReportFile reportFile;
+            lock (FSystemName)
+            {
+                FSystemName.Text = reportName;
+                // SingleOrDefault throws when more than one report has this system name.
+                reportFile = ReportsDP.Get(FSystemName).SingleOrDefault();
+            }
 
             string path;
-            // SingleOrDefault throws when more than one report has this system name.
-            var reportFile = ReportsDP.Get(FSystemName).SingleOrDefault();
             try
             {
                 path = reportFile == null ? null : reportFile.ResourceFile.Download();
             }
             catch (Exception)
             {
-                path = null;
+                return systemPath;
             }
-            // File.Exists(null) is false, so a missing record or a failed download both lead to
-            // the fallback.
+            // File.Exists(null) is false, so a missing record leads to the fallback.
             if (!File.Exists(path) && systemPath != null)
             {
                 reportFile = reportFile
