@@ -87,9 +87,10 @@ namespace LISDataAccess.DataProviders.ResourceProviders
             {
                 try
                 {
-                    // Saved to the temp folder under the resource name, so two resources with the
-                    // same name overwrite each other's file.
-                    var path = Path.Combine(Path.GetTempPath(), resource.Name);
+                    // Saved to a temp subfolder named after the resource id, under the resource name.
+                    var folder = Path.Combine(Path.GetTempPath(), resource.Id.ToString());
+                    Directory.CreateDirectory(folder);
+                    var path = Path.Combine(folder, resource.Name);
                     FileExchanger.ReceiveFile(resource.Id.ToString(), path);
                     downloadedResource.Version = resource.Version;
                     downloadedResource.Path = path;
