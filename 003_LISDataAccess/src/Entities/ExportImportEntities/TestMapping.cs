@@ -153,6 +153,8 @@ namespace LISDataAccess.Entities.ExportImportEntities
                         }
                     }
 
+                    OnPropertyChanged(o => Methods);
+                    OnPropertyChanged(o => Tests);
                     // Raised last, after Method and Test have already raised their own
                     // notifications.
                     OnPropertyChanged(o => Research);
