@@ -117,6 +117,8 @@ namespace LISDataAccess.Entities.ExportImportEntities
                 default:
                     return;
             }
+
+            ValidateMappings();
         }
 
         /// <summary>
