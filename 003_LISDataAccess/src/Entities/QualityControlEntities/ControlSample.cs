@@ -39,7 +39,7 @@ namespace LISDataAccess.Entities.QualityControlEntities
             {
                 // Cached on first read; it is never rebuilt, so later changes to Results1 or Xa
                 // are not reflected.
-                if (_resultsStat10 == null && Results1 != null)
+                if (_resultsStat10 == null && !String.IsNullOrEmpty(Results1))
                 {
                     _resultsStat10 = new ResultStatDetailed(StringToResults(Results1), Xa);
                 }
@@ -53,7 +53,7 @@ namespace LISDataAccess.Entities.QualityControlEntities
             get
             {
                 // Needs both series; e.g. 10 values in each give a statistic over 20 values.
-                if (_resultsStat20 == null && Results1 != null && Results2 != null)
+                if (_resultsStat20 == null && !String.IsNullOrEmpty(Results1) && !String.IsNullOrEmpty(Results2))
                 {
                     _resultsStat20 = new ResultStatDetailed(StringToResults(Results1).Concat(StringToResults(Results2)).ToArray(), Xa);
                 }
@@ -70,7 +70,7 @@ namespace LISDataAccess.Entities.QualityControlEntities
             {
                 // When no accumulated series exists yet, it is seeded from Results1 and Results2;
                 // it stays null if either is missing.
-                if (Results4 == null)
+                if (String.IsNullOrEmpty(Results4))
                 {
                     Results4 = ConcatResultStrings(Results1, Results2);
                 }
@@ -79,7 +79,7 @@ namespace LISDataAccess.Entities.QualityControlEntities
                 {
                     var stat = new ResultStatDetailed(StringToResults(Results4), Xa);
 
-                    if (Results3 != null)
+                    if (!String.IsNullOrEmpty(Results3))
                     {
                         // New results in Results3 are merged only after dropping accumulated
                         // values outside three standard deviations.
