@@ -126,27 +126,27 @@ namespace LISDataAccess.Entities.ResultTypeEntities.DateTime
                             }
                         }
                     }
-                    // An open end is replaced by the type's limit, and .Value throws if that limit
-                    // is null too.
-                    var lowResult = !LowResultValue.HasValue ? Data.LowLimitValue.Value : LowResultValue.Value;
-                    var highResult = !HighResultValue.HasValue ? Data.HighLimitValue.Value : HighResultValue.Value;
+                    // An open end is replaced by the type's limit, or by the full double range if
+                    // that limit is null too.
+                    var lowResult = !LowResultValue.HasValue ? (Data.LowLimitValue ?? Double.MinValue) : LowResultValue.Value;
+                    var highResult = !HighResultValue.HasValue ? (Data.HighLimitValue ?? Double.MaxValue) : HighResultValue.Value;
                     // Checks go in a fixed order, and only the first failure is reported: low
                     // below minimum, high below minimum, high above maximum, then low above
                     // maximum.
-                    if (lowResult < Data.LowLimitValue.Value)
+                    if (lowResult < Data.LowLimitValue)
                     {
                         return string.Format(ValidationErrors.LowResultValueShouldBeGreaterOrEqualThan, DisplayLowLimitValue);
                     }
-                    if (highResult < Data.LowLimitValue.Value)
+                    if (highResult < Data.LowLimitValue)
                     {
                         return string.Format(ValidationErrors.HighResultValueShouldBeGreaterOrEqualThan, DisplayLowLimitValue);
                     }
 
-                    if (highResult > Data.HighLimitValue.Value)
+                    if (highResult > Data.HighLimitValue)
                     {
                         return string.Format(ValidationErrors.HighResultValueShouldBeLessOrEqualThan, DisplayHighLimitValue);
                     }
-                    if (lowResult > Data.HighLimitValue.Value)
+                    if (lowResult > Data.HighLimitValue)
                     {
                         return string.Format(ValidationErrors.LowResultValueShouldBeLessOrEqualThan, DisplayHighLimitValue);
                     }
