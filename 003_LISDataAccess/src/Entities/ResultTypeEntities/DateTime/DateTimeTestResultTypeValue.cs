@@ -66,9 +66,9 @@ namespace LISDataAccess.Entities.ResultTypeEntities.DateTime
             {
                 if (IsFilled)
                 {
-                    // long.MinValue and long.MaxValue work as "no limit" markers, and .Value
-                    // throws if a limit is null.
-                    if (Data.LowLimitValue.Value != long.MinValue)
+                    // long.MinValue and long.MaxValue work as "no limit" markers, and a null
+                    // limit also means no limit.
+                    if (Data.LowLimitValue.HasValue && Data.LowLimitValue.Value != long.MinValue)
                     {
                         if (ResultValue < Data.LowLimitValue.Value)
                         {
@@ -77,7 +77,7 @@ namespace LISDataAccess.Entities.ResultTypeEntities.DateTime
                                 , DisplayLowLimitValue);
                         }
                     }
-                    if (Data.HighLimitValue.Value != long.MaxValue)
+                    if (Data.HighLimitValue.HasValue && Data.HighLimitValue.Value != long.MaxValue)
                     {
                         if (ResultValue > Data.HighLimitValue.Value)
                         {
