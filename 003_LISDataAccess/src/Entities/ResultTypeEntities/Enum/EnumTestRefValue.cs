@@ -15,10 +15,10 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Enum
     public class EnumTestRefValue : NameEntity, IResultTypeValue<EnumValueEx, EnumResultType>
     {
         /// <summary>
-        /// True when the object equals the default choice. It compares this whole object with an
-        /// EnumValueEx, not ResultValue.
+        /// True when the selected choice equals the default choice. It compares ResultValue with
+        /// DefaultResultValue.
         /// </summary>
-        public bool IsDefaultValue => Equals(DefaultResultValue);
+        public bool IsDefaultValue => Equals(ResultValue, DefaultResultValue);
 
         private EnumValueEx resultValue;
         public EnumValueEx OriginalResultValue { get; set; }
