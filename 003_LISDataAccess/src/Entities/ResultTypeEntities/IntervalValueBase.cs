@@ -57,7 +57,7 @@ namespace LISDataAccess.Entities.ResultTypeEntities
 
         public virtual bool IsNotOriginalValue
         {
-            get { return !object.Equals(LowResultValue, LowDefaultResultValue) && !object.Equals(HighResultValue, HighDefaultResultValue); }
+            get { return !object.Equals(LowResultValue, LowDefaultResultValue) || !object.Equals(HighResultValue, HighDefaultResultValue); }
         }
 
         public bool IsValid
