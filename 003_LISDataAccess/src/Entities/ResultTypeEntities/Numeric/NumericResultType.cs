@@ -193,9 +193,9 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Numeric
         {
             if (e.PropertyName == ExpressionHelper.GetPropetyName<MeasureUnitList>(o => o.Name))
             {
-                // The lookup uses the new name, so it finds the entry only if the associated
-                // coefficient was already renamed; otherwise First throws.
-                AssociatedUnitsInternal.First(o => o.Name == BasicMeasureUnit.Name).Name = BasicMeasureUnit.Name;
+                // The base unit coefficient is the only associated entry that is not an
+                // alternative unit, so it is found that way and takes the new name.
+                AssociatedUnitsInternal.First(o => !AlternativeUnits.Contains(o)).Name = BasicMeasureUnit.Name;
             }
         }
 
@@ -227,10 +227,13 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Numeric
 
                     break;
                 case NotifyCollectionChangedAction.Reset:
-                    // Reset gives no old items, so handlers on the removed coefficients stay
-                    // attached. The base unit coefficient is also cleared from the associated
-                    // list.
-                    AssociatedUnitsInternal.Clear();
+                    // Reset gives no old items, so every associated entry other than the base
+                    // unit coefficient is detached and removed here.
+                    foreach (var oldItem in AssociatedUnitsInternal.Where(o => BasicMeasureUnit == null || o.Name != BasicMeasureUnit.Name).ToList())
+                    {
+                        oldItem.PropertyChanged -= OnCoefficienPropertyChanged;
+                        AssociatedUnitsInternal.Remove(oldItem);
+                    }
                     break;
             }
         }
