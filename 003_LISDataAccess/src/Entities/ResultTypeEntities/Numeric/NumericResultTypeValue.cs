@@ -64,6 +64,10 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Numeric
                 // Stores a copy, so later edits to ResultValue do not change the snapshot.
                 OriginalResultValue = new NumericValue(ResultValue);
             }
+            else
+            {
+                OriginalResultValue = null;
+            }
         }
 
         public override void RestoreOriginalValue()
@@ -72,6 +76,10 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Numeric
             {
                 // Restores a copy, so the snapshot stays reusable for a later restore.
                 ResultValue = new NumericValue(OriginalResultValue);
+            }
+            else
+            {
+                ResultValue = null;
             }
         }
         #endregion
