@@ -84,31 +84,30 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Titre
                         }
                     }
                     // A missing bound takes the type's own limit, so an open end always passes its
-                    // own limit check. This reads the type's limits directly and needs both to be
-                    // set.
-                    double newLowValue = !LowResultValue.HasValue ? Data.LowLimitValue.Value : LowResultValue.Value;
-                    double newHighValue = !HighResultValue.HasValue ? Data.HighLimitValue.Value : HighResultValue.Value;
+                    // own limit check. A type limit that is not set places no bound on that side.
+                    double newLowValue = !LowResultValue.HasValue ? (Data.LowLimitValue ?? double.MinValue) : LowResultValue.Value;
+                    double newHighValue = !HighResultValue.HasValue ? (Data.HighLimitValue ?? double.MaxValue) : HighResultValue.Value;
 
-                    if (newLowValue < Data.LowLimitValue.Value)
+                    if (newLowValue < Data.LowLimitValue)
                     {
                         return string.Format(ValidationErrors.LowResultValueShouldBeGreaterOrEqualThan,
                                              Module.ConvertToDisplayValue(Data.LowLimitValue));
                     }
                     // The high end is also checked against the low limit, so an interval lying
                     // wholly below the allowed range is rejected.
-                    if (newHighValue < Data.LowLimitValue.Value)
+                    if (newHighValue < Data.LowLimitValue)
                     {
                         return string.Format(ValidationErrors.HighResultValueShouldBeGreaterOrEqualThan,
                                              Module.ConvertToDisplayValue(Data.LowLimitValue));
                     }
-                    if (newHighValue > Data.HighLimitValue.Value)
+                    if (newHighValue > Data.HighLimitValue)
                     {
                         return string.Format(ValidationErrors.HighResultValueShouldBeLessOrEqualThan,
                                              Module.ConvertToDisplayValue(Data.HighLimitValue));
                     }
                     // The low end is checked against the high limit last; an interval wholly above
                     // the range is caught here.
-                    if (newLowValue > Data.HighLimitValue.Value)
+                    if (newLowValue > Data.HighLimitValue)
                     {
                         return string.Format(ValidationErrors.LowResultValueShouldBeLessOrEqualThan,
                                              Module.ConvertToDisplayValue(Data.HighLimitValue));
