@@ -68,9 +68,9 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Titre
             {
                 if (IsFilled)
                 {
-                    // These checks treat long.MinValue and long.MaxValue as "no limit". Both
-                    // limits must have values, or .Value throws.
-                    if (Data.LowLimitValue.Value != long.MinValue)
+                    // These checks treat long.MinValue and long.MaxValue as "no limit". A limit
+                    // without a value leaves that side open.
+                    if (Data.LowLimitValue.HasValue && Data.LowLimitValue.Value != long.MinValue)
                     {
                         if (ResultValue.Value < Data.LowLimitValue.Value)
                         {
@@ -79,7 +79,7 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Titre
                                                  Module.ConvertToDisplayValue(Data.LowLimitValue));
                         }
                     }
-                    if (Data.HighLimitValue.Value != long.MaxValue)
+                    if (Data.HighLimitValue.HasValue && Data.HighLimitValue.Value != long.MaxValue)
                     {
                         if (ResultValue.Value > Data.HighLimitValue.Value)
                         {
