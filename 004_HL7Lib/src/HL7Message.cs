@@ -42,9 +42,9 @@ namespace HL7Lib
     /// <returns>Непустые части сообщения</returns>
     protected override string[] splitString(string messageString)
     {
-      // Both CR and '|' act as separators, and empty entries are dropped. As a result, empty
-      // fields lose their position: "A||B" splits into just A and B.
-      return messageString.Split(new[] { '\r', '|' }, StringSplitOptions.RemoveEmptyEntries);
+      // CR acts as the segment separator, and empty entries are dropped. As a result, blank
+      // lines between segments are skipped.
+      return messageString.Split(new[] { '\r' }, StringSplitOptions.RemoveEmptyEntries);
     }
 
     /// <summary>
