@@ -131,7 +131,7 @@ namespace A25
                     lastBarcode = dirLine.SampleBarcode;
                     tests = new List<string>();
                 }
-                foreach (string testCode in dirLine.TestCodes)
+                foreach (string testCode in dirLine.TestCodes ?? Enumerable.Empty<string>())
                 {
                     if (!tests.Contains(testCode))
                     {

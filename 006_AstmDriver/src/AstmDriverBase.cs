@@ -225,7 +225,7 @@ namespace AstmDriver
                 // Duplicate suppression is scoped to one order line, so the same test on two lines
                 // is still ordered twice.
                 StartOrdersCreation();
-                foreach (var testCode in line.TestCodes)
+                foreach (var testCode in line.TestCodes ?? Enumerable.Empty<string>())
                 {
                     var order = new AstmOrderRecord();
                     if (FillOrderTestCode(order,testCode))

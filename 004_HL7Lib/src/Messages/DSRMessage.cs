@@ -251,9 +251,9 @@ namespace HL7Lib.Messages
                     }                    
                         dspSegments.Add(dSPSegment);                    
                 }
-                // Throws when TestCodes is null, which happens if a barcode's lines never carried
-                // any test codes.
-                var tests = dirLine.TestCodes.GetEnumerator();
+                // TestCodes is null when a barcode's lines never carried any test codes; such a
+                // sample gets no test lines.
+                var tests = (dirLine.TestCodes ?? Enumerable.Empty<string>()).GetEnumerator();
                 var testsCodes = new List<string>();
                 while (tests.MoveNext())
                 {
