@@ -57,8 +57,8 @@ namespace HL7Lib.Messages
                     List<OBXSegment> orderRecord = null;
                     ApplicationLogger.Log("PatientRecord in message is successfully  processed");
                     string SzpuSampleNum = "";
-                    // After a PID, everything up to the end of the message goes to this patient; a
-                    // later PID is read inside this loop, matches no branch, and is dropped.
+                    // After a PID, segments go to this patient until the next PID, which is read
+                    // inside this loop and opens a new patient entry.
                     while (enumerator.MoveNext())
                     {
                         if (enumerator.Current is OBRSegment)
@@ -98,6 +98,14 @@ namespace HL7Lib.Messages
                             var sac = (SACSegment)((object)enumerator.Current);
                             SzpuSampleNum = sac[SAC.field11];
                         }
+                        else if (enumerator.Current is PIDSegment)
+                        {
+                            pid = (PIDSegment)((object)enumerator.Current);
+                            orders = new Dictionary<OBRSegment, List<OBXSegment>>();
+                            resultMap.Add(pid, orders);
+                            orderRecord = null;
+                            SzpuSampleNum = "";
+                        }
                     }
 
                 }
@@ -132,6 +140,13 @@ namespace HL7Lib.Messages
                         {
                             orderRecord.Add((OBXSegment)((object)enumerator.Current));
                             ApplicationLogger.Log("The order record is successfully processed");
+                        }
+                        else if (enumerator.Current is PIDSegment)
+                        {
+                            pid = (PIDSegment)((object)enumerator.Current);
+                            orders = new Dictionary<OBRSegment, List<OBXSegment>>();
+                            resultMap.Add(pid, orders);
+                            orderRecord = null;
                         }
                     }
                 }
