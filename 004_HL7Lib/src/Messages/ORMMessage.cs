@@ -112,8 +112,8 @@ namespace HL7Lib.Messages
 
 
                 var pidSegment = new PIDSegment();
-                // PatientId.Value throws when the order line has no patient id.
-                pidSegment[PID.PatientInternalID] = dirLine.PatientId.Value.ToString();
+                // An order line with no patient id gets an empty patient id.
+                pidSegment[PID.PatientInternalID] = dirLine.PatientId.ToString();
                 // Every PID gets this fixed name, not the patient's real name.
                 pidSegment[PID.PatientName] = "Testov^Test^Testovich";
                 if (dirLine.PatientBirthDate != null )
@@ -161,8 +161,8 @@ namespace HL7Lib.Messages
                 
                 message.AddRecord(obrSegment);
                 var obxSegments = new List<OBXSegment>();
-                // Throws when the merged line has no test codes, as in DSRMessage.
-                var tests = dirLine.TestCodes.GetEnumerator();
+                // A merged line with no test codes gets no OBX segments.
+                var tests = ((IEnumerable<string>)dirLine.TestCodes ?? new List<string>()).GetEnumerator();
                 var testsCodes = new List<string>();
                 while (tests.MoveNext())
                 {
@@ -205,9 +205,8 @@ namespace HL7Lib.Messages
             foreach (DeviceDriverOrderLine dirLine in dirLines)
             {
                 // Lines are compared only with the line before, so a patient that shows up again
-                // after another patient is written twice; a null PatientId is not equal to 0 here,
-                // so it enters this branch and throws on .Value below.
-                if (dirLine.PatientId != lastPatientID)
+                // after another patient is written twice; a line without a PatientId is skipped.
+                if (dirLine.PatientId.HasValue && dirLine.PatientId != lastPatientID)
                 {
 
                     lastPatientID = dirLine.PatientId.Value;
