@@ -69,7 +69,14 @@ namespace HL7Lib.Messages
                         string ORCBarcode = "";
                         while (enumerator.MoveNext())
                         {
-                            if (enumerator.Current is OBRSegment)
+                            if (enumerator.Current is PIDSegment)
+                            {
+                                PatientRecord = (PIDSegment)enumerator.Current;
+                                PatientOrders = new Dictionary<OBRSegment, List<OBXSegment>>();
+                                Mapping.Add(PatientRecord, PatientOrders);
+                                OrderRecords = null;
+                            }
+                            else if (enumerator.Current is OBRSegment)
                             {
                                 var PatientOrder = (OBRSegment)enumerator.Current;
                                 // A placer number of two double quotes is treated as empty, the
@@ -152,7 +159,14 @@ namespace HL7Lib.Messages
                         ApplicationLogger.Log("The patient order is successfully processed");
                         while (enumerator.MoveNext())
                         {
-                            if (enumerator.Current is OBRSegment)
+                            if (enumerator.Current is PIDSegment)
+                            {
+                                PatientRecord = (PIDSegment)enumerator.Current;
+                                PatientOrders = new Dictionary<OBRSegment, List<OBXSegment>>();
+                                Mapping.Add(PatientRecord, PatientOrders);
+                                OrderRecords = null;
+                            }
+                            else if (enumerator.Current is OBRSegment)
                             {
                                 PatientOrder = (OBRSegment)enumerator.Current;
                                 
@@ -173,13 +187,14 @@ namespace HL7Lib.Messages
                     // run to the end, the current segment is the last one read.
                     if (enumerator.Current is SFTSegment)
                     {
-                        // A blank patient is added at once and swapped out when a PID arrives, so
-                        // orders seen before the PID stay with the blank patient.
+                        // A blank patient is added at once and removed when the first PID arrives,
+                        // together with any orders collected under it.
                         var PatientRecord = new PIDSegment();
                         PatientRecord.VisibleRecords = 30;
                         Dictionary<OBRSegment, List<OBXSegment>> PatientOrders = new Dictionary<OBRSegment, List<OBXSegment>>();
                         OBRSegment CurrentPatientOrder = null;
                         Mapping.Add(PatientRecord, PatientOrders);
+                        var PlaceholderRecord = PatientRecord;
                         List<OBXSegment> OrderRecords = null;
                         ApplicationLogger.Log("PatientRecord sft in message is successfully  processed");
                         string currentBarcode = "";
@@ -190,7 +205,7 @@ namespace HL7Lib.Messages
                             {
                                 // Removing the placeholder also drops any orders already collected
                                 // under it, then the real PID gets a fresh, empty order map.
-                                Mapping.Remove(PatientRecord);
+                                Mapping.Remove(PlaceholderRecord);
                                 PatientRecord = (PIDSegment)enumerator.Current;
 
                                 ApplicationLogger.Information("Patient from sft " + PatientRecord[PID.PatientInternalID] + " first " + PatientRecord[PID.PatientExternalID] + " third " + PatientRecord[PID.AlternatePatientID]);
@@ -288,11 +303,12 @@ namespace HL7Lib.Messages
                             orderBarcode = orderBarcode.Substring(0, orderBarcode.IndexOf("^")).Trim();
                         }
                         ApplicationLogger.Information("SPM barcode " + orderBarcode);
+                        var PlaceholderRecord = PatientRecord;
                         while (enumerator.MoveNext())
                         {
                             if (enumerator.Current is PIDSegment)
                             {
-                                Mapping.Remove(PatientRecord);
+                                Mapping.Remove(PlaceholderRecord);
                                 PatientRecord = (PIDSegment)enumerator.Current;
 
                                 ApplicationLogger.Information("Patient from sft " + PatientRecord[PID.PatientInternalID] + " first " + PatientRecord[PID.PatientExternalID] + " third " + PatientRecord[PID.AlternatePatientID]);
