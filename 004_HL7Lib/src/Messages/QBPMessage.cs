@@ -54,9 +54,8 @@ namespace HL7Lib.Messages
 		{
 			var message = new QRYMessage();
 
-			// The facility is passed where the header expects the application and the application
-			// where it expects the facility, so the two land in swapped MSH fields.
-			message.CreateQRYHeader(FacilityId, ApplicationId);
+			// The application and facility are passed in the order the header expects them.
+			message.CreateQRYHeader(ApplicationId, FacilityId);
 
 			var qrd = new QRDSegment();
 			qrd[QRD.QueryTime] = qrd.DateToString(DateTime.Now);
