@@ -63,7 +63,7 @@ namespace HL7Lib.Messages
             // One message holds all samples: the header is made once, and each sample appends its
             // own MSA through DSC block after it.
             DSRMessage message = new DSRMessage();
-            MSHSegment m = message.CreateHeader(FacilityId, ApplicationId);
+            MSHSegment m = message.CreateHeader(ApplicationId, FacilityId);
 
             // Объединяем заказы по образцам 
             Dictionary<string, DeviceDriverOrderLine> dirDic = new Dictionary<string, DeviceDriverOrderLine>();

@@ -61,7 +61,7 @@ namespace HL7Lib.Messages
         public static ORMMessage Create(QRYMessageSettings settings, IEnumerable<DeviceDriverOrderLine> dirLines, string ApplicationId, string FacilityId, string CharacterSet, int queryID)
         {
             ORMMessage message = new ORMMessage();
-            MSHSegment m = message.CreateHeader(FacilityId, ApplicationId);
+            MSHSegment m = message.CreateHeader(ApplicationId, FacilityId);
 
             // Объединяем заказы по образцам 
             Dictionary<string, DeviceDriverOrderLine> dirDic = new Dictionary<string, DeviceDriverOrderLine>();
@@ -198,7 +198,7 @@ namespace HL7Lib.Messages
         public static RSPMessage CreatePatientMessage(QRYMessageSettings settings, IEnumerable<DeviceDriverOrderLine> dirLines, string ApplicationId, string FacilityId, string CharacterSet, int queryID)
         {
             RSPMessage message = new RSPMessage();
-            MSHSegment m = message.CreateHeader(FacilityId, ApplicationId);
+            MSHSegment m = message.CreateHeader(ApplicationId, FacilityId);
             long lastPatientID = 0;
 
             // Объединяем заказы по образцам 

@@ -63,9 +63,9 @@ namespace HL7Lib.Messages
 		{
 			var message = new QRYMessage();
 	
-			// The facility and application are swapped against the parameter names of
+			// The application and facility follow the parameter order of
 			// CreateQRYHeader; the returned header is not used further.
-			var msh = message.CreateQRYHeader(FacilityId, ApplicationId);
+			var msh = message.CreateQRYHeader(ApplicationId, FacilityId);
 
 			var qrd = new QRDSegment();
 			qrd[QRD.QueryTime] = qrd.DateToString(DateTime.Now);

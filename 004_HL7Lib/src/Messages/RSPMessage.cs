@@ -31,7 +31,7 @@ namespace HL7Lib.Messages
 	    public static RSPMessage Create(QRYMessageSettings settings, IEnumerable<DeviceDriverOrderLine> dirLines, string ApplicationId, string FacilityId, string CharacterSet, int queryID)
 		{
 		    var message = new RSPMessage();
-			var header = message.CreateHeader(FacilityId, ApplicationId);
+			var header = message.CreateHeader(ApplicationId, FacilityId);
 		    var dirLinesList = new Dictionary<string, DeviceDriverOrderLine>();
             // Merges lines sharing a barcode into the first line's entry. Its test list is
             // replaced by a new list holding both lines' codes, so that line's TestCodes is
@@ -150,7 +150,7 @@ namespace HL7Lib.Messages
 		public static RSPMessage CreatePatientMessage(QRYMessageSettings settings, IEnumerable<DeviceDriverOrderLine> dirLines, string ApplicationId, string FacilityId, string CharacterSet, int queryID)
 		{
 		    var message = new RSPMessage();
-			var header = message.CreateHeader(FacilityId, ApplicationId);
+			var header = message.CreateHeader(ApplicationId, FacilityId);
 			long lastPatientId = 0;
 			foreach (var dirLine in dirLines)
 			{
