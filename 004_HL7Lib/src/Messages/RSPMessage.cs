@@ -117,8 +117,8 @@ namespace HL7Lib.Messages
                 message.AddRecord(OBRSegment);
 				
 				var OBXListSegment = new List<OBXSegment>();
-				// TestCodes must not be null here; a line with no tests throws.
-				var enum_test = dirLine.TestCodes.GetEnumerator();
+				// A line with no test list gets no OBX segments.
+				var enum_test = (dirLine.TestCodes ?? Enumerable.Empty<string>()).GetEnumerator();
                 var testMap = new List<string>();
                 while (enum_test.MoveNext())
 				{
@@ -154,9 +154,9 @@ namespace HL7Lib.Messages
 			long lastPatientId = 0;
 			foreach (var dirLine in dirLines)
 			{
-			    if (dirLine.PatientId != null && dirLine.PatientId == lastPatientId && lastPatientId != 0)
+			    if (dirLine.PatientId == null || (dirLine.PatientId == lastPatientId && lastPatientId != 0))
 			        continue;
-                // A null PatientId throws here, since the cast to long needs a value.
+                // Lines without a PatientId are skipped above, so the cast to long has a value.
                 lastPatientId = (long)dirLine.PatientId;
                 header[MSH.SendingApplication] = ApplicationId;
 				header[MSH.SendingFacility] = FacilityId;
