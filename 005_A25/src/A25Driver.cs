@@ -74,11 +74,11 @@ namespace A25
                             int.TryParse(ts[1], out column);
                             int.TryParse(ts[2], out row);
 
-                            // A negative column or row drops the whole batch, including records
-                            // already grouped, because this returns before saving.
+                            // A negative column or row skips only this record; the rest of the
+                            // batch is still grouped and saved.
                             if (column < 0 || row < 0)
                             {
-                                return;
+                                continue;
                             }
 
                             resRecord.NumCol = column;
