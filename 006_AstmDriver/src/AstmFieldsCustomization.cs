@@ -25,7 +25,7 @@ namespace AstmDriver
 			// its current value.
 			if (reader.ReadToFollowing("FieldsCustomization"))
 			{
-				reader.ReadStartElement("FieldsCustomization");
+				bool isEmpty = reader.IsEmptyElement;
 
 				PatientIDField = reader.ReadEnumAttribute<AstmPatientRecordFields>("PatientIDField",
 					AstmPatientRecordFields.PatientID);
@@ -42,7 +42,9 @@ namespace AstmDriver
 				AdditionalOrderDataField = reader.ReadEnumAttribute<AstmOrderRecordFields>("AdditionalOrderDataField",
 					AstmOrderRecordFields.UniversalTestId);
 
-				reader.ReadEndElement();
+				reader.ReadStartElement("FieldsCustomization");
+				if (!isEmpty)
+					reader.ReadEndElement();
 			}
 		}
 
