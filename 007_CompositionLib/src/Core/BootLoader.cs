@@ -50,7 +50,7 @@ namespace CompositionLib.Core
                     var driverLoadContext = new DriverLoadContext(fileInfo);
                     foreach (var type in driverLoadContext.LoadFromAssemblyName(new AssemblyName(Path.GetFileNameWithoutExtension(driverPath)))
                                                                 .GetTypes()
-                                                                .Where(type => type.GetInterfaces().Contains(InterfaceImplemented)))
+                                                                .Where(type => !type.IsAbstract && !type.ContainsGenericParameters && type.GetInterfaces().Contains(InterfaceImplemented)))
                     {
                         // Activator needs a public parameterless constructor here. A type without
                         // one makes this call throw.
