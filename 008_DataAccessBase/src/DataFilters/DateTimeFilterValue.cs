@@ -115,15 +115,15 @@ namespace DataAccessBase.DataFilters
             if (MinValue == null)
             {
                 // The upper bound moves to midnight of the next day, so the whole Max day counts.
-                // Max 5 March 14:00 becomes at most 6 March 00:00, inclusive.
-                body = Expression.LessThanOrEqual(member, Expression.Constant(MaxValue.Value.Date.AddDays(1)));
+                // Max 5 March 14:00 becomes before 6 March 00:00, exclusive.
+                body = Expression.LessThan(member, Expression.Constant(MaxValue.Value.Date.AddDays(1)));
             }
 
             if ((MinValue != null) && (MaxValue != null))
             {
                 // Expression.And on booleans evaluates both sides; the result matches AndAlso.
                 body = Expression.And(Expression.GreaterThanOrEqual(member, Expression.Constant(MinValue.Value)),
-                                    Expression.LessThanOrEqual(member, Expression.Constant(MaxValue.Value.Date.AddDays(1))));
+                                    Expression.LessThan(member, Expression.Constant(MaxValue.Value.Date.AddDays(1))));
             }
 
             return body;
