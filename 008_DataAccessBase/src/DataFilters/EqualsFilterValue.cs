@@ -68,9 +68,10 @@ namespace DataAccessBase.DataFilters
 
             var property = Expression.Property(parameter, PropertyName);
             var property_type = ((PropertyInfo)(property.Member)).PropertyType;
-            // Value is converted to the exact property type, so a double 5 can be compared with an
-            // int property.
-            Expression rightSideExpression = Expression.Constant(Convert.ChangeType(Value, property_type));
+            // Value is converted to the property type (its underlying type when nullable), so a
+            // double 5 can be compared with an int property.
+            var value_type = Nullable.GetUnderlyingType(property_type) ?? property_type;
+            Expression rightSideExpression = Expression.Constant(Convert.ChangeType(Value, value_type), property_type);
 
             if (!NotEquals) return Expression.Equal(property, rightSideExpression);
             else return Expression.NotEqual(property, rightSideExpression);
