@@ -87,7 +87,8 @@ namespace DataAccessBase.DataFilters
         {
             if (Items == null) return 0;
 
-            return Items.GetHashCode();
+            // Equals ignores the order of the items, so only the count agrees across equal filters.
+            return Items.Count;
         }
 
         public override Expression GetFilterExpressionBody(ParameterExpression parameter)

@@ -41,7 +41,8 @@ namespace DataAccessBase.DataFilters
         {
             if (Items == null) return 0;
 
-            return Items.GetHashCode();
+            // Equals ignores order and repeated items, so only the count agrees across equal filters.
+            return Items.Count;
         }
 
         public override Expression GetFilterExpressionBody(ParameterExpression parameter)
