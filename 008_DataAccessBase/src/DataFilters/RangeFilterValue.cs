@@ -68,16 +68,17 @@ namespace DataAccessBase.DataFilters
 
             var property = Expression.Property(parameter, PropertyName);
             var property_type = ((PropertyInfo)(property.Member)).PropertyType;
+            var convert_type = Nullable.GetUnderlyingType(property_type) ?? property_type;
 
             Expression res;
             // Only a lower bound is given, so the range is closed: property >= MinValue.
-            if (MaxValue == null) res = Expression.GreaterThanOrEqual(property, Expression.Constant(Convert.ChangeType(MinValue, property_type)));
-            else if (MinValue == null) res = Expression.LessThanOrEqual(property, Expression.Constant(Convert.ChangeType(MaxValue, property_type)));
+            if (MaxValue == null) res = Expression.GreaterThanOrEqual(property, Expression.Constant(Convert.ChangeType(MinValue, convert_type), property_type));
+            else if (MinValue == null) res = Expression.LessThanOrEqual(property, Expression.Constant(Convert.ChangeType(MaxValue, convert_type), property_type));
             else
             {
                 // Both bounds are inclusive, so MinValue 1 and MaxValue 5 accept 1 and 5.
-                BinaryExpression greaterEq = Expression.GreaterThanOrEqual(property, Expression.Constant(Convert.ChangeType(MinValue, property_type)));
-                Expression lessEq = Expression.LessThanOrEqual(property, Expression.Constant(Convert.ChangeType(MaxValue, property_type)));
+                BinaryExpression greaterEq = Expression.GreaterThanOrEqual(property, Expression.Constant(Convert.ChangeType(MinValue, convert_type), property_type));
+                Expression lessEq = Expression.LessThanOrEqual(property, Expression.Constant(Convert.ChangeType(MaxValue, convert_type), property_type));
                 res = Expression.And(greaterEq, lessEq);
             }
 
