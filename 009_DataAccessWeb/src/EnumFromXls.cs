@@ -49,9 +49,12 @@ namespace DataAccessWeb
                 // less-than-or-equal.
                 for (int rowIndex = 1; rowIndex <= sheet.LastRowNum; rowIndex++)
                 {
-                    // GetRow gives null for a row with no cells, which throws here and ends the
-                    // whole read through the catch.
+                    // GetRow gives null for a row with no cells; such a row is skipped.
                     IRow row = sheet.GetRow(rowIndex);
+                    if (row == null)
+                    {
+                        continue;
+                    }
                     string DriverSystemName = GetCellValue(row.GetCell(0, MissingCellPolicy.CREATE_NULL_AS_BLANK));
                     string DeviceSystemName = GetCellValue(row.GetCell(1, MissingCellPolicy.CREATE_NULL_AS_BLANK));
                     string Code = GetCellValue(row.GetCell(2, MissingCellPolicy.CREATE_NULL_AS_BLANK));
