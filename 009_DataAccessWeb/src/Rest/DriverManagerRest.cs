@@ -185,9 +185,9 @@ namespace DataAccessWeb.Rest
 
             ApplicationLogger.Information("Devices for driverManagerID = " + managerId + ": ");
 
-            // EnsureSuccessStatusCode throws on a non-2xx status. The catch turns that into a log
-            // entry only, so execution always continues to the parse below whatever status came
-            // back.
+            // EnsureSuccessStatusCode throws on a non-2xx status. The catch logs it and returns an
+            // empty list, so the caller falls back to its cached devices; the parse below runs only
+            // when a success status came back.
             try
             {
                 if (LogServices.Instance.LogLevel > 0)
@@ -208,11 +208,12 @@ namespace DataAccessWeb.Rest
                 }
 
                 ApplicationLogger.Information("error in GetDriverDevices " + ex.Message);
+                return new List<DeviceObj>();
             }
 
-            // The body is deserialized even when the status check above failed, because that
-            // failure is only logged. An error body that is valid JSON but lacks Devices ends as
-            // an empty list, while a body that is not JSON throws out of this method.
+            // The body is deserialized only after the status check above passed. A body that is
+            // valid JSON but lacks Devices ends as an empty list, while a body that is not JSON
+            // throws out of this method.
             DriverDeviceObject dev = JsonConvert.DeserializeObject<DriverDeviceObject>(ret);
             List<DeviceObj> devices = new List<DeviceObj>();
             // Both a null object and a null Devices array give an empty list, so callers never
@@ -363,12 +364,12 @@ namespace DataAccessWeb.Rest
                 }
 
                 ApplicationLogger.Information("error in GetDriverTests " + ex.Message);
+                return new List<DriverTest>();
             }
 
             List<DriverTest> tests = new List<DriverTest>();
-            // Any body shorter than 10 characters is treated as "no rows", as is "[]". This also
-            // covers an empty body from a failed call, so a non-success status that returns little
-            // or nothing yields an empty list instead of a parse attempt.
+            // Any body shorter than 10 characters is treated as "no rows", as is "[]". A failed call
+            // has already returned an empty list above, so an error body is never parsed.
             if (ret == "[]" || ret.Length < 10 )
             {
                 return tests;
@@ -512,6 +513,7 @@ namespace DataAccessWeb.Rest
                 }
 
                 ApplicationLogger.Information("error in GetDriverBiomaterials " + ex.Message);
+                return new List<BiomaterialObj>();
             }
 
             List<BiomaterialObj> biomats = new List<BiomaterialObj>();
@@ -659,6 +661,7 @@ namespace DataAccessWeb.Rest
                 }
 
                 ApplicationLogger.Information("error in GetDriverMeasureUnits " + ex.Message);
+                return new List<MUObj>();
             }
 
             List<MUObj> mus = new List<MUObj>();
@@ -936,6 +939,7 @@ namespace DataAccessWeb.Rest
                 }
 
                 ApplicationLogger.Information("error in GetDriverEnums " + ex.Message);
+                return new List<EnumObj>();
             }
 
             List<EnumObj> bios = new List<EnumObj>();
