@@ -26,12 +26,12 @@ namespace DataAccessWeb
         }
 
         /// <summary>
-        /// The result list is shared with the source line, not copied, so changes to one show in
-        /// the other.
+        /// The result list is copied into a new list; the result objects themselves are shared
+        /// with the source line.
         /// </summary>
         public BacDriverDirectiveLine(BacDriverDirectiveLine obj): base(obj)
         {
-            BacTests = obj.BacTests;
+            BacTests = new List<BacTestResultValue>(obj.BacTests);
         }
     }
 }

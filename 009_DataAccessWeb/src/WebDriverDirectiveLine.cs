@@ -61,8 +61,8 @@ namespace DataAccessWeb
         }
 
         /// <summary>
-        /// Copy constructor. Tests is shared, not cloned, so adding results to the copy also
-        /// changes the source. DriverSystemName is not copied.
+        /// Copy constructor. Tests is copied into a new list; the test objects themselves are
+        /// shared. DriverSystemName is not copied.
         /// </summary>
         public WebDriverDirectiveLine(WebDriverDirectiveLine obj) : base()
         {
@@ -84,7 +84,7 @@ namespace DataAccessWeb
             this.PatientName3 = obj.PatientName3;
             this.PatientSex = obj.PatientSex;
             this.PatientDepartment = obj.PatientDepartment;
-            this.Tests = obj.Tests;
+            this.Tests = new List<WebTestResultValue>(obj.Tests);
             this.RequestedBarcode = obj.RequestedBarcode;
             this.PatientBirthDate = obj.PatientBirthDate;
             this.IdBiomaterialType = obj.IdBiomaterialType;
