@@ -80,8 +80,8 @@ namespace DriversManager
             get
             {
                 // Reading serializes the current settings and caches the XML, so the text always
-                // reflects the live object; with no settings it returns null.
-                return this.SerializeSettings();
+                // reflects the live object; with no live object it returns the stored XML.
+                return this.SerializeSettings() ?? this._settingsData;
             }
             set
             {
@@ -122,9 +122,9 @@ namespace DriversManager
                     throw new ArgumentOutOfRangeException("SettingsType = " + this.SettingsType);
                 }
 
-                // A null stored XML makes StringReader throw, so a device with no settings data
-                // cannot take a parent this way.
-                using (StringReader sr = new StringReader(this._settingsData))
+                // The live settings object, if any, is serialized first; otherwise a null stored XML
+                // makes StringReader throw, so a device with no settings data cannot take a parent this way.
+                using (StringReader sr = new StringReader(this.SettingsData))
                 {
                     XmlSerializer xs = new XmlSerializer(settingsType);
                     this._settings = xs.Deserialize(sr);
