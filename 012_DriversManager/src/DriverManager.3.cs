@@ -57,7 +57,7 @@ namespace DriversManager
 
                     while (xmlReader.Read())
                     {
-                        if (xmlReader.LocalName == "letter")
+                        if (xmlReader.NodeType == System.Xml.XmlNodeType.Element && xmlReader.LocalName == "letter")
                         {
                             // Dictionary.Add throws if two letter elements share the same source
                             // value, so the table file must not repeat a source letter.
