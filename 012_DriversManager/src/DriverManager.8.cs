@@ -142,7 +142,7 @@ namespace DriversManager
                         dev.SystemName));
                 // No request line holds this test yet, so a blank test is appended to the first
                 // request of the sample. This only happens when a method collation exists
-                // (methodid > 0).
+                // (methodid > 0) and the sample has at least one request.
                 if (directiveLineTestResult == null || directiveLineTestResult.Count <= 0)
                 {
                     long methodid = -1;
@@ -159,7 +159,7 @@ namespace DriversManager
                     {
                         muid = muArray.FirstOrDefault().SystemEntityId;
                     }
-                    if (methodid > 0)
+                    if (methodid > 0 && samplerequests.Any())
                     {
                         int resultData = 0;
                         // Results whose comments contain the _fileInResult marker are added with
@@ -168,8 +168,8 @@ namespace DriversManager
                         {
                             resultData = 6;
                         }
-                        // With no requests at all, FirstOrDefault returns null, so this line
-                        // requires at least one request; the Any check above only logs.
+                        // samplerequests.Any() in the condition above keeps FirstOrDefault from
+                        // returning null here.
                         samplerequests.FirstOrDefault().Tests.Add(
                             new DataAccessWeb.WebTestResultValue()
                             {
@@ -188,16 +188,15 @@ namespace DriversManager
                     }
                 }
 
-                // Keyed by method id, not directive line id, and only the first method group of
-                // each directive line is taken. Add throws if two directive lines yield the same
-                // method id.
+                // Keyed by directive line id, and only the first method group of each directive
+                // line is taken.
                 var directiveLineIdList = new Dictionary<long, List<DataAccessWeb.WebTestResultValue>>();
                 var unknow = false;
                 foreach (var group in directiveLineTestResult.ToLookup(o => o.IdDirectiveLine))
                 {
                     foreach (var directiveGroup in group.ToLookup(o => o.IdMethod))
                     {
-                        directiveLineIdList.Add(directiveGroup.Key,
+                        directiveLineIdList.Add(group.Key,
                             directiveGroup.Select(o => o.TestResult).ToList());
                         unknow = true;
                         break;
