@@ -281,14 +281,14 @@ namespace DriversManager
                 }
             }
 
-            // remove all registrations of unregistred plugin
-            res.Data.RemoveAll(o => o.DriverRegistration == null);
-
             // save all default setting for all subdrivers and standalone devices
             if (shouldSave)
             {
                 s.Save(drname);
             }
+
+            // remove all registrations of unregistred plugin
+            res.Data.RemoveAll(o => o.DriverRegistration == null);
 
             _registry = res;
         }
@@ -694,15 +694,14 @@ namespace DriversManager
                                     }
                                     try
                                     {
-                                        // A send failure is rethrown, which ends the loop for all
-                                        // remaining devices. The outer catch only logs it, so
-                                        // Initialize still continues and starts inquiry.
+                                        // A send failure is logged and the loop moves on to the
+                                        // next order, so remaining devices still receive theirs.
                                         SendOrderOldToDevice(device, o);
                                     }
                                     catch (Exception ex)
                                     {
                                         ApplicationLogger.Log(ex);
-                                        throw;
+                                        continue;
                                     }
                                 }
 
