@@ -242,7 +242,7 @@ namespace DriversManager
                         // An unknown rack is registered with all its lines. Line-by-line tracking
                         // below is therefore skipped for it.
                         _requests.AddPutOrder(driver, orderData);
-                        rackOrder = putOrders.FirstOrDefault(o => o.RackName == orderData.RackName);
+                        rackOrder = _requests.GetDriverPutOrdersRequests(driver).FirstOrDefault(o => o.RackName == orderData.RackName);
 
                         newRack = true;
                     }
@@ -251,7 +251,7 @@ namespace DriversManager
                         // A rack that is already known is replaced by the incoming order data.
                         _requests.RemovePutOrders(driver, new[] { rackOrder });
                         _requests.AddPutOrder(driver, orderData);
-                        rackOrder = putOrders.FirstOrDefault(o => o.RackName == orderData.RackName);
+                        rackOrder = _requests.GetDriverPutOrdersRequests(driver).FirstOrDefault(o => o.RackName == orderData.RackName);
                     }
 
                     foreach (var line in orderData.Lines)

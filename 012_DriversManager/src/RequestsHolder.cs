@@ -120,10 +120,10 @@ namespace DriversManager
         /// <returns>Список запросов</returns>
         public IList<WebDriverDirectiveLine> GetDriverRequests(IDeviceDriver driver)
         {
-            // Returns a read-only view of the live list, not a copy, and reads it without taking
-            // the lock. Later adds and removes under the lock show through the view, so
-            // enumerating it while another thread changes the list can throw.
-            return _lines[driver].AsReadOnly();
+            // Returns a read-only copy of the list, taken under the lock. Later adds and removes
+            // do not show through it.
+            lock (_requestsCs)
+                return _lines[driver].ToList().AsReadOnly();
         }
 
         /// <summary>
@@ -132,10 +132,10 @@ namespace DriversManager
         /// <returns>Словарь запросов</returns>
         public Dictionary<IDeviceDriver, IList<WebDriverDirectiveLine>> GetAllDriversRequests()
         {
-            // The dictionary itself is a new copy, but each value is a read-only view of a live
-            // list. It is also built without the lock, so a concurrent AddDriver can break the
-            // enumeration of the lines dictionary.
-            return _lines.ToDictionary(x => x.Key, x => x.Value.AsReadOnly() as IList<WebDriverDirectiveLine>);
+            // The dictionary is a new copy, and each value is a read-only copy of its list, all
+            // taken under the lock.
+            lock (_requestsCs)
+                return _lines.ToDictionary(x => x.Key, x => x.Value.ToList().AsReadOnly() as IList<WebDriverDirectiveLine>);
         }
         #endregion GetRequests
         #region AddCalibrators
@@ -197,9 +197,10 @@ namespace DriversManager
         /// <returns>Список калибраторов запросов</returns>
         public IList<DriverCalibrator> GetDriverCalibratorRequests(IDeviceDriver driver)
         {
-            // Like GetDriverRequests, this is an unlocked live view of the calibrator list rather
-            // than a snapshot.
-            return _calibrators[driver].AsReadOnly();
+            // Like GetDriverRequests, this is a read-only copy of the calibrator list taken under
+            // the lock.
+            lock (_requestsCs)
+                return _calibrators[driver].ToList().AsReadOnly();
         }
         #endregion GetCalibrators
         #region AddOrders
@@ -285,9 +286,10 @@ namespace DriversManager
         /// <returns>Список ордеров</returns>
         public IList<WebDeviceOrder> GetDriverPutOrdersRequests(IDeviceDriver driver)
         {
-            // Like GetDriverRequests, this is an unlocked live view of the order list rather than
-            // a snapshot.
-            return _putOrders[driver].AsReadOnly();
+            // Like GetDriverRequests, this is a read-only copy of the order list taken under the
+            // lock.
+            lock (_requestsCs)
+                return _putOrders[driver].ToList().AsReadOnly();
         }
         #endregion GetOrders
     }
