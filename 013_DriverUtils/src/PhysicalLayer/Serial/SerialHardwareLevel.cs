@@ -9,6 +9,7 @@ namespace DriverUtils.PhysicalLayer.Serial
     {
         private SerialPort _comPort;
         private string _buffer;
+        private readonly object _bufferLock = new object();
         public string Delimiter { get; set; }
 
         /// <summary>
@@ -40,6 +41,7 @@ namespace DriverUtils.PhysicalLayer.Serial
             // Only character events are handled. End-of-file events are ignored.
             if (e.EventType != SerialData.Chars) return;
             if (isOnRead) // печатаем строку,когда найден Разделитель
+            lock (_bufferLock)
             {
                 // Incoming text builds up across events until a Delimiter is found. Each complete
                 // chunk is raised without the delimiter, and any trailing partial text stays
@@ -81,9 +83,13 @@ namespace DriverUtils.PhysicalLayer.Serial
                         _comPort.RtsEnable));
             _comPort.Open();
             GoActive();
-            // Text already waiting when the port opens is buffered, so it is joined to the first
-            // delimited line.
-            _buffer += _comPort.ReadExisting();
+            // With a text (OnRead) subscriber, text already waiting when the port opens is buffered
+            // and joined to the first delimited line; otherwise it is left for the byte event.
+            lock (_bufferLock)
+            {
+                if (isOnRead)
+                    _buffer += _comPort.ReadExisting();
+            }
         }
 
         public override void Write(Byte[] message)
