@@ -200,6 +200,8 @@ namespace DriverUtils.SessionLayer
 				catch (Exception e)
 				{
 					CommonLib.ApplicationLogger.Log(string.Format("Exception in HL7LikeSessionProtocol.StartSending(): {0}", e));
+					isSending = false;
+					CurrentState = State.Idle;
 				}
 			}
 		}
