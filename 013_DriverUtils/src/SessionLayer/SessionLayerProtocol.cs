@@ -111,8 +111,11 @@ namespace DriverUtils.SessionLayer
 		/// </summary>
 		public TReceiverMessage ReadMessage()
 		{
-			if (messagesReceiveBuffer.Count == 0) return null;
-			return messagesReceiveBuffer.Dequeue();
+			lock (cs)
+			{
+				if (messagesReceiveBuffer.Count == 0) return null;
+				return messagesReceiveBuffer.Dequeue();
+			}
 		}
 
 		public int MessagesAvailable()
@@ -147,6 +150,12 @@ namespace DriverUtils.SessionLayer
 		public virtual void Start(IHardwareLevel initializedHardwareLevel, bool ping)
 		{
 			Reset();
+			if (hardware != null)
+			{
+				hardware.OnReadBytes -= readMessage;
+				hardware.OnStarted -= GoActive;
+				hardware.OnStoped -= GoInactive;
+			}
 			hardware = initializedHardwareLevel;
 			hardware.OnReadBytes += readMessage;
 			hardware.OnStarted += GoActive;
