@@ -125,6 +125,26 @@ namespace Tests.ASTM
         }
 
         [Fact]
+        public void Host_IntermediateFrameRepeatedAfterALostAck_IsTakenOnce()
+        {
+            var hw = new FakeHardware();
+            var host = Host(hw);
+            AstmPatientRecord patient = null;
+            host.PatientResultsReceived += p => patient = p;
+            var intermediate = AstmFrame.Make(2, "P|1||PAT", end: "\x17");
+
+            Assert.Equal(ACK, Feed(hw, ENQ));
+            Assert.Equal(ACK, Feed(hw, AstmFrame.Make(1, "H|\\^&||PWD|ANALYZER|||||LIS||P|1\r")));
+            Assert.Equal(ACK, Feed(hw, intermediate));
+            Assert.Equal(ACK, Feed(hw, intermediate));
+            Assert.Equal(ACK, Feed(hw, AstmFrame.Make(3, "001||TEST^PATIENT\rO|1|S123||^^^GLU\rR|1|^^^GLU|5.4\rL|1|N\r")));
+            hw.Feed(EOT);
+
+            Assert.True(Wait.Until(() => patient != null));
+            Assert.Equal("PAT001", patient[AstmPatientRecordFields.LaboratoryAssignedPatientID]);
+        }
+
+        [Fact]
         public void Host_SendsOrderFrameByFrame_EachAfterAnAck_ThenEot()
         {
             var hw = new FakeHardware();

@@ -13,6 +13,8 @@ namespace Tests.DriverUtils
     public class FakeHardware : IHardwareLevel
     {
         public readonly List<byte[]> Written = new List<byte[]>();
+        /// <summary>Writes that throw before the next ones go through, as on a lost connection.</summary>
+        public int FailingWrites;
 
         public event Action<string> OnRead;
         public event Action<byte[], int> OnReadBytes;
@@ -23,7 +25,15 @@ namespace Tests.DriverUtils
         public void Start() { OnStarted?.Invoke(); }
         public void Stop() { OnStoped?.Invoke(); }
         public void Write(byte message) { Write(new[] { message }); }
-        public void Write(byte[] message) { Written.Add(message); }
+        public void Write(byte[] message)
+        {
+            if (FailingWrites > 0)
+            {
+                FailingWrites--;
+                throw new System.IO.IOException("write failed");
+            }
+            Written.Add(message);
+        }
 
         public void Feed(string chunk) { Feed(Encoding.ASCII.GetBytes(chunk)); }
         public void Feed(byte[] buffer, int len = -1) { OnReadBytes?.Invoke(buffer, len < 0 ? buffer.Length : len); }
@@ -40,14 +50,14 @@ namespace Tests.DriverUtils
     }
 
     /// <summary>
-    /// ASTM E1381 frames: STX, frame number, text, ETX, two hex digits of the sum from the frame number
-    /// through ETX, CR LF.
+    /// ASTM E1381 frames: STX, frame number, text, ETX (ETB for an intermediate frame), two hex digits of
+    /// the sum from the frame number through ETX, CR LF.
     /// </summary>
     public static class AstmFrame
     {
-        public static string Make(int number, string text, int checksumOffset = 0)
+        public static string Make(int number, string text, int checksumOffset = 0, string end = "\x03")
         {
-            var body = (number % 8) + text + "\x03";
+            var body = (number % 8) + text + end;
             var sum = (body.Sum(c => c) + checksumOffset) % 256;
             return "\x02" + body + sum.ToString("X2") + "\r\n";
         }

@@ -57,6 +57,47 @@ namespace Tests.HL7
         }
 
         [Fact]
+        public void Oru_WithTwoPatients_FilesEachPatientsOrdersUnderThatPatient()
+        {
+            var (host, hw) = Start();
+            var received = new List<Dictionary<PIDSegment, Dictionary<OBRSegment, List<OBXSegment>>>>();
+            host.PatientResultsReceived += received.Add;
+            const string patients =
+                "PID|1||PAT001||TEST^ONE||19800101|M\r" +
+                "OBR|1|S1|S1|GLU^Glucose|||20240101115500\r" +
+                "OBX|1|NM|GLU^Glucose||5.4|mmol/L|3.9-6.1|N|||F\r" +
+                "PID|2||PAT002||TEST^TWO||19750101|F\r" +
+                "OBR|1|S2|S2|GLU^Glucose|||20240101115500\r" +
+                "OBX|1|NM|GLU^Glucose||6.1|mmol/L|3.9-6.1|N|||F\r";
+
+            // Messages led by PID, by SFT and by an order without a patient.
+            foreach (var lead in new[] { "", "SFT|LAB|1.0|ANALYZER|1\r", "OBR|1|S0|S0|GLU^Glucose\rOBX|1|NM|GLU^Glucose||4.0|mmol/L\r" })
+                hw.Feed("\x0BMSH|^~\\&|ANALYZER|LAB|LIS|HOSP|20240101120000||ORU^R01|MSG0001|P|2.5\r" + lead + patients + "\x1C\r");
+
+            var filed = received.Select(results => results.Select(p => p.Key[PID.PatientInternalID] + ":" +
+                string.Join(",", p.Value.Keys.Select(o => o[OBR.FillerOrderNumber]))).OrderBy(o => o)).ToArray();
+            Assert.Equal(3, filed.Length);
+            Assert.Equal(new[] { "PAT001:S1", "PAT002:S2" }, filed[0]);
+            Assert.Equal(new[] { "PAT001:S1", "PAT002:S2" }, filed[1]);
+            Assert.Equal(new[] { ":S0", "PAT001:S1", "PAT002:S2" }, filed[2]);
+        }
+
+        [Fact]
+        public void AnswerThatFailsToBeWritten_LeavesTheNextQueryRead()
+        {
+            var (host, hw) = Start();
+            var queries = 0;
+            host.SamplesRequested += r => queries++;
+            hw.FailingWrites = 1;
+
+            hw.Feed(Qry);
+            hw.Feed(Qry);
+
+            Assert.Equal(2, queries);
+            Assert.Contains("|QCK^Q02|MSG0002|", hw.Take());
+        }
+
+        [Fact]
         public void Qry_RaisesSamplesRequested_AndIsAnsweredWithQck()
         {
             var (host, hw) = Start();
