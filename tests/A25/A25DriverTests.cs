@@ -87,6 +87,32 @@ namespace Tests.A25
         }
 
         [Fact]
+        public void ResultFileInRackMode_SkipsOnlyTheRecordWithANegativePosition()
+        {
+            List<DeviceDriverResult> saved = new List<DeviceDriverResult>();
+            IDeviceDriver driver = StartDriver((d, results) => { lock (saved) saved.AddRange(results); });
+            try
+            {
+                driver.Order(new DeviceDriverOrderLine[0], true);
+                string file = Path.Combine(_folder, "results.txt");
+                File.WriteAllText(file, "R1|-1|2\tGLU\tSER\t5\tmmol/L\r\nR1|3|5\tALT\tSER\t30\tU/L\r\n", Encoding.GetEncoding("windows-1251"));
+                File.Move(file, Path.Combine(_in, "results.txt"));
+                Assert.True(WaitFor(() => File.Exists(Path.Combine(_in, "Readed", "results.txt"))));
+            }
+            finally
+            {
+                driver.Stop();
+            }
+
+            lock (saved)
+            {
+                DeviceDriverResult result = Assert.Single(saved);
+                Assert.Equal(("R1", 3, 5), (result.RackName, result.NumCol, result.NumRow));
+                Assert.Equal("ALT", Assert.Single(result.TestResults).TestCode);
+            }
+        }
+
+        [Fact]
         public void Order_WritesWorklistLinePerBarcodeAndDistinctTest()
         {
             IDeviceDriver driver = StartDriver((d, results) => { });

@@ -13,6 +13,7 @@ namespace Tests.DataAccess
         public int Amount { get; set; }
         public DateTime Date { get; set; }
         public string Tags { get; set; }
+        public int? Count { get; set; }
     }
 
     /// <summary>
@@ -27,10 +28,11 @@ namespace Tests.DataAccess
             new Row { Id = 3, Name = null, Amount = 15, Date = new DateTime(2024, 3, 6, 0, 30, 0), Tags = "" },
         };
 
-        private static long[] Apply(IFilterValue filter)
+        private static long[] Apply(IFilterValue filter, params Row[] rows)
         {
+            var source = (rows.Length == 0 ? Rows : rows).AsQueryable();
             var condition = filter.GetFilterExpression<Row>();
-            return (condition == null ? Rows.AsQueryable() : Rows.AsQueryable().Where(condition)).Select(o => o.Id).ToArray();
+            return (condition == null ? source : source.Where(condition)).Select(o => o.Id).ToArray();
         }
 
         [Fact]
@@ -67,11 +69,20 @@ namespace Tests.DataAccess
         [Fact]
         public void DateAndRangeBoundsAreInclusive()
         {
-            // The upper date bound takes in the whole last day, up to the next midnight.
+            // The upper date bound takes in the whole last day, up to but not including the next midnight.
             Assert.Equal(new long[] { 2, 3 }, Apply(new DateTimeFilterValue { PropertyName = "Date", MinValue = new DateTime(2024, 3, 2) }));
             Assert.Equal(new long[] { 1, 2 }, Apply(new DateTimeFilterValue { PropertyName = "Date", MaxValue = new DateTime(2024, 3, 5, 12, 0, 0), MinValue = new DateTime(2024, 3, 1) }));
             Assert.Equal(new long[] { 1, 2 }, Apply(new BeetweenFilterValue<int> { PropertyName = "Amount", MinValue = 5, MaxValue = 10 }));
             Assert.Equal(new long[] { 2, 3 }, Apply(new DateRangeFilterValue { PropertyName = "Date", MinValue = new DateTime(2024, 3, 5, 23, 0, 0) }));
+            Assert.Empty(Apply(new DateTimeFilterValue { PropertyName = "Date", MaxValue = new DateTime(2024, 3, 5) }, new Row { Id = 4, Date = new DateTime(2024, 3, 6) }));
+        }
+
+        [Fact]
+        public void FiltersOnANullablePropertyCompareItsValue()
+        {
+            Row[] rows = { new Row { Id = 4, Count = 5 }, new Row { Id = 5, Count = 10 }, new Row { Id = 6 } };
+            Assert.Equal(new long[] { 5 }, Apply(new EqualsFilterValue<int> { PropertyName = "Count", Value = 10 }, rows));
+            Assert.Equal(new long[] { 4, 5 }, Apply(new RangeFilterValue { PropertyName = "Count", MinValue = 1, MaxValue = 10 }, rows));
         }
 
         [Fact]

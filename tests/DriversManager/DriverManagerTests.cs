@@ -27,7 +27,8 @@ namespace Tests.DriversManager
 
     /// <summary>
     /// The service as DMMitra runs it: a DriverManager with the program's registry and A25 plug-in of the test output,
-    /// against a stand-in LIS of its own (the A25 sample data with a qualitative test added).
+    /// against a stand-in LIS of its own (the A25 sample data with a qualitative test added, and a second line of sample
+    /// 100001 that asks for GLU again).
     /// </summary>
     [Collection("DriversManager")]
     public class DriverManagerTests : IDisposable
@@ -61,6 +62,10 @@ namespace Tests.DriversManager
             data["Drivers"][0]["TestCollations"].AsArray().Add(new JsonObject { ["Code"] = "HBS", ["ID"] = 105 });
             data["Drivers"][0]["EnumCollations"].AsArray().Add(new JsonObject { ["Code"] = "POS", ["ID"] = 55 });
             data["Orders"][0]["DirectiveLines"][1]["Tests"].AsArray().Add(new JsonObject { ["ResultTypeData"] = 1, ["TestId"] = 105 });
+            JsonNode repeated = data["Orders"][0]["DirectiveLines"][0].DeepClone();
+            repeated["Id"] = 503;
+            repeated["Tests"].AsArray().RemoveAt(1);
+            data["Orders"][0]["DirectiveLines"].AsArray().Add(repeated);
             Directory.CreateDirectory(_lisFolder);
             File.WriteAllText(Path.Combine(_lisFolder, "data.json"), data.ToJsonString());
 
@@ -183,6 +188,7 @@ namespace Tests.DriversManager
             Assert.True(WaitFor(() => Stored(501, 102) != null && KeptResults().Length == 0));
             JsonNode glucose = Stored(501, 101);
             Assert.Equal(("5.4", 7L, "100001"), ((string)glucose["Value"], (long)glucose["MuId"], (string)glucose["SampleBarcode"]));
+            Assert.Equal("5.4", (string)Stored(503, 101)["Value"]);
 
             DropResults("r2.txt", "100002\tHBS\tSER\tWEAK\t\r\n");
             Assert.True(WaitFor(() => KeptResults().Any(o => o.Element("Error") != null)));
