@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using LISDataAccess.Converters;
+using LISDataAccess.DataProviders.ResourceProviders;
 using LISDataAccess.DataProviders.TagProviders;
 using LISDataAccess.Entities.Departments;
 using LISDataAccess.Entities.MeasureUnitEntities;
+using LISDataAccess.Entities.QualityControlEntities;
 using LISDataAccess.Entities.TestEntities;
 using LISDataAccess.Entities.UserEntities;
 using LISDataAccess.Enums;
@@ -131,6 +133,31 @@ namespace Tests.LISDataAccess
             Assert.Equal(Resources.ReportType_DirectivePaper, text);
             Assert.NotEqual("DirectivePaper", text);
             Assert.Equal(ReportType.DirectivePaper, converter.ConvertFromString(text));
+        }
+
+        [Fact]
+        public void ResourcesWithTheSameNameAreDownloadedIntoFilesOfTheirOwn()
+        {
+            long first = Random.Shared.NextInt64(1, long.MaxValue - 1);
+            foreach (var (id, text) in new[] { (first, "one"), (first + 1, "two") })
+            {
+                string local = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllText(local, text);
+                Utilities.FTPHelpers.FileExchanger.SendFile(local, id.ToString());
+                System.IO.File.Delete(local);
+            }
+
+            string firstPath = ResourceManager.DownloadResourceById(first, 0, "report.txt");
+            string secondPath = ResourceManager.DownloadResourceById(first + 1, 0, "report.txt");
+
+            Assert.Equal(("one", "two"), (System.IO.File.ReadAllText(firstPath), System.IO.File.ReadAllText(secondPath)));
+        }
+
+        [Fact]
+        public void ControlSampleStatisticsSkipAnEmptySeries()
+        {
+            Assert.Equal(2, new ControlSample { Results1 = "1;2;3", Results2 = "" }.ResultsStat.X);
+            Assert.Null(new ControlSample { Results1 = "", Results2 = "1;2;3" }.ResultsStat);
         }
     }
 }
