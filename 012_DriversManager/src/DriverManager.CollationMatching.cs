@@ -43,13 +43,13 @@ namespace DriversManager
                 return result;
             });
 
-            // This holds the unchanged-test results (IsChanged false), despite the variable name.
-            var changedResult = query(false);
+            // The unchanged-test results (IsChanged false).
+            var unchangedResult = query(false);
 
-            if (changedResult.Count == 0)
+            if (unchangedResult.Count == 0)
                 return query(true);
             else
-                return changedResult;
+                return unchangedResult;
         }
 
         /// <summary>
@@ -87,12 +87,12 @@ namespace DriversManager
                 return result;
             });
 
-            var changedResult = query(false);
+            var unchangedResult = query(false);
 
-            if (changedResult.Count == 0)
+            if (unchangedResult.Count == 0)
                 return query(true);
             else
-                return changedResult;
+                return unchangedResult;
         }
 
         #endregion

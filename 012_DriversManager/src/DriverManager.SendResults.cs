@@ -130,11 +130,9 @@ namespace DriversManager
                     {
                         var webLines = new List<WebDriverDirectiveLine>();
 
-                        // The "С" in withСreate is a Cyrillic letter. Every use has to be spelled
-                        // the same way or it will not compile as the same identifier.
-                        var withСreate = false;
+                        var withCreate = false;
                         if (dev.Options.Has(DeviceOptions.AutoCreateProbesDirectives))
-                            withСreate = true;
+                            withCreate = true;
                         var department = dev.AutoCreateDirectiveIdDepartment;
                         // When set, the device's Lpu replaces the configured auto-create
                         // department.
@@ -150,7 +148,7 @@ namespace DriversManager
                             tBar = resWork.Where(o => o.DoRequest && o.DeviceDriverResult.OptionalData != _qualityString)
                                 .Select(o => o.SampleBarcode).Distinct().ToList();
                             var qResult = _resultProvider.GetQualityDriverDirectiveLinesByBarcodes(dev.SystemName, qBar,
-                                    withСreate, department)
+                                    withCreate, department)
                                 .SelectMany(o => o.Lines).ToList();
                             if (qResult != null && qResult.Count > 0)
                             {
@@ -162,7 +160,7 @@ namespace DriversManager
                         if (tBar.Any())
                         {
                             var sResult = _resultProvider.GetDriverDirectiveLinesByBarcodes(dev.SystemName, tBar,
-                                    withСreate, department)
+                                    withCreate, department)
                                 .SelectMany(o => o.Lines).ToList();
                             if (sResult != null && sResult.Count > 0)
                             {
@@ -227,7 +225,7 @@ namespace DriversManager
 
                                 // Fetched again after creation so the new directives join the
                                 // cached requests before values are filled.
-                                var webLinesFix = _resultProvider.GetDriverDirectiveLinesByBarcodes(dev.SystemName, tBar, withСreate, department)
+                                var webLinesFix = _resultProvider.GetDriverDirectiveLinesByBarcodes(dev.SystemName, tBar, withCreate, department)
                                     .SelectMany(o => o.Lines).ToList();
                                 if (webLinesFix.Any())
                                 {
