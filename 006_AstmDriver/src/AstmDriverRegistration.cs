@@ -82,9 +82,9 @@ namespace AstmDriver
 
         public override IDeviceDriver CreateDeviceDriver(object marker, object settings, DeviceWorkMode workMode, Action<IDeviceDriver, IEnumerable<DeviceDriverResult>> registerResults, Action<IDeviceDriver, IEnumerable<DeviceDriverRequest>> getDirectiveLines)
         {
-            // The double cast compiles for any driver type but throws at run time unless the
-            // driver implements IAstmDriverBase for this settings type.
-            var driver = (IAstmDriverBase<TAstmDriverSettings>)(object)base.CreateDeviceDriver(marker, settings, workMode, registerResults, getDirectiveLines);
+            // The cast compiles for any driver type but throws at run time unless the driver
+            // implements IAstmDriverBase for this settings type.
+            var driver = (IAstmDriverBase<TAstmDriverSettings>)base.CreateDeviceDriver(marker, settings, workMode, registerResults, getDirectiveLines);
             // Per-device customization replaces all five field selectors together; there is no
             // per-field fallback to the configuration.
             if (driver.DriverSettings.IsCustomAstmFields)

@@ -137,7 +137,7 @@ namespace DriversManager
                     directiveLine.RackName = putOrder.RackName;
                     foreach (var test in directiveLine.Tests)
                     {
-                        if (test.TestId != (Int64)(68880918)) continue;
+                        if (test.TestId != 68880918) continue;
                         test.Value = testVal.ToString();
                         test.doubleValue = testVal;
                         test.MuId = 7055089; testVal++;
@@ -147,14 +147,14 @@ namespace DriversManager
                 {
                     foreach (var test in calibrator.Results)
                     {
-                        if (test.TestId != (Int64)(68880918)) continue;
+                        if (test.TestId != 68880918) continue;
                         test.Value = testVal.ToString();
                         test.doubleValue = testVal;
                         test.MuId = 7055089; testVal++;
                     }
                     var test1 = new WebTestResultValue();
                     test1.Value = testVal.ToString();
-                    test1.TestId = (Int64)(68880918);
+                    test1.TestId = 68880918;
                     test1.doubleValue = testVal;
                     test1.MuId = 7055089; testVal++;
                     var testsList = new List<WebTestResultValue>();

@@ -49,7 +49,7 @@ namespace HL7Lib.Messages
                 // Check if we have PatientRecord Message with OBR and OBX segments
                 if (enumerator.Current is PIDSegment)
                 {
-                    var pid = (PIDSegment)((object)enumerator.Current);
+                    var pid = (PIDSegment)enumerator.Current;
                     var orders = new Dictionary<OBRSegment, List<OBXSegment>>();
                     // PIDSegment is the key, so each patient segment gets its own entry even when
                     // two carry the same identifier.
@@ -63,7 +63,7 @@ namespace HL7Lib.Messages
                     {
                         if (enumerator.Current is OBRSegment)
                         {
-                            var obr = (OBRSegment)((object)enumerator.Current);
+                            var obr = (OBRSegment)enumerator.Current;
                             // An order with neither placer nor filler number takes the sample
                             // number from the most recent SAC, which only helps when the SAC comes
                             // before that OBR.
@@ -78,7 +78,7 @@ namespace HL7Lib.Messages
                         }
                         else if ((enumerator.Current is OBXSegment) && (orderRecord != null))
                         {
-                            orderRecord.Add((OBXSegment)((object)enumerator.Current));
+                            orderRecord.Add((OBXSegment)enumerator.Current);
                             ApplicationLogger.Log("The order record is successfully processed");
                         }
                         else if (enumerator.Current is OBXSegment && orderRecord == null)
@@ -86,21 +86,21 @@ namespace HL7Lib.Messages
                             var obr = new OBRSegment();
                             orderRecord = new List<OBXSegment>();
                             orders.Add(obr, orderRecord);
-                            orderRecord.Add((OBXSegment)((object)enumerator.Current));
+                            orderRecord.Add((OBXSegment)enumerator.Current);
                         }
                         else if (enumerator.Current is SPMSegment)
                         {
-                            var spm = (SPMSegment)((object)enumerator.Current);
+                            var spm = (SPMSegment)enumerator.Current;
                             var st = spm[SPM.field4];
                         }
                         else if (enumerator.Current is SACSegment)
                         {
-                            var sac = (SACSegment)((object)enumerator.Current);
+                            var sac = (SACSegment)enumerator.Current;
                             SzpuSampleNum = sac[SAC.field11];
                         }
                         else if (enumerator.Current is PIDSegment)
                         {
-                            pid = (PIDSegment)((object)enumerator.Current);
+                            pid = (PIDSegment)enumerator.Current;
                             orders = new Dictionary<OBRSegment, List<OBXSegment>>();
                             resultMap.Add(pid, orders);
                             orderRecord = null;
@@ -121,7 +121,7 @@ namespace HL7Lib.Messages
                     List<OBXSegment> orderRecord = null;
                     ApplicationLogger.Log("PatientRecord in message is successfully  processed");
 
-                    var obr = (OBRSegment)((object)enumerator.Current);
+                    var obr = (OBRSegment)enumerator.Current;
                     orderRecord = new List<OBXSegment>();
                     orders.Add(obr, orderRecord);
                     ApplicationLogger.Log("The patient order is successfully processed");
@@ -130,7 +130,7 @@ namespace HL7Lib.Messages
                     {
                         if (enumerator.Current is OBRSegment)
                         {
-                            obr = (OBRSegment)((object)enumerator.Current);
+                            obr = (OBRSegment)enumerator.Current;
                             orderRecord = new List<OBXSegment>();
                             orders.Add(obr, orderRecord);
                             ApplicationLogger.Log("The patient order is successfully processed");
@@ -138,12 +138,12 @@ namespace HL7Lib.Messages
                         }
                         else if ((enumerator.Current is OBXSegment) && (orderRecord != null))
                         {
-                            orderRecord.Add((OBXSegment)((object)enumerator.Current));
+                            orderRecord.Add((OBXSegment)enumerator.Current);
                             ApplicationLogger.Log("The order record is successfully processed");
                         }
                         else if (enumerator.Current is PIDSegment)
                         {
-                            pid = (PIDSegment)((object)enumerator.Current);
+                            pid = (PIDSegment)enumerator.Current;
                             orders = new Dictionary<OBRSegment, List<OBXSegment>>();
                             resultMap.Add(pid, orders);
                             orderRecord = null;
