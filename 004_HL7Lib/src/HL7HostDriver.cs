@@ -175,12 +175,11 @@ namespace HL7Lib
     {
       // The DSR answers the last received QRY. Before any QRY arrives this is null.
       var query = QRYSettings;
-      var resultLines = dirLines;
       var applicationId = ApplicationId;
       var facilityId = FacilityId;
       var characterSet = SessionProtocol.Encoding.BodyName;
 
-      var dsr = DSRMessage.Create(query, resultLines, applicationId, facilityId, characterSet, ++_queryId);
+      var dsr = DSRMessage.Create(query, dirLines, applicationId, facilityId, characterSet, ++_queryId);
 
       SendMessage(dsr);
     }

@@ -382,7 +382,6 @@ namespace DriversManager
                 if (driverBMCollactions.Count > 0)
                     biomaterialId = driverBMCollactions[0].SystemEntityId;
             }
-            new ObservableCollection<DirectiveLine>();
             var directiveTosave = new List<DirectiveToSave>();
             
 

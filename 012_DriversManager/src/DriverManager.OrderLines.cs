@@ -93,11 +93,10 @@ namespace DriversManager
 
                     foreach (var line in orderData.Lines)
                     {
-                        var lineID = line.Id;
                         // A line is recorded only when no tracked line has the same Id and
                         // Position, or when a repeat is forced. It is still added to the outgoing
                         // batch either way.
-                        if (directiveLines.FirstOrDefault(o => o.Id == lineID && o.Position == line.Position) == null || forceRepeatRequest)
+                        if (directiveLines.FirstOrDefault(o => o.Id == line.Id && o.Position == line.Position) == null || forceRepeatRequest)
                             _requests.AddDirectiveLine(driver, line);
 
                         // Department fields are always sent as empty strings.
@@ -186,10 +185,8 @@ namespace DriversManager
 
                         if (_bmDict.TryGetValue(dev.ParentDriverRegistration, out var bmDictValue))
                         {
-                            var dLine = line;
-                            // dLine is a local copy used by the lambdas below.
-                            var specificBm = bmDictValue.Where(o => o.SystemEntityId == dLine.IdBiomaterialType).ToArray();
-                            var specificBmAndMethod = specificBm.Where(o => o.MethodId == dLine.IdMethod).ToArray();
+                            var specificBm = bmDictValue.Where(o => o.SystemEntityId == line.IdBiomaterialType).ToArray();
+                            var specificBmAndMethod = specificBm.Where(o => o.MethodId == line.IdMethod).ToArray();
 
                             // When no mapping exists for the line's method, fall back to mappings
                             // that are not tied to any method.
@@ -256,12 +253,11 @@ namespace DriversManager
 
                     foreach (var line in orderData.Lines)
                     {
-                        var lineID = line.Id;
                         // A line is appended to the tracked rack only when no tracked line has the
                         // same Id and a matching cell. A null column or row on a tracked line
                         // matches any value.
                         if (!newRack &&
-                            rackOrder.Lines.FirstOrDefault(o => o.Id == lineID && (o.NumCol == null || o.NumCol == line.NumCol) && (o.NumRow == null || o.NumRow == line.NumRow)) == null)
+                            rackOrder.Lines.FirstOrDefault(o => o.Id == line.Id && (o.NumCol == null || o.NumCol == line.NumCol) && (o.NumRow == null || o.NumRow == line.NumRow)) == null)
                         {
                             if (rackOrder.Lines == null || rackOrder.Lines.Count() == 0)
                             {
@@ -359,9 +355,8 @@ namespace DriversManager
 
                         if (_bmDict.TryGetValue(dev.ParentDriverRegistration, out var bmDictValue))
                         {
-                            var dLine = line;
-                            var specificBm = bmDictValue.Where(o => o.SystemEntityId == dLine.IdBiomaterialType).ToArray();
-                            var specificBmAndMethod = specificBm.Where(o => o.MethodId == dLine.IdMethod).ToArray();
+                            var specificBm = bmDictValue.Where(o => o.SystemEntityId == line.IdBiomaterialType).ToArray();
+                            var specificBmAndMethod = specificBm.Where(o => o.MethodId == line.IdMethod).ToArray();
 
                             if (specificBmAndMethod.Length == 0)
                             {

@@ -205,7 +205,6 @@ namespace DriversManager
                                         else if (res1 != null)
                                         {
                                             res1.DeviceDriverResult.TestResults = res1.DeviceDriverResult.TestResults.Concat(r.DeviceDriverResult.TestResults);
-                                            var testss = res1.DeviceDriverResult.TestResults.GetEnumerator();
                                             ApplicationLogger.Information("Tests count " + res1.DeviceDriverResult.TestResults.Count());
                                         }
                                     }

@@ -131,10 +131,8 @@ namespace DriversManager
             {
                 ApplicationLogger.Error("dev.name = {0}, samplerequests==0 ", dev.Name);
             }
-            foreach (var deviceDriverTestResult in testResults)
+            foreach (var testResult in testResults)
             {
-                var testResult = deviceDriverTestResult;
-
                 // Collations are looked up by instrument test code and device system name; several
                 // collations may match one code.
                 var directiveLineTestResult = ExtractDirectiveLineTestResultByCollations(samplerequests,
