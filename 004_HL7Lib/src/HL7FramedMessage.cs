@@ -37,7 +37,7 @@ namespace HL7Lib
       var sb = new System.Text.StringBuilder();
       // Every frame string opens with the 0x0B start-block byte, which IsStartOfMessage in
       // HL7SessionProtocol looks for on receive.
-      sb.Append((char)0x0B); //Start Block
+      sb.Append((char)FrameFormat.VT); //Start Block
       // The count is read once before iterating. Each MoveNext advances the message's own cursor,
       // so calling this twice on the same message depends on how that cursor is reset.
       int recordsCount = message.RecordsCount;

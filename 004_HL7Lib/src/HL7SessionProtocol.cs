@@ -52,7 +52,7 @@ namespace HL7Lib
     protected override bool IsStartOfMessage(byte[] bytes, ref int i)
     {
       // 0x0B is the start-block byte that GetFramesString writes.
-      return bytes[i] == 0x0B;
+      return bytes[i] == (char) FrameFormat.VT;
     }
 
     /// <summary>
