@@ -67,7 +67,7 @@ namespace A25
         protected override bool IsEOT(byte[] bytes, int i)
         {
             // Only the first byte of the buffer is checked, whatever the position passed in.
-            return bytes[0] == 0x04;
+            return bytes[0] == EOT;
         }
 
         protected override bool IsPing(byte[] bytes)
@@ -89,9 +89,9 @@ namespace A25
         {
             if (bytes.Length<2)
             {
-                if (bytes[0] == 0x04)
+                if (bytes[0] == EOT)
                     EOTalready = true;
-                if ((bytes[0] == 0x01 || bytes[0] == 0x02) && EOTalready)
+                if ((bytes[0] == LB || bytes[0] == LBO) && EOTalready)
                 {
                     EOTalready = false;
                     return true;
@@ -101,7 +101,7 @@ namespace A25
             }
 
             // Longer buffers must carry both bytes at their start.
-            return bytes[0] == 0x04 && (bytes[1] == 0x01 || bytes[1] == 0x02);
+            return bytes[0] == EOT && (bytes[1] == LB || bytes[1] == LBO);
         }
 
         private static readonly byte[] LineBid = new byte[] { EOT, LB };
