@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using AstmLib.Records;
 using DriverUtils.SessionLayer;
+using AstmLib.Defines;
 
 namespace ASTMLib
 {
@@ -55,20 +56,20 @@ namespace ASTMLib
                         if (r < results.Length - 1)
                         {
                             results[r] = MakeFramesFN + data[i].Substring(r * MaxFrameBodyLength, MaxFrameBodyLength) +
-                                         (char) 0x17;
+                                         AstmChars.cETB;
                         }
                         else
                         {
                             results[r] = MakeFramesFN + data[i].Substring(r * MaxFrameBodyLength,
                                                                           data[i].Length - r * MaxFrameBodyLength) +
-                                         (char) 0x03;
+                                         AstmChars.cETX;
                         }
                         // The checksum covers the frame number, body and terminator but not STX;
                         // it is the byte-wrapped sum written as two uppercase hex digits, e.g.
                         // 0x1A3 becomes "A3".
                         int checksum = checkSum(results[r]);
                         string checkstring = string.Format("{0:X2}", checksum);
-                        results[r] = ((char) 0x02) + results[r] + checkstring + "\r\n";
+                        results[r] = AstmChars.cSTX + results[r] + checkstring + "\r\n";
                         result.Add(results[r]);
                         MakeFramesFN++;
                         // Frame numbers run 1..7 then wrap to 0, so the sequence goes
@@ -98,7 +99,7 @@ namespace ASTMLib
                                 sb.Append((char) t);
                             }
                             results[r] = MakeFramesFN + sb.ToString() +
-                                         (char) 0x17;
+                                         AstmChars.cETB;
                         }
                         else
                         {
@@ -111,11 +112,11 @@ namespace ASTMLib
                                 sb.Append((char) t);
                             }
                             results[r] = MakeFramesFN + sb.ToString() +
-                                         (char) 0x03;
+                                         AstmChars.cETX;
                         }
                         int checksum = checkSum(results[r]);
                         string checkstring = string.Format("{0:X2}", checksum);
-                        results[r] = ((char) 0x02) + results[r] + checkstring + "\r\n";
+                        results[r] = AstmChars.cSTX + results[r] + checkstring + "\r\n";
                         result.Add(results[r]);
                         MakeFramesFN++;
                         if (MakeFramesFN == 8)
@@ -153,7 +154,7 @@ namespace ASTMLib
             int i = 1;
             // Stops five bytes before the end so the terminator, checksum and CR LF always remain
             // to be read.
-            while (i < frameBytes.Length - 5 && frameBytes[i] != 0x03 && frameBytes[i] != 0x17)
+            while (i < frameBytes.Length - 5 && frameBytes[i] != AstmChars.cETX && frameBytes[i] != AstmChars.cETB)
             {
                 message.Add(frameBytes[i]);
                 checkSum += frameBytes[i];
@@ -170,10 +171,10 @@ namespace ASTMLib
             if (!int.TryParse(new string(new[] {(char) frameBytes[i + 1], (char) frameBytes[i + 2]}), System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture, out checkSumValue))
                 return FrameCheckResult.CorruptedFrame;
 
-            if (frameBytes[i + 3] != 0x0d)
+            if (frameBytes[i + 3] != AstmChars.cCR)
                 return FrameCheckResult.CorruptedFrame;
 
-            if (frameBytes[i + 4] != 0x0a)
+            if (frameBytes[i + 4] != AstmChars.cLF)
                 return FrameCheckResult.CorruptedFrame;
 
             // Comparison is after the CR LF checks, so a bad tail is reported before a bad sum.
@@ -189,14 +190,14 @@ namespace ASTMLib
             messageString.Append(m);
             // ETB means more frames follow; the body stays buffered and no records are produced
             // yet.
-            if (terminator == 0x17)
+            if (terminator == AstmChars.cETB)
             {
                 isComplete = false;
                 lastFn = frameBytes[0];
                 nextFrame();
                 return FrameCheckResult.IncompleteMessage;
             }
-            if (terminator == 0x03)
+            if (terminator == AstmChars.cETX)
             {
                 isComplete = true;
                 lastFn = -1;

@@ -1,6 +1,7 @@
 using System.Text;
 using AstmLib;
 using DriverUtils.SessionLayer;
+using AstmLib.Defines;
 
 namespace ASTMLib
 {
@@ -30,12 +31,12 @@ namespace ASTMLib
         protected override bool IsStartOfMessage(byte[] bytes, ref int i)
         {
             // Advances i past the byte whether or not it is STX.
-            return bytes[i++] == 0x2;
+            return bytes[i++] == AstmChars.cSTX;
         }
 
         protected bool IsMessageStart(byte[] bytes, int i)
         {
-            return bytes[i] == 0x2;
+            return bytes[i] == AstmChars.cSTX;
         }
 
         protected override void sendOnMessageEnd()
@@ -50,8 +51,8 @@ namespace ASTMLib
         protected override bool IsLineBind(byte[] bytes)
         {
             if (bytes.Length == 2)
-                return bytes[1] == 0x05;
-            return bytes[0] == 0x05;
+                return bytes[1] == AstmChars.cENQ;
+            return bytes[0] == AstmChars.cENQ;
         }
     }
 }

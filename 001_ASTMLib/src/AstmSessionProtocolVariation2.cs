@@ -1,6 +1,7 @@
 using System.Text;
 using AstmLib;
 using DriverUtils.SessionLayer;
+using AstmLib.Defines;
 
 namespace ASTMLib
 {
@@ -19,12 +20,12 @@ namespace ASTMLib
 
         protected override bool IsMessageEnd(byte[] bytes, int i)
         {
-            return bytes[i] == 0x3 || bytes[i] == 0x17;
+            return bytes[i] == AstmChars.cETX || bytes[i] == AstmChars.cETB;
         }
 
         protected override bool IsStartOfMessage(byte[] bytes, ref int i)
         {
-            return bytes[i++] == 0x2;
+            return bytes[i++] == AstmChars.cSTX;
         }
 
         protected override void sendOnMessageEnd()
@@ -37,8 +38,8 @@ namespace ASTMLib
         protected override bool IsLineBind(byte[] bytes)
         {
             if (bytes.Length == 2)
-                return bytes[1] == 0x05 || bytes[0] == 0x05;
-            return bytes[0] == 0x05;
+                return bytes[1] == AstmChars.cENQ || bytes[0] == AstmChars.cENQ;
+            return bytes[0] == AstmChars.cENQ;
         }
     }
 }
