@@ -590,7 +590,7 @@ namespace DataAccessWeb.Rest
 				try
 				{
 					// Unlike the fetch methods, the post itself is inside the try, so transport
-					// failures are logged here instead of thrown.
+					// failures are logged here instead of thrown, and no line is reported.
 					var response = client.PostAsync(path, jsonContent).Result;
 					rString = response.Content.ReadAsStringAsync().Result;
 					if (LogServices.Instance.LogLevel > 0 )
@@ -612,12 +612,12 @@ namespace DataAccessWeb.Rest
 						CommonLib.ApplicationLogger.Information(rString);
 					}
 					CommonLib.ApplicationLogger.Error(ex.Message);
-
+					// A failed post reports no line, so none is taken as saved.
+					return savingResult;
 				}
 				
-				// Every submitted line gets a Ready status, whatever the
-				// outcome of the post, since exceptions are caught above. An empty input returns
-				// an empty list after still posting an empty array.
+				// Every submitted line gets a Ready status once the post succeeded. An empty input
+				// returns an empty list after still posting an empty array.
 				foreach (DirectiveLine line in lines)
 				{
 					DirectiveLineStatusInfo lineDSI = new DirectiveLineStatusInfo
