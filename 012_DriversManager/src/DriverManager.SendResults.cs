@@ -517,11 +517,9 @@ namespace DriversManager
 
                         try
                         {
-                            // The first started driver's SystemName is used for every rack, not
-                            // the current device's. _startedDeviceDrivers must not be empty, or
-                            // First throws and the handler below only logs it.
+                            // The rack is saved under the SystemName of the device that sent it.
                             _resultManager.SavePutResults(order,
-                                ((DeviceData)_startedDeviceDrivers.First().Marker).SystemName);
+                                dev.SystemName);
                             if (dev.Options.Has(DeviceOptions.SuppressCalibratos))
                             {
                                 // Plate orders are removed only in this mode. Otherwise they stay
@@ -603,18 +601,21 @@ namespace DriversManager
             if (gBacResults.Count > 0)
             {
                 ApplicationLogger.Debug(" Sending BAC RESULTS");
-                // Unlike the two blocks above, this cleanup runs without locking _requests.
+                // As in the two blocks above, the cleanup runs under the _requests lock.
                 var saveResults = _resultManager.SaveBacResults(gBacResults);
                 var sGood = saveResults.Where(o => o.Status != DirectiveLineStatus.InWork).Select(o => o.Id)
                     .ToList();
 
-                foreach (var p in _requests.GetAllDriversRequests())
+                lock (_requests)
                 {
-                    // Cache lines are matched to the returned microbiology IDs. Their removal
-                    // works only if the two kinds of line use the same IDs.
-                    var sResults = p.Value.Where(o => sGood.Contains(o.Id))
-                        .ToArray();
-                    _requests.RemoveDirectiveLines(p.Key, sResults);
+                    foreach (var p in _requests.GetAllDriversRequests())
+                    {
+                        // Cache lines are matched to the returned microbiology IDs. Their removal
+                        // works only if the two kinds of line use the same IDs.
+                        var sResults = p.Value.Where(o => sGood.Contains(o.Id))
+                            .ToArray();
+                        _requests.RemoveDirectiveLines(p.Key, sResults);
+                    }
                 }
             }
             
