@@ -40,8 +40,8 @@ namespace DriverUtils.SessionLayer
 		protected abstract bool IsEOT(byte[] bytes, int i);
 
 		/// <summary>
-		/// The start marker is checked only at index 0 of a chunk and only while Idle. Bytes up to
-		/// IsEOT build up in frameToReceive across chunks.
+		/// The start marker is looked for only while Idle, from the chunk start and after each
+		/// frame's end. Bytes up to IsEOT build up in frameToReceive across chunks.
 		/// </summary>
 		protected override void readMessage(byte[] bytes, int len)
 		{
@@ -52,44 +52,53 @@ namespace DriverUtils.SessionLayer
 				// Logs the whole array, not just the first len bytes.
 				ApplicationLogger.Information(encoding.GetString(bytes));
 
-				if (CurrentState == State.Idle && IsLineBind(bytes, ref i))
+				// A chunk may hold several frames, and bytes before a frame: it is read on while a pass
+				// takes bytes from it and some are left.
+				int start;
+				do
 				{
-					CurrentState = State.Receive;
-					frameToReceive = new List<byte>();
-				}
-
-				if (CurrentState == State.Receive)
-				{
-					for (; i < len; i++)
+					start = i;
+					if (CurrentState == State.Idle && IsLineBind(bytes, ref i))
 					{
-						if (IsEOT(bytes, i))
-						{
-							CurrentState = State.ReceiveComplete;
-							break;
-						}
+						CurrentState = State.Receive;
+						frameToReceive = new List<byte>();
+					}
 
-						frameToReceive.Add(bytes[i]);
+					if (CurrentState == State.Receive)
+					{
+						for (; i < len; i++)
+						{
+							if (IsEOT(bytes, i))
+							{
+								CurrentState = State.ReceiveComplete;
+								i++;
+								break;
+							}
+
+							frameToReceive.Add(bytes[i]);
+						}
+					}
+
+					if (CurrentState == State.ReceiveComplete)
+					{
+						// Goes back to Idle before parsing, so a failure in ParseString does not leave
+						// the protocol stuck in ReceiveComplete.
+						CurrentState = State.Idle;
+
+						var bytesReceived = frameToReceive.ToArray();
+						var stringReceived = Encoding.GetString(bytesReceived);
+
+						_log.Debug(stringReceived);
+
+						var m = new TReceiverMessage();
+
+						m.ParseString(stringReceived);
+
+						messagesReceiveBuffer.Enqueue(m);
+						notifyMessageReceived();
 					}
 				}
-
-				if (CurrentState == State.ReceiveComplete)
-				{
-					// Goes back to Idle before parsing, so a failure in ParseString does not leave
-					// the protocol stuck in ReceiveComplete.
-					CurrentState = State.Idle;
-
-					var bytesReceived = frameToReceive.ToArray();
-					var stringReceived = Encoding.GetString(bytesReceived);
-
-					_log.Debug(stringReceived);
-
-					var m = new TReceiverMessage();
-
-					m.ParseString(stringReceived);
-
-					messagesReceiveBuffer.Enqueue(m);
-					notifyMessageReceived();
-				}
+				while (i < len && i > start);
 			}
 		}
 	}

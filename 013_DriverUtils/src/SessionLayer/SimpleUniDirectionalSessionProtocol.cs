@@ -22,8 +22,8 @@ namespace DriverUtils.SessionLayer
 
 		protected override void readMessage(byte[] bytes, int len)
 		{
-			// Same receive rules as the bidirectional version. The marker is tested only at the
-			// chunk start, and the end byte is excluded from the frame.
+			// Same receive rules as the bidirectional version. The marker is looked for only while
+			// Idle, and the end byte is excluded from the frame.
 			lock (cs)
 			{
 				var i = 0;
@@ -34,39 +34,48 @@ namespace DriverUtils.SessionLayer
 				else
 					ApplicationLogger.Information(Encoding.ASCII.GetString(bytes));
 
-				if (CurrentState == State.Idle && IsLineBind(bytes, ref i))
+				// A chunk may hold several frames, and bytes before a frame: it is read on while a pass
+				// takes bytes from it and some are left.
+				int start;
+				do
 				{
-					CurrentState = State.Receive;
-					frameToReceive = new List<byte>();
-				}
-
-				if (CurrentState == State.Receive)
-				{
-					for (; i < len; i++)
+					start = i;
+					if (CurrentState == State.Idle && IsLineBind(bytes, ref i))
 					{
-						if (IsEOT(bytes, i))
+						CurrentState = State.Receive;
+						frameToReceive = new List<byte>();
+					}
+
+					if (CurrentState == State.Receive)
+					{
+						for (; i < len; i++)
 						{
-							CurrentState = State.ReceiveComplete;
-							break;
+							if (IsEOT(bytes, i))
+							{
+								CurrentState = State.ReceiveComplete;
+								i++;
+								break;
+							}
+							frameToReceive.Add(bytes[i]);
 						}
-						frameToReceive.Add(bytes[i]);
+					}
+
+					if (CurrentState == State.ReceiveComplete)
+					{
+						CurrentState = State.Idle;
+
+						var stringReceived = Encoding.GetString(frameToReceive.ToArray());
+
+						_log.Debug(stringReceived);
+
+						var m = new TReceiverMessage();
+						m.ParseString(stringReceived);
+
+						messagesReceiveBuffer.Enqueue(m);
+						notifyMessageReceived();
 					}
 				}
-
-				if (CurrentState == State.ReceiveComplete)
-				{
-					CurrentState = State.Idle;
-
-					var stringReceived = Encoding.GetString(frameToReceive.ToArray());
-
-					_log.Debug(stringReceived);
-
-					var m = new TReceiverMessage();
-					m.ParseString(stringReceived);
-
-					messagesReceiveBuffer.Enqueue(m);
-					notifyMessageReceived();
-				}
+				while (i < len && i > start);
 			}
 		}
 
