@@ -264,6 +264,7 @@ namespace AstmDriver
             var array = testCode.Split('^');
             if(!_ordersMethodics.Contains(array[0]))
             {
+                _ordersMethodics.Add(array[0]);
                 order[AstmOrderRecordFields.UniversalTestId] = String.Format("^^^{0}", array[0]);
                 return true;
             }

@@ -89,10 +89,11 @@ namespace Tests.AstmDriver
                 new DeviceDriverOrderLine
                 {
                     SampleBarcode = "S123", PatientId = 42, PatientName1 = "DOE", PatientName2 = "JOHN",
-                    PatientSex = Sex.Male, TestCodes = new[] { "GLU", "K^1" }
+                    PatientSex = Sex.Male, TestCodes = new[] { "GLU", "K^1", "GLU", "K^2" }
                 }
             }, false);
 
+            // A code asked for again, also with another part after the caret, is ordered once.
             var records = _instrument.Receive();
             Assert.Equal("HPOOL", string.Concat(records.Select(r => r[0])));
             Assert.StartsWith("P|1|||42|DOE^JOHN^|||M|", records[1]);
