@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
@@ -140,6 +142,15 @@ namespace Tests.DriversManager
             Assert.IsAssignableFrom<IDeviceDriverRegistration>(driver.DriverRegistration);
             Assert.Equal("A25.A25DriverSettings", driver.Devices.Single().Settings.GetType().FullName);
             Assert.Contains("driver A25 #1 is started", ReadShared(Log));
+        }
+
+        [Fact]
+        public void PluginDependencyWhoseNameIsPartOfOtherHostLibraryNames_IsLoadedByItsOwnName()
+        {
+            // The host's runtime.*.runtime.native.System.IO.Ports packages hold the name System.IO.Ports too.
+            var context = (AssemblyLoadContext)Activator.CreateInstance(typeof(ServiceLoader).Assembly.GetType("CompositionLib.Core.DriverLoadContext"),
+                new FileInfo(Path.Combine(Base, "Drivers", "A25.dll")));
+            Assert.Equal("System.IO.Ports", context.LoadFromAssemblyName(new AssemblyName("System.IO.Ports")).GetName().Name);
         }
 
         [Theory]

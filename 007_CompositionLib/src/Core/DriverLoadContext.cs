@@ -19,11 +19,11 @@ namespace CompositionLib.Core
         protected override Assembly Load(AssemblyName assemblyName)
         {
             // Libraries the host was compiled against are loaded from the host first. Drivers then
-            // share the host's types, so interface checks match. The name test is a substring
-            // match. Host loads go to the default context by name: Assembly.Load would resolve in
-            // the contextual reflection context, which is this one while XmlSerializer loads for a
-            // driver type, and call back here without end.
-            var c = DependencyContext.Default.CompileLibraries.FirstOrDefault(d => d.Name.Contains(assemblyName.Name));
+            // share the host's types, so interface checks match. The name must match a host
+            // library's whole name, ignoring case. Host loads go to the default context by name:
+            // Assembly.Load would resolve in the contextual reflection context, which is this one
+            // while XmlSerializer loads for a driver type, and call back here without end.
+            var c = DependencyContext.Default.CompileLibraries.FirstOrDefault(d => String.Equals(d.Name, assemblyName.Name, StringComparison.OrdinalIgnoreCase));
             if (c != null)
             {
                 return Default.LoadFromAssemblyName(new AssemblyName(c.Name));
