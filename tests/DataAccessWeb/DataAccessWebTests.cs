@@ -1,5 +1,10 @@
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using DataAccessWeb;
 using DataAccessWeb.Rest;
 using DataAccessWeb.Rest.Classes;
@@ -85,6 +90,57 @@ namespace Tests.DataAccessWeb
             var stored = _lis.Result(501, 101);
             Assert.Equal(("95", 7L, "100001"), ((string)stored["Value"], (long)stored["MuId"], (string)stored["SampleBarcode"]));
             Assert.Null(_lis.Result(501, 102));
+
+            // A post that doesn't reach the LIS reports no line as saved.
+            string address = WebConfig.AppConfig.SaveResultsAddress;
+            WebConfig.AppConfig.SaveResultsAddress = "http://127.0.0.1:" + DriverUtils.Wait.FreePort() + "/";
+            try
+            {
+                Assert.Empty(new ResultInputManager().SaveDeviceResults(new[] { line }));
+            }
+            finally
+            {
+                WebConfig.AppConfig.SaveResultsAddress = address;
+            }
+        }
+
+        /// <summary>
+        /// Signs in at an address of no network with a proxy on 127.0.0.1 in the settings; returns the request
+        /// line the proxy got.
+        /// </summary>
+        private static string SignInThroughAProxy()
+        {
+            var proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            string auth = WebConfig.AppConfig.AuthAddress;
+            IWebProxy direct = HttpClient.DefaultProxy;
+            WebConfig.AppConfig.AuthAddress = "http://lis.invalid/";
+            WebConfig.AppConfig.ProxyAddress = "http://127.0.0.1";
+            WebConfig.AppConfig.ProxyPort = ((IPEndPoint)proxy.LocalEndpoint).Port.ToString();
+            try
+            {
+                Task<string> token = Task.Run(Authentication.GetAuth);
+                Task<TcpClient> accepted = proxy.AcceptTcpClientAsync();
+                Assert.True(accepted.Wait(20000));
+                using TcpClient client = accepted.Result;
+                var reader = new StreamReader(client.GetStream());
+                string request = reader.ReadLine();
+                int length = 0;
+                for (string header = reader.ReadLine(); header.Length > 0; header = reader.ReadLine())
+                    if (header.StartsWith("Content-Length:"))
+                        length = int.Parse(header.Substring(15));
+                reader.Read(new char[length], 0, length);
+                client.GetStream().Write(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 9\r\nConnection: close\r\n\r\nvia-proxy"));
+                Assert.Equal("via-proxy", token.Result);
+                return request;
+            }
+            finally
+            {
+                proxy.Stop();
+                WebConfig.AppConfig.AuthAddress = auth;
+                WebConfig.AppConfig.ProxyAddress = null;
+                HttpClient.DefaultProxy = direct;
+            }
         }
 
         [Fact]
@@ -94,6 +150,7 @@ namespace Tests.DataAccessWeb
             string options = Path.Combine(LisStandIn.OptionsFolder, "options.txt");
 
             // The stand-in set an options.txt with the user and an empty token.
+            Assert.Equal("POST http://lis.invalid/api/auth HTTP/1.1", SignInThroughAProxy());
             Assert.StartsWith(LisStandIn.User + "-", Authentication.GetAuth());
 
             LisStandIn.WriteOptions("file-token");

@@ -34,13 +34,15 @@ namespace DataAccessWeb.Rest
 
             if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyAddress))
             {
-                // This proxy is never assigned to the client, so requests go out directly.
+                // The proxy becomes the process-wide default, which the client takes at its first
+                // request, as do the clients of the other REST calls.
                 var pair = new WebProxy(WebConfig.AppConfig.ProxyAddress + ":" + WebConfig.AppConfig.ProxyPort);
                 if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyUser) && !string.IsNullOrEmpty(WebConfig.AppConfig.ProxyPassword))
                 {
                     pair.UseDefaultCredentials = false;
                     pair.Credentials = new NetworkCredential(WebConfig.AppConfig.ProxyUser, WebConfig.AppConfig.ProxyPassword);
                 }
+                HttpClient.DefaultProxy = pair;
             }
 
             // JSON is built by concatenation. A quote or backslash in the name or password

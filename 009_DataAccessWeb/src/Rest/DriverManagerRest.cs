@@ -141,9 +141,8 @@ namespace DataAccessWeb.Rest
             //Proxy
             if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyAddress))
             {
-                // The proxy object is built with its credentials, but it is never attached to the
-                // client from HttpClientBuilder. As written, these settings have no effect on the
-                // request.
+                // The proxy, with its credentials, becomes the process-wide default, which the
+                // client from HttpClientBuilder takes at its first request.
                 var _proxy = new WebProxy(WebConfig.AppConfig.ProxyAddress + ":" + WebConfig.AppConfig.ProxyPort);
                 if (!string.IsNullOrEmpty(WebConfig.AppConfig.ProxyUser) &&
                     !string.IsNullOrEmpty(WebConfig.AppConfig.ProxyPassword))
@@ -153,6 +152,7 @@ namespace DataAccessWeb.Rest
                     _proxy.Credentials = new NetworkCredential(WebConfig.AppConfig.ProxyUser,
                                                                WebConfig.AppConfig.ProxyPassword);
                 }
+                HttpClient.DefaultProxy = _proxy;
             }
 
             // The body is built by string concatenation, so managerId goes in unescaped. A quote
@@ -327,6 +327,7 @@ namespace DataAccessWeb.Rest
                     _proxy.Credentials = new NetworkCredential(WebConfig.AppConfig.ProxyUser,
                                                                WebConfig.AppConfig.ProxyPassword);
                 }
+                HttpClient.DefaultProxy = _proxy;
             }
 
             string rq = new StringBuilder()
@@ -476,6 +477,7 @@ namespace DataAccessWeb.Rest
                     _proxy.Credentials = new NetworkCredential(WebConfig.AppConfig.ProxyUser,
                                                                WebConfig.AppConfig.ProxyPassword);
                 }
+                HttpClient.DefaultProxy = _proxy;
             }
 
             string rq = new StringBuilder()
@@ -624,6 +626,7 @@ namespace DataAccessWeb.Rest
                     _proxy.Credentials = new NetworkCredential(WebConfig.AppConfig.ProxyUser,
                                                                WebConfig.AppConfig.ProxyPassword);
                 }
+                HttpClient.DefaultProxy = _proxy;
             }
 
             string rq = new StringBuilder()
@@ -902,6 +905,7 @@ namespace DataAccessWeb.Rest
                     _proxy.Credentials = new NetworkCredential(WebConfig.AppConfig.ProxyUser,
                                                                WebConfig.AppConfig.ProxyPassword);
                 }
+                HttpClient.DefaultProxy = _proxy;
             }
 
             string rq = new StringBuilder()
