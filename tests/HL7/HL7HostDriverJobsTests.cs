@@ -83,6 +83,20 @@ namespace Tests.HL7
         }
 
         [Fact]
+        public void Oru_WithAnOrcBeforeEachOrder_GivesEachOrderItsOwnBarcode()
+        {
+            var (host, hw) = Start();
+            Dictionary<PIDSegment, Dictionary<OBRSegment, List<OBXSegment>>> results = null;
+            host.PatientResultsReceived += r => results = r;
+
+            hw.Feed("\x0BMSH|^~\\&|ANALYZER|LAB|LIS|HOSP|20240101120000||ORU^R01|MSG0001|P|2.5\rSFT|LAB|1.0|ANALYZER|1\r" +
+                    "PID|1||PAT001\rORC|RE|B1\rOBR|1|||GLU^Glucose\rOBX|1|NM|GLU^Glucose||5.4|mmol/L\r" +
+                    "ORC|RE|B2\rOBR|2|||CHOL^Cholesterol\rOBX|1|NM|CHOL^Cholesterol||190|mg/dL\r\x1C\r");
+
+            Assert.Equal(new[] { "B1", "B2" }, results.Single().Value.Keys.Select(o => o[OBR.PlacerOrderNumber]));
+        }
+
+        [Fact]
         public void AnswerThatFailsToBeWritten_LeavesTheNextQueryRead()
         {
             var (host, hw) = Start();

@@ -272,9 +272,10 @@ namespace HL7Lib.Messages
                                     orderbarcode = ssamplebarcode;
                                 }
                                 ApplicationLogger.Information("ORC barcode " + orderbarcode);
-                                // ORC overwrites the placer number of the order read just before
-                                // it, even when that order already had one.
-                                if (CurrentPatientOrder != null)
+                                // An ORC right after its OBR, before any OBX, overwrites that
+                                // order's placer number. An ORC after the OBX segments opens the
+                                // next order, whose OBR takes the barcode above.
+                                if (CurrentPatientOrder != null && OrderRecords != null && OrderRecords.Count == 0)
                                 {
                                     CurrentPatientOrder[OBR.PlacerOrderNumber] = orderbarcode;
                                 }
