@@ -83,6 +83,8 @@ namespace Tests.DataAccess
             Row[] rows = { new Row { Id = 4, Count = 5 }, new Row { Id = 5, Count = 10 }, new Row { Id = 6 } };
             Assert.Equal(new long[] { 5 }, Apply(new EqualsFilterValue<int> { PropertyName = "Count", Value = 10 }, rows));
             Assert.Equal(new long[] { 4, 5 }, Apply(new RangeFilterValue { PropertyName = "Count", MinValue = 1, MaxValue = 10 }, rows));
+            Assert.Equal(new long[] { 4, 5, 6 }, Apply(new EqualsFilterNullableValue<int> { PropertyName = "Count" }, rows));
+            Assert.Equal(new long[] { 6 }, Apply(new EqualsFilterNullableValue<int> { PropertyName = "Count", EqualsNull = true }, rows));
         }
 
         [Fact]

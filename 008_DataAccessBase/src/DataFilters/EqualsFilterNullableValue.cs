@@ -12,6 +12,9 @@ namespace DataAccessBase.DataFilters
     {
         public override Expression GetFilterExpressionBody(ParameterExpression parameter)
         {
+            // As in the base class, a null Value drops the filter unless EqualsNull is set.
+            if (!Value.HasValue && !EqualsNull) return null;
+
             var property = Expression.Property(parameter, PropertyName);
             var property_type = ((PropertyInfo)(property.Member)).PropertyType;
             var nullableType = Nullable.GetUnderlyingType(property_type);
