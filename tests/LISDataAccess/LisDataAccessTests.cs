@@ -7,7 +7,12 @@ using LISDataAccess.DataProviders.ResourceProviders;
 using LISDataAccess.DataProviders.TagProviders;
 using LISDataAccess.Entities.Departments;
 using LISDataAccess.Entities.MeasureUnitEntities;
+using LISDataAccess.Entities.PersonEntities;
 using LISDataAccess.Entities.QualityControlEntities;
+using LISDataAccess.Entities.ResultInputEntities;
+using LISDataAccess.Entities.ResultTypeEntities;
+using LISDataAccess.Entities.ResultTypeEntities.Enum;
+using LISDataAccess.Entities.SharingSettingsEntities;
 using LISDataAccess.Entities.TestEntities;
 using LISDataAccess.Entities.UserEntities;
 using LISDataAccess.Enums;
@@ -54,6 +59,23 @@ namespace Tests.LISDataAccess
         public List<MeasureUnitList> GetAlternativeUnits(long muId) { throw new NotSupportedException(); }
         public IEnumerable<MeasureUnitCoefficient> LoadCoefficients(long idMeasureUnit, long idEntity, bool isTest) { throw new NotSupportedException(); }
         public IEnumerable<MeasureUnitCoefficient> GetBySystemName(string[] systemNames) { throw new NotSupportedException(); }
+    }
+
+    /// <summary>
+    /// The enum result type module a caller registers by implementing it; values are shown as their text.
+    /// </summary>
+    public class TestEnumResultTypeModule : IResultTypeModule
+    {
+        public string Name => "Enum";
+        public ResultType Type => ResultType.Enum;
+        public bool CanBeUsedInTestRefValues => true;
+        public bool CanBeUsedInMethodTestLimitValues => false;
+        public string ConvertToDisplayValue(object value, params object[] parameters) { return value?.ToString(); }
+
+        public void ExtractAdditionalData4Print(System.Data.DataSet ds, long idTestResult, string value) { throw new NotSupportedException(); }
+        public IResultTypeEditControl CreateEditControl(IResultTypeEntity entity) { throw new NotSupportedException(); }
+        public string TryParseFromURV(UnifiedResultValue value, IResultTypeValue resultHolder) { throw new NotSupportedException(); }
+        public IResultTypeIntervalValue CreateIntervalValue(IResultTypeData resultTypeData, long? idRefChar) { throw new NotSupportedException(); }
     }
 
     public class LisDataAccessTests
@@ -158,6 +180,50 @@ namespace Tests.LISDataAccess
         {
             Assert.Equal(2, new ControlSample { Results1 = "1;2;3", Results2 = "" }.ResultsStat.X);
             Assert.Null(new ControlSample { Results1 = "", Results2 = "1;2;3" }.ResultsStat);
+        }
+
+        [Fact]
+        public void PatientEntryShowsItsExternalId()
+        {
+            Assert.Equal("IVANOV IVAN, EXT-7", new PersonList { LastName = "IVANOV", FirstName = "IVAN", ExternalId = "EXT-7" }.ToString().TrimEnd(',', ' '));
+        }
+
+        [Fact]
+        public void IntermediateValueKeepsTheResultThatWasEntered()
+        {
+            var positive = new EnumValueEx { Id = 55, Name = "POS" };
+            var value = new EnumRefCharResultTypeValue(1, 2, "Ref", "REF", false, positive, new EnumResultType());
+
+            value.SetIntermediateValue();
+            Assert.Null(value.ResultValue);
+            value.ResultValue = positive;
+            Assert.True(value.IsEqualsToIntermediateValue);
+            Assert.False(value.IsNotOriginalValue);
+        }
+
+        [Fact]
+        public void WorklistFilterExcludesTheTestsSelectedInTheAppliedSettings()
+        {
+            var filter = new WorkListWorkplaceFilter();
+            var old = new WorkListWorkplaceSettings();
+            var settings = new WorkListWorkplaceSettings();
+            var glucose = new TestFilter(1) { TestIds = { 101, 102 } };
+            settings.FilterByTests.Add(glucose);
+            filter.ApplyNewSettings(old);
+            filter.ApplyNewSettings(settings);
+            filter.ApplyNewSettings(settings);
+
+            glucose.TestIds.Add(103);
+            old.FilterByTests.Add(new TestFilter(2) { TestIds = { 104 } });
+            Assert.Equal(new long[] { 101, 102, 103 }, filter.WorkplaceFilterByTest.Items);
+
+            glucose.TestIds.Clear();
+            Assert.Empty(filter.WorkplaceFilterByTest.Items);
+            var urea = new TestFilter(3) { TestIds = { 105 } };
+            settings.FilterByTests.Add(urea);
+            Assert.Equal(new long[] { 105 }, filter.WorkplaceFilterByTest.Items);
+            settings.FilterByTests.Remove(urea);
+            Assert.Empty(filter.WorkplaceFilterByTest.Items);
         }
     }
 }

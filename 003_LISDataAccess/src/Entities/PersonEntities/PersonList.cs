@@ -11,7 +11,7 @@ namespace LISDataAccess.Entities.PersonEntities
     /// <summary>
     /// Представление для пациента
     /// </summary>
-    public class PersonList : BasicEntity, IPersonData, IPersonLastName, IDocument, IPersonExternalId//IPersonLastName/ShortName
+    public class PersonList : BasicEntity, IPersonData, IPersonLastName, IDocument, IPersonExternalId, IExternalId//IPersonLastName/ShortName
     {
         #region IPersonComponent        
         /// <summary>
@@ -100,7 +100,7 @@ namespace LISDataAccess.Entities.PersonEntities
         public override string ToString()
         {
             // FullInfo adds the document and external id to the name, because this class
-            // implements IDocument and IPersonExternalId.
+            // implements IDocument and IExternalId.
             return this.FullInfo();
         }
     }

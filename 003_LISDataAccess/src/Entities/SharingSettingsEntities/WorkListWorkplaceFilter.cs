@@ -15,6 +15,8 @@ namespace LISDataAccess.Entities.SharingSettingsEntities
 
     readonly ContainsLongFilterValue _workplaceFilterByTest;
 
+    WorkListWorkplaceSettings _settings;
+
     public ContainsLongFilterValue WorkplaceFilterByTest
     {
       get { return _workplaceFilterByTest; }
@@ -36,8 +38,16 @@ namespace LISDataAccess.Entities.SharingSettingsEntities
     {
       base.ApplyNewSettings(workplaceSettings);
       var settings = (WorkListWorkplaceSettings) workplaceSettings;
-      // Each call adds another subscription, so applying the same settings twice doubles the
-      // handlers.
+      // The settings applied before are let go first, so each list has one subscription.
+      if (_settings != null)
+      {
+        _settings.FilterByTests.CollectionChanged -= FilterByTestsCollectionChanged;
+        foreach (var f in _settings.FilterByTests)
+        {
+          f.TestIds.CollectionChanged -= TestIdsCollectionChanged;
+        }
+      }
+      _settings = settings;
       settings.FilterByTests.CollectionChanged += FilterByTestsCollectionChanged;
       foreach (var f in settings.FilterByTests)
       {
@@ -48,7 +58,8 @@ namespace LISDataAccess.Entities.SharingSettingsEntities
     }
 
     /// <summary>
-    /// Only Add and Remove are handled; Replace, Move and Reset leave the exclusion list unchanged.
+    /// Add and Remove change the exclusion list in place, and Reset rebuilds it; Replace and Move
+    /// leave it unchanged.
     /// </summary>
     void TestIdsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
@@ -64,12 +75,16 @@ namespace LISDataAccess.Entities.SharingSettingsEntities
             _workplaceFilterByTest.Items.Remove(id);
           }
         break;
+        case NotifyCollectionChangedAction.Reset:
+          _workplaceFilterByTest.Items.Clear();
+          _workplaceFilterByTest.Items.AddRange(_settings.FilterByTests.SelectMany(o => o.TestIds));
+        break;
       }
     }
 
     /// <summary>
-    /// Keeps per-method subscriptions in step with added or removed entries, but does not add or
-    /// remove the tests they already hold.
+    /// Keeps per-method subscriptions in step with added or removed entries, and adds or removes
+    /// the tests they already hold.
     /// </summary>
     void FilterByTestsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
     {
@@ -79,12 +94,17 @@ namespace LISDataAccess.Entities.SharingSettingsEntities
           foreach (var item in e.NewItems)
           {
             ((TestFilter) item).TestIds.CollectionChanged += TestIdsCollectionChanged;
+            _workplaceFilterByTest.Items.AddRange(((TestFilter) item).TestIds);
           }
           break;
         case NotifyCollectionChangedAction.Remove:
           foreach (var item in e.OldItems)
           {
             ((TestFilter)item).TestIds.CollectionChanged -= TestIdsCollectionChanged;
+            foreach (long id in ((TestFilter)item).TestIds)
+            {
+              _workplaceFilterByTest.Items.Remove(id);
+            }
           }
         break;
       }

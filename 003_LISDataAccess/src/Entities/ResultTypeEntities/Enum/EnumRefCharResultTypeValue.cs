@@ -68,10 +68,10 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Enum
         {
             if (!IsIntermediateValueSet)
             {
-                // The result is cleared first and the now-null value is recorded as intermediate.
-                // Repeated calls do nothing until ResetIntermediateValue is called.
-                ResultValue = null;
+                // The result is recorded as intermediate, then cleared. Repeated calls do nothing
+                // until ResetIntermediateValue is called.
                 IntermediateValue = ResultValue;
+                ResultValue = null;
                 IsIntermediateValueSet = true;
             }
         }

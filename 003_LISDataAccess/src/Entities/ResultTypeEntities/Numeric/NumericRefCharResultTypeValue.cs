@@ -63,15 +63,15 @@ namespace LISDataAccess.Entities.ResultTypeEntities.Numeric
         #region Intermediate Values
 
         /// <summary>
-        /// The current value is cleared first, so the intermediate value recorded is null. The
-        /// method has an effect only once until the reset below.
+        /// The current value is recorded as the intermediate value, then cleared. The method has
+        /// an effect only once until the reset below.
         /// </summary>
         public void SetIntermediateValue()
         {
             if (!IsIntermediateValueSet)
             {
-                ResultValue = null;
                 IntermediateValue = ResultValue;
+                ResultValue = null;
                 IsIntermediateValueSet = true;
             }
         }
