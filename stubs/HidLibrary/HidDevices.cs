@@ -1,5 +1,4 @@
 // Stand-in for HidLibrary.HidDevices (HidLibrary, not served by a package registry); hands on to HidSharp.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using HidSharp;
@@ -14,14 +13,6 @@ namespace HidLibrary
         public static IEnumerable<HidDevice> Enumerate()
         {
             return DeviceList.Local.GetHidDevices().Select(d => new HidDevice(d)).ToList();
-        }
-
-        /// <summary>
-        /// The device with this path, or null when none is attached.
-        /// </summary>
-        public static HidDevice GetDevice(string devicePath)
-        {
-            return Enumerate().FirstOrDefault(d => string.Equals(d.DevicePath, devicePath, StringComparison.OrdinalIgnoreCase));
         }
     }
 }

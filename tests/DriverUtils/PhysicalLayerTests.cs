@@ -197,8 +197,8 @@ namespace Tests.DriverUtils
         [Fact]
         public void UsbHid_WithoutTheDevice_FailsToInitialize()
         {
-            // The devices are enumerated through HidSharp; none stands at the level's fixed device
-            // path on this machine, so the level itself stops at opening it.
+            // The devices are enumerated through HidSharp; none on this machine has the Vid and Pid
+            // of the settings in its path, so the level itself stops at opening it.
             var e = Record.Exception(() => PhysicalLayerHelper.Factory.GetHardwareLevel(new UsbHidHardwareSettings()));
             Assert.Equal(typeof(UsbHidHardwareLevel), e.TargetSite.DeclaringType);
         }

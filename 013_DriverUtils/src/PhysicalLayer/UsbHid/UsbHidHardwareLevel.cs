@@ -1,5 +1,7 @@
 using CommonLib;
 
+using System;
+using System.Linq;
 using System.Threading;
 
 namespace DriverUtils.PhysicalLayer.UsbHid
@@ -18,16 +20,16 @@ namespace DriverUtils.PhysicalLayer.UsbHid
 		}
 
 		/// <summary>
-		/// The device is opened here, by the fixed path below. Vid and Pid from settings are only
-		/// logged in Start.
+		/// The device is opened here: the first one whose path holds the Vid and Pid of the settings,
+		/// as in "\\?\hid#vid_c251&amp;pid_2201#...". Start only logs them.
 		/// </summary>
 		public override void Initialize(IHardwareSettings hardwareSettings)
 		{
 			base.Initialize(hardwareSettings);
 
-			HidLibrary.HidDevices.Enumerate();
+			var devices = HidLibrary.HidDevices.Enumerate();
 
-			device = HidLibrary.HidDevices.GetDevice("\\\\?\\hid#vid_c251&pid_2201#7&17ba998c&0&0000#{4d1e55b2-f16f-11cf-88cb-001111000030}");
+			device = devices.FirstOrDefault(o => o.DevicePath.IndexOf(settings.Vid + "&" + settings.Pid, StringComparison.OrdinalIgnoreCase) >= 0);
 			device.OpenDevice(HidLibrary.DeviceMode.NonOverlapped, HidLibrary.DeviceMode.NonOverlapped, HidLibrary.ShareMode.Exclusive);
 			device.MonitorDeviceEvents = true;
 			// Both the data and report callbacks raise OnReadBytes.
