@@ -112,7 +112,7 @@ namespace Tests.DataAccessWeb
         {
             var proxy = new TcpListener(IPAddress.Loopback, 0);
             proxy.Start();
-            string auth = WebConfig.AppConfig.AuthAddress;
+            var (auth, proxyAddress, proxyPort) = (WebConfig.AppConfig.AuthAddress, WebConfig.AppConfig.ProxyAddress, WebConfig.AppConfig.ProxyPort);
             IWebProxy direct = HttpClient.DefaultProxy;
             WebConfig.AppConfig.AuthAddress = "http://lis.invalid/";
             WebConfig.AppConfig.ProxyAddress = "http://127.0.0.1";
@@ -137,8 +137,7 @@ namespace Tests.DataAccessWeb
             finally
             {
                 proxy.Stop();
-                WebConfig.AppConfig.AuthAddress = auth;
-                WebConfig.AppConfig.ProxyAddress = null;
+                (WebConfig.AppConfig.AuthAddress, WebConfig.AppConfig.ProxyAddress, WebConfig.AppConfig.ProxyPort) = (auth, proxyAddress, proxyPort);
                 HttpClient.DefaultProxy = direct;
             }
         }
